@@ -127,8 +127,6 @@ namespace CalsaLia
             T1.Stop();
             T2.Stop();
             IsRunning = false;
-            // Aborts the thread that calls Exit, not necessarily the thread running Run.
-            Thread.CurrentThread.Abort();
         }
 
         

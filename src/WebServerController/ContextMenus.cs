@@ -188,16 +188,16 @@ namespace WebServerController
 
         private void Events_Click(object sender, System.EventArgs e)
         {
-            if (Application.OpenForms.OfType<WindowEvents>().Count() == 1)
+            if (Application.OpenForms.OfType<DiagWindow>().Count() == 1)
             {
                 // Restores a minimized window before bringing it forward, otherwise Activate would
                 // leave it minimized.
-                Application.OpenForms.OfType<WindowEvents>().First().WindowState = FormWindowState.Normal;
-                Application.OpenForms.OfType<WindowEvents>().First().BringToFront();
-                Application.OpenForms.OfType<WindowEvents>().First().Activate();
+                Application.OpenForms.OfType<DiagWindow>().First().WindowState = FormWindowState.Normal;
+                Application.OpenForms.OfType<DiagWindow>().First().BringToFront();
+                Application.OpenForms.OfType<DiagWindow>().First().Activate();
             }
             else
-                new WindowEvents().Show();
+                new DiagWindow().Show();
         }
 
         /// <summary>

@@ -294,7 +294,8 @@ namespace WebServerController
                     Console.WriteLine(inf.model);
                     DevMac = inf.mac;
                     DevSwVer = inf.swver;
-                    InputDevType.SelectedValue = (inf.model == "AI-BOX") ? "ZNP-[PIXELPRO]" : inf.model;
+                    InputDevType.SelectedItem = (inf.model == "AI-BOX") ? "ZNP-[PIXELPRO]" : inf.model;
+                    DevModelId = InputDevType.SelectedIndex;
                 }
                 else
                 {

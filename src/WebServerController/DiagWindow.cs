@@ -169,7 +169,6 @@ namespace WebServerController
 				if (GroupId != -1)
 				{
 					Console.WriteLine(ids);
-					read_cmd.Parameters.Add(new SQLiteParameter("@ids", ids));
 				}
 
 				if (DeviceId != -1)

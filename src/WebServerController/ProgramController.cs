@@ -120,7 +120,21 @@ namespace WebServerController
             // This connection stays open for the process lifetime and is closed only in Dispose.
             _DbConnection = new SQLiteConnection { ConnectionString = "Data Source=" + _dataSource + ";Version=3" };
             _DbConnection.Open();
+            using (var cmd = new SQLiteCommand(Schema, _DbConnection)) cmd.ExecuteNonQuery();
         }
+
+        /// <summary>
+        /// Created on every start when missing. Created holds Unix seconds and status.Time Unix
+        /// milliseconds.
+        /// </summary>
+        private const string Schema =
+            "CREATE TABLE IF NOT EXISTS groups (Id INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT NOT NULL, Address TEXT, Desc TEXT, " +
+            "Created INTEGER NOT NULL DEFAULT (strftime('%s','now')));" +
+            "CREATE TABLE IF NOT EXISTS devices (Id INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT NOT NULL, ObjectId INTEGER NOT NULL, " +
+            "Created INTEGER NOT NULL, Type INTEGER NOT NULL, DevIP TEXT NOT NULL, DevPort INTEGER NOT NULL, DevRtsp INTEGER NOT NULL, " +
+            "DevUser TEXT NOT NULL, DevPass TEXT NOT NULL, DevHttpType TEXT NOT NULL, DevMac TEXT NOT NULL, DevFW TEXT, Desc TEXT NOT NULL, " +
+            "AutoUpdate INTEGER NOT NULL, AutoDiag INTEGER NOT NULL);" +
+            "CREATE TABLE IF NOT EXISTS status (Time INTEGER NOT NULL, Type INTEGER NOT NULL, DeviceId INTEGER NOT NULL, Text TEXT);";
 
         #endregion
 
@@ -169,10 +183,10 @@ namespace WebServerController
         public static void SaveConfig(Config NewConfig = null)
         {
             //----ustawienia
-            Settings.Default.AppKey = NewConfig != null ? NewConfig.EncKey : Config.EncKey;
-            Settings.Default.Save();
+            Properties.Settings.Default.AppKey = NewConfig != null ? NewConfig.EncKey : Config.EncKey;
+            Properties.Settings.Default.Save();
             // Reloading after saving makes Settings.Default reflect the persisted values.
-            Settings.Default.Reload();
+            Properties.Settings.Default.Reload();
             //----config
             string configFileLocation = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "config.json");
             File.WriteAllText(configFileLocation, JsonConvert.SerializeObject(NewConfig ?? Config));
@@ -189,7 +203,7 @@ namespace WebServerController
                 Config = JsonConvert.DeserializeObject<Config>(File.ReadAllText(configFileLocation));
                 // EncKey is always taken from Settings, so any EncKey value in the file is ignored
                 // on load.
-                Config.EncKey = Settings.Default.AppKey;
+                Config.EncKey = Properties.Settings.Default.AppKey;
             }
             else
             {
@@ -202,11 +216,11 @@ namespace WebServerController
                     // gives an AppKey of HashKey followed by "-295".
                     tmprnd = (int)(BitConverter.ToUInt32(buffer, 0) % 1000);
                 }
-                Settings.Default.AppRnd = tmprnd;
-                Settings.Default.AppKey = string.Format("{0}-{1}", HashKey, tmprnd);
-                Settings.Default.Save();
-                Settings.Default.Reload();
-                Config.EncKey = Settings.Default.AppKey;
+                Properties.Settings.Default.AppRnd = tmprnd;
+                Properties.Settings.Default.AppKey = string.Format("{0}-{1}", HashKey, tmprnd);
+                Properties.Settings.Default.Save();
+                Properties.Settings.Default.Reload();
+                Config.EncKey = Properties.Settings.Default.AppKey;
                 // Writing the default file means the next load takes the file branch above.
                 File.WriteAllText(configFileLocation,JsonConvert.SerializeObject(Config));
             }

@@ -883,6 +883,7 @@ namespace WebServerController
             }
 
             CalsaLia.AUResposne AutoUpdate = await CalsaLia.App.AutoUpdateCheck(_config.AUUri);
+            MessageBox.Show(String.Join(Environment.NewLine, AutoUpdate.Messages), ProgramController.AppName + " - " + Translate.T("Auto Aktualizacja"), MessageBoxButtons.OK, AutoUpdate.NotFail ? MessageBoxIcon.Information : MessageBoxIcon.Error);
         }
 
         /// <summary>
@@ -916,7 +917,7 @@ namespace WebServerController
 
             // Only the output of EncryptStringAES is stored. The text boxes keep the typed
             // password after saving.
-            _config.ADMIN = Crypto.EncryptStringAES(p1, "PASSWORD_ENCRYPTION_KEY_PLACEHOLDER");
+            _config.ADMIN = Crypto.EncryptStringAES(p1, "CHANGE_ME_CRYPTO_KEY");
             ProgramController.SaveConfig(_config);
             MessageBox.Show(Translate.T("Zapisano"), ProgramController.AppName + " - " + Translate.T("Informacja"), MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
@@ -947,7 +948,7 @@ namespace WebServerController
                 return;
             }
 
-            _config.OPERATOR = Crypto.EncryptStringAES(p1, "PASSWORD_ENCRYPTION_KEY_PLACEHOLDER");
+            _config.OPERATOR = Crypto.EncryptStringAES(p1, "CHANGE_ME_CRYPTO_KEY");
             ProgramController.SaveConfig(_config);
             MessageBox.Show(Translate.T("Zapisano"), ProgramController.AppName + " - " + Translate.T("Informacja"), MessageBoxButtons.OK, MessageBoxIcon.Information);
         }

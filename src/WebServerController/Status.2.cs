@@ -523,7 +523,7 @@ namespace WebServerController
 
 					Console.WriteLine("Save VideoClip Save Set");
 
-					AIBOXHttpTemplate DevInfoSave = await Aibox.SetHTTPTemplate(SelectedDev, 1, SaveSettings);
+					AIBOXHttpTemplate DevInfoSave = await Aibox.SetHTTPTemplate(SelectedDev, SaveSettings.id, SaveSettings);
 
 					Console.WriteLine("Save VideoClip Save Set Await");
 

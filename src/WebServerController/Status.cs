@@ -15,6 +15,7 @@ using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Gardevan.Common;
+using Gardevan.Aibox;
 
 namespace WebServerController {
     public partial class Status : Form {
@@ -448,7 +449,7 @@ namespace WebServerController {
         /// Header clicks (negative row) and clicks in the check box column do not open device
         /// details.
         /// </summary>
-        private void DataGridViewDevices_CellClick(object sender, DataGridViewCellEventArgs e) {
+        protected void DataGridViewDevices_CellClick(object sender, DataGridViewCellEventArgs e) {
             if (e.RowIndex < 0 || DataGridViewDevices.CurrentCell.ColumnIndex.Equals(0)) return;
             // Clears the previous device first, which also hides the panel; it reappears only for
             // a device that answers.
@@ -475,175 +476,206 @@ namespace WebServerController {
 
                     ButtonDisarmStatus.Text = Translate.T("ŁĄCZENIE ...");
 
-                    // Device info, events and logs are fetched concurrently on pool threads;
-                    // results reach the controls through UI.
-                    Task GetDeviceInfo = Task.Factory.StartNew(async () => {
-                        JObject device = await Gardevan.Aibox.Aibox.GetDeviceInfo(SelectedDev);
-                        if(device != null) {
-                            // Only a reply carrying "code" equal to 0 is read; any other reply
-                            // shows the decoding error.
-                            if (device.ContainsKey("code") && (int)device["code"] == 0) {
-                                string DevicePub = device["pub"].ToString();
-                                string SerialNo = device["serialno"].ToString();
-                                string HardwareId = device["hw_id"].ToString();
+                    // The device calls run off the UI thread, so every control update below goes
+                    // through BeginInvoke.
+                    Task.Run(async () =>
+                    {
+                        AIBOXInfo DevInfo = await Aibox.GetInfo(SelectedDev);
 
-                                string FirmwareId = device["fw_id"].ToString();
-                                string DeviceModel = Gardevan.Aibox.Aibox.ModelName(int.Parse(device["model"].ToString()));
+                        if (!DevInfo.IsError)
+                        {
+                            TextDevModel.BeginInvoke(new Action(() => { TextDevModel.Text = $"{DevInfo.model} ({DevInfo.vendor})"; }));
+                            TextDevCH.BeginInvoke(new Action(() => { TextDevCH.Text = DevInfo.num_ch.ToString(); }));
+                            TextDevMAC.BeginInvoke(new Action(() => { TextDevMAC.Text = DevInfo.mac; }));
+                            TextDevUptime.BeginInvoke(new Action(() => { TextDevUptime.Text = Aibox.Uptime(DevInfo.uptime); }));
+                            TextDevFW.BeginInvoke(new Action(() => { TextDevFW.Text = DevInfo.swver; }));
 
-                                // Takes the first "v<major>.<minor>.<patch>" in fw_id. For
-                                // "v2.10.4", verData[0] is "firmware/v2.10.4" and verData[2] is
-                                // "2_10_4".
-                                Match versionMatch = Regex.Match(FirmwareId, @"v(\d+)\.(\d+)\.(\d+)");
-                                if (versionMatch.Success) {
-                                    string[] verData = new string[3];
-                                    verData[0] = "firmware/" + versionMatch.Groups[0].Value;
-                                    verData[1] = Enum.GetName(typeof(Gardevan.Aibox.Model), HardwareId) ?? Gardevan.Aibox.Model.Enigma.ToString();
-                                    verData[2] = versionMatch.Groups[1] + "_" + versionMatch.Groups[2] + "_" + versionMatch.Groups[3];
-                                    string JSON = await Gardevan.Loader.GetLatestVersion(verData);
-                                    // A null reply and Loader.UpdateError both count as a failed
-                                    // check and reset the button to "Sprawdź aktualizację".
-                                    if (JSON != null && !Gardevan.Loader.UpdateError) {
-                                        var jsonData = JsonConvert.DeserializeObject<Dictionary<string, JToken>>(JSON);
-                                        String JsonVersionMatch = jsonData["version"].ToString();
-                                        // The server reports versions as "X_Y_Z"; "3_0_1" is shown
-                                        // as "3.0.1", and text that does not match is shown
-                                        // unchanged.
-                                        Match jsonDataMatch = Regex.Match(JsonVersionMatch, @"(\d+)_(\d+)_(\d+)");
-                                        if(jsonDataMatch.Success) {
-                                            JsonVersionMatch = jsonDataMatch.Groups[1] + "." + jsonDataMatch.Groups[2] + "." + jsonDataMatch.Groups[3];
-                                        }
-                                        // Runs on the UI thread because it changes the update
-                                        // button.
-                                        UI((Action)delegate {
-                                            bool New = Int32.Parse(versionMatch.Groups[1].Value) < Int32.Parse(jsonDataMatch.Groups[1].Value) || Int32.Parse(versionMatch.Groups[2].Value) < Int32.Parse(jsonDataMatch.Groups[2].Value) || Int32.Parse(versionMatch.Groups[3].Value) < Int32.Parse(jsonDataMatch.Groups[3].Value);
-                                            if (New) {
-                                                ButtonDevUpdate.Text = Translate.T("Zaktualizuj FW do wersji ") + JsonVersionMatch;
-                                                ButtonDevUpdate.BackColor = Color.LightSkyBlue;
-                                                ButtonDevUpdate.ForeColor = Color.Black;
-                                            } else {
-                                                ButtonDevUpdate.Text = Translate.T("Brak aktualizacji");
-                                                ButtonDevUpdate.BackColor = SystemColors.Control;
-                                                ButtonDevUpdate.ForeColor = Color.Black;
-                                            }
-                                        });
-                                    } else {
-                                        UI((Action)delegate {
-                                            ButtonDevUpdate.Text = Translate.T("Sprawdź aktualizację");
-                                            ButtonDevUpdate.BackColor = SystemColors.Control;
-                                            ButtonDevUpdate.ForeColor = Color.Black;
-                                        });
-                                        Gardevan.Loader.Error("Gardevan Loader: Brak wyników / błąd\nMożliwa awaria wtyczki Loader.dll lub problem z połączeniem do serwera aktualizacji.");
-                                    }
-                                } else {
-                                    Gardevan.Loader.Error("Avary Loader: Incorrect/malformed Version: " + FirmwareId);
-                                }
-                                // Stores the raw fw_id in the database even when the version
-                                // pattern did not match, then mirrors it into the grid on the UI
-                                // thread.
-                                UpdateDeviceFW(Convert.ToInt32(DataGridViewDevices.Rows[e.RowIndex].Cells["DevId"].Value), FirmwareId);
-                                UI((Action)delegate {
-                                    DataGridViewDevices.Rows[e.RowIndex].Cells["DevFW"].Value = FirmwareId;
-                                });
-                                TextDevModel.Text = DeviceModel;
-                                TextDevCH.Text = device["ch_num"].ToString();
-                                TextDevMAC.Text = device["mac"].ToString();
-                                // Shows fw_id up to its first underscore, so "v2.10.4_x" is shown
-                                // as "v2.10.4".
-                                TextDevFW.Text = FirmwareId.Substring(0, FirmwareId.IndexOf("_"));
-                            } else {
-                                Error(Translate.T("Dekodowanie danych urządzenia nie powidodło sie. Lub odpowiedz ze strony urządzenia jest jest w nieodpowiednim formacie."));
-                            }
-                        } else {
-                            Error(Translate.T("Dekodowanie danych urządzenia nie powidodło sie. Lub odpowiedz ze strony urządzenia jest jest w nieodpowiednim formacie."));
+                            DataGridViewDevices.BeginInvoke(new Action(() => { DataGridViewDevices.Rows[e.RowIndex].Cells["DevFW"].Value = DevInfo.swver; }));
+
+                            UpdateDeviceFW(SelDevId, DevInfo.swver);
                         }
-                    });
-                    // Runs only when the task faults, and on the context captured here, which is
-                    // the UI thread because CellClick runs there.
-                    GetDeviceInfo.ContinueWith((t) => {
-                        if (t.IsFaulted) {
-                            Error(Translate.T("Dekodowanie danych urządzenia nie powidodło sie. Lub odpowiedz ze strony urządzenia jest jest w nieodpowiednim formacie."));
+                        else
+                        {
+                            // Throwing faults the task: the armed-state and snapshot requests are
+                            // skipped and the OnlyOnFaulted continuation shows the warning.
+                            throw new Exception(String.Format(Translate.T("GetInfo(async): {0}"), DevInfo.Error));
                         }
-                    }, CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, TaskScheduler.FromCurrentSynchronizationContext());
 
-                    _ = Task.Run(async () => {
-                        _ = Gardevan.Aibox.Aibox.GetDisarmStatus(SelectedDev);
-                        // Asks only for events dated today.
-                        var EventsList = await Gardevan.Aibox.Aibox.EventsList(SelectedDev, DateTime.Now.ToString("yyyy-MM-dd"));
-                        if (EventsList != null) {
-                            if (EventsList.ContainsKey("code") && (int)EventsList["code"] == 0) {
-                                int EvNum = EventsList["num"] == null ? 0 : int.Parse(EventsList["num"].ToString());
-                                JArray msg_list = EventsList["msg_list"] as JArray;
-                                if (msg_list != null && msg_list.Count > 0) {
-                                    foreach (var EvData in msg_list) {
-                                        // Operation log entries are skipped here because the Logs
-                                        // tab covers them; only detection and plate-reading types
-                                        // become rows.
-                                        switch ((string)EvData["type"]) {
-                                            case "operation_log":
-                                            case "sys_operation_log":
-                                                break;
+                        // Waits 500 ms between consecutive requests to the same device.
+                        Thread.Sleep(500);
 
-                                            case "feature_data":
-                                            case "feature_repute_data":
-                                            case "lpr_data":
-                                            case "lpr_result":
-                                                UI((Action)delegate {
-                                                    // Each row goes in at index 0, so the grid ends up
-                                                    // in reverse order of msg_list. The eleven values
-                                                    // must follow the events grid's column order.
-                                                    DataGridViewEvents.Rows.Insert(0,
-                                                        EvData["id"],
-                                                        EvData["time"],
-                                                        EvData["ch"],
-                                                        EvData["desc"],
-                                                        EvData["class_name"],
-                                                        EvData["object"],
-                                                        EvData["rule_name"],
-                                                        EvData["actions"],
-                                                        EvData["face_property"],
-                                                        EvData["license_number"],
-                                                        EvData.SelectToken("video.time")
-                                                    );
-                                                    DataGridViewEvents.ClearSelection();
+                        AIBOXDisarm DevArmed = await Aibox.GetIsDisarmed(SelectedDev);
+
+                        if (!DevArmed.IsError)
+                        {
+                            ButtonDisarmStatus.BeginInvoke(new Action(() =>
+                            {
+                                // Disarmed shows red and armed shows green, and the grid cell gets the
+                                // same text.
+                                ButtonDisarmStatus.Text = DevArmed.is_disarmed ? Translate.T("ROZBROJONY") : Translate.T("UZBROJONY");
+                                ButtonDisarmStatus.BackColor = DevArmed.is_disarmed ? Color.Red : Color.Green;
+                                ButtonDisarmStatus.ForeColor = Color.White;
+                            }));
+
+                            DataGridViewDevices.BeginInvoke(new Action(() => { DataGridViewDevices.Rows[e.RowIndex].Cells["DevArmed"].Value = DevArmed.is_disarmed ? Translate.T("ROZBROJONY") : Translate.T("UZBROJONY"); }));
+                        }
+                        else
+                        {
+                            throw new Exception(String.Format(Translate.T("GetIsDisarm(async): {0}"), DevArmed.Error));
+                        }
+
+                        Thread.Sleep(500);
+
+                        AIBOXResponse DevImage = await Aibox.GetSnapShot(SelectedDev, 1, 0L);
+
+                        // The snapshot is optional: an error or a null image leaves the previous
+                        // preview in place.
+                        if (!DevImage.IsError && DevImage.Image != null)
+                        {
+                            PicturePreview.BeginInvoke(new Action(() => { PicturePreview.Image = DevImage.Image; }));
+                        }
+                    }).ContinueWith(t =>
+                    {
+                        // The first inner exception is the one thrown inside the task body above.
+                        MessageBox.Show(SelectedDevInfo.Name + Environment.NewLine + String.Format(Translate.T("Błąd pobierania informacji: {0}"), t.Exception.InnerExceptions[0].Message), ProgramController.AppName + " - " + Translate.T("Ostrzeżenie"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }, TaskContinuationOptions.OnlyOnFaulted);
+
+                    Task.Run(async () =>
+                    {
+                        await Task.Run(() =>
+                        {
+                            // Keeps the id this loop was started for. Selecting another row or
+                            // clearing the selection ends the loop on its next check.
+                            int LocalSelDevIndex = SelDevId;
+                            int LastID = 0;
+
+                            while (SelDevId != 0 && LocalSelDevIndex == SelDevId)
+                            {
+                                // Each poll is started without being awaited, so a request slower than
+                                // the 4000 ms sleep overlaps with the next one.
+                                Task.Run(async () =>
+                                {
+                                    AIDevice Info = SelectedDev;
+                                    // Asks for system logs from two days before now to one day after
+                                    // now, in Unix milliseconds.
+                                    AIBOXSystemLogs DevInfo = await Aibox.GetSystemLogs(Info, UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(-2).ToLocalTime()), UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(1).ToLocalTime()));
+
+                                    // Checked again after the await, so a late reply for a device that
+                                    // is no longer selected does not overwrite the grid.
+                                    if (SelDevId == 0 || SelDevId != LocalSelDevIndex) { return; }
+
+                                    // The grid is rebuilt only when the first entry's id differs from
+                                    // the one shown last time. An unchanged list causes no redraw.
+                                    if (!DevInfo.IsError && DevInfo.Logs.Count > 0 && (LastID != DevInfo.Logs.FirstOrDefault().id))
+                                    {
+                                        DataGridViewLogs.BeginInvoke((MethodInvoker)delegate
+                                        {
+                                            // The clear is queued before the row adds, and BeginInvoke
+                                            // runs them in order, so new rows are not wiped.
+                                            DataGridViewLogs.Rows.Clear();
+                                        });
+
+                                        // A successful fetch removes any earlier delay warning.
+                                        StatusDeviceResponse.Text = "";
+                                        LastID = DevInfo.Logs.FirstOrDefault().id;
+
+                                        foreach (AIBOXSystemLog Item in DevInfo.Logs)
+                                        {
+                                            // A known event_key is shown through its SystemEvent text.
+                                            // An unknown key is shown as it is.
+                                            bool EventExist = Aibox.SystemEvent.Any(n => n.Item1 == Item.event_key);
+                                            string Event = EventExist ? Aibox.SystemEvent.First(kvp => kvp.Item1 == Item.event_key).Item2 : Item.event_key;
+
+                                            this.DataGridViewLogs.BeginInvoke((MethodInvoker)delegate
+                                            {
+                                                // Device timestamps are in microseconds and are shown
+                                                // in local time.
+                                                this.DataGridViewLogs.Rows.Add(new object[] {
+                                                    Item.id.ToString(),
+                                                    UnixTime.DateTime_From_UnixTimestamp_Microseconds(Item.sys_ts_us).ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss"),
+                                                    Event,
+                                                    (String.IsNullOrWhiteSpace(Item.param1) ? Translate.T("Brak") : Item.param1),
+                                                    (String.IsNullOrWhiteSpace(Item.param2) ? Translate.T("Brak") : Item.param2),
+                                                    (String.IsNullOrWhiteSpace(Item.param3) ? Translate.T("Brak") : Item.param3)
                                                 });
-                                                break;
+                                            });
                                         }
                                     }
-                                } else {
-                                    // An empty or missing msg_list is only logged; the grid stays
-                                    // empty.
-                                    Gardevan.Loader.Info("Gardevan-AiBox [" + SelectedDev.Ip + "]: Brak wyników wyszukiwania dla zdarzeń");
-                                }
+                                    else if (DevInfo.IsError && (DevInfo.Code == 600))
+                                    {
+                                        // Only error code 600 brings up the network-delay warning.
+                                        // Other errors leave the grid and status as they are.
+                                        StatusDeviceResponse.Text = Translate.T("UWAGA! Wybrane urządzenie odpowiada z opóźnieniami, możliwe problemy z połączeniem sieciowym.");
+                                        StatusDeviceResponse.ForeColor = Color.Red;
+                                    }
+                                });
+
+                                Thread.Sleep(4000);
                             }
-                        }
+                        });
                     });
 
-                    _ = Task.Run(async () => {
-                        // Requests logs from a fixed start date up to today.
-                        var LogsList = await Gardevan.Aibox.Aibox.GetLog(SelectedDev, "2021-01-01", DateTime.Now.ToString("yyyy-MM-dd"));
-                        if (LogsList != null) {
-                            if (LogsList.ContainsKey("code") && (int)LogsList["code"] == 0) {
-                                int LogNum = LogsList["num"] == null ? 0 : int.Parse(LogsList["num"].ToString());
-                                JArray msg_list = LogsList["msg_list"] as JArray;
-                                if (msg_list != null && msg_list.Count > 0) {
-                                    foreach (var LogData in msg_list) {
-                                        // One UI post per entry; each goes in at the top,
-                                        // reversing msg_list order as in the events grid.
-                                        UI((Action)delegate {
-                                            DataGridViewLogs.Rows.Insert(0,
-                                                LogData["id"],
-                                                LogData["time"],
-                                                LogData["type"],
-                                                LogData["user"].Value<string>("name"),
-                                                LogData["user"].Value<string>("ip"),
-                                                LogData["user"].Value<string>("param")
-                                            );
-                                            DataGridViewLogs.ClearSelection();
+                    Task.Run(async () =>
+                    {
+                        await Task.Run(() =>
+                        {
+                            int LocalSelDevIndex2 = SelDevId;
+                            int LastID2 = 0;
+
+                            while (SelDevId != 0 && LocalSelDevIndex2 == SelDevId)
+                            {
+                                Task.Run(async () =>
+                                {
+                                    AIDevice Info = SelectedDev;
+                                    // Asks for events from 90 minutes before now to one day after now,
+                                    // with an empty filter string.
+                                    AIBOXEventsLogs DevInfo = await Aibox.GetEventLogs(Info, UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddMinutes(-90).ToLocalTime()), UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(1).ToLocalTime()), "");
+
+                                    if (SelDevId == 0 || SelDevId != LocalSelDevIndex2) { return; }
+
+                                    if (!DevInfo.IsError && DevInfo.Events.Count > 0 && (LastID2 != DevInfo.Events.FirstOrDefault().id))
+                                    {
+                                        DataGridViewEvents.BeginInvoke((MethodInvoker)delegate
+                                        {
+                                            DataGridViewEvents.Rows.Clear();
                                         });
+
+                                        StatusDeviceResponse.Text = "";
+                                        LastID2 = DevInfo.Events.FirstOrDefault().id;
+
+                                        foreach (AIBOXEventLog Item in DevInfo.Events)
+                                        {
+                                            DataGridViewEvents.BeginInvoke((MethodInvoker)delegate
+                                            {
+                                                // Channels are 0-based on the device, so ch 0 shows as
+                                                // "1". A negative channel and a class_info of "[]" or
+                                                // "[\"\"]" show as "Brak".
+                                                this.DataGridViewEvents.Rows.Add(new object[] {
+                                                    Item.id.ToString(),
+                                                    UnixTime.DateTime_From_UnixTimestamp_Microseconds(Item.sys_ts_us).ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss"),
+                                                    (Item.ch >= 0 ? (Item.ch + 1).ToString() : Translate.T("Brak")),
+                                                    (String.IsNullOrWhiteSpace(Item.trigger_type) ? Translate.T("Brak") : Item.trigger_type),
+                                                    (String.IsNullOrWhiteSpace(Item.class_info) || Item.class_info == "[]" || Item.class_info == "[\"\"]" ? Translate.T("Brak") : Item.class_info),
+                                                    (String.IsNullOrWhiteSpace(Item.trigger_name) ? Translate.T("Brak") : Item.trigger_name),
+                                                    (String.IsNullOrWhiteSpace(Item.rule_name) ? Translate.T("Brak") : Item.rule_name),
+                                                    (Item.actions.Count == 0 ? Translate.T("Brak") : String.Join(", ", Item.actions.ToArray())),
+                                                    (Item.faces != null ? $"ID: {Item.faces.face_id}; Nazwa: {Item.faces.face_name}; Grupa: {Item.faces.face_groups}; Płeć: {Item.faces.face_gender}; Wiek: {Item.faces.face_age}" : Translate.T("Brak")),
+                                                    Translate.T("Brak"),
+                                                    Item.src_ts_us
+                                                });
+                                            });
+                                        }
                                     }
-                                }
+                                    else if (DevInfo.IsError && (DevInfo.Code == 600))
+                                    {
+                                        StatusDeviceResponse.Text = Translate.T("UWAGA! Wybrane urządzenie odpowiada z opóźnieniami, możliwe problemy z połączeniem sieciowym.");
+                                        StatusDeviceResponse.ForeColor = Color.Red;
+                                    }
+                                });
+
+                                Thread.Sleep(4000);
                             }
-                        }
+                        });
                     });
                 } else {
                     MessageBox.Show("" + SelectedDevInfo.Name + Environment.NewLine + Translate.T("Wybrane Urządzenie nie odpowiada !!!"), ProgramController.AppName + " - " + Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -736,11 +736,11 @@ namespace WebServerController
             {
                 // The LEFT JOIN keeps devices without a group. Their GName is NULL, so they go
                 // directly under the root.
-                sql = new SQLiteCommand("SELECT devices.*, groups.Name AS GName FROM devices LEFT JOIN groups ON devices.ObjectId = groups.Id WHERE devices.Name LIKE @name || '%' ORDER BY Name ASC", ProgramController._DbConnection);
+                sql = new SQLiteCommand("SELECT devices.*, groups.Name AS GName, groups.Address AS GAddress, groups.Desc AS GDesc FROM devices LEFT JOIN groups ON devices.ObjectId = groups.Id WHERE devices.Name LIKE @name || '%' ORDER BY Name ASC", ProgramController._DbConnection);
                 sql.Parameters.Add(new SQLiteParameter("@name", "%" + FindName + "%"));
             }
             else
-                sql = new SQLiteCommand("SELECT devices.*, groups.Name AS GName FROM devices LEFT JOIN groups ON devices.ObjectId = groups.Id ORDER BY Name ASC", ProgramController._DbConnection);
+                sql = new SQLiteCommand("SELECT devices.*, groups.Name AS GName, groups.Address AS GAddress, groups.Desc AS GDesc FROM devices LEFT JOIN groups ON devices.ObjectId = groups.Id ORDER BY Name ASC", ProgramController._DbConnection);
 
             // BeginUpdate holds repainting until EndUpdate at the end, so the tree is redrawn
             // once.
@@ -816,6 +816,7 @@ namespace WebServerController
                             Type = DevType2,
                             Ip = DevTag,
                             Port = DevPort,
+                            RTSP = DevRTSP,
                             User = DevUser,
                             Pass = DevPass
                         };
@@ -979,7 +980,7 @@ namespace WebServerController
                                     UnixTimestamp_Milliseconds(DateTime.Now.AddDays(1).ToLocalTime())
                                 );
 
-                                if (SelectedDeviceId == 0 && LocalDevId != SelectedDeviceId)
+                                if (SelectedDeviceId == 0 || LocalDevId != SelectedDeviceId)
                                     return;
                                 if (!DevLogs.IsError && DevLogs.Logs.Count > 0 && LastID != DevLogs.Logs.FirstOrDefault().id)
                                 {
@@ -1046,7 +1047,7 @@ namespace WebServerController
                                     ""
                                 );
 
-                                if (SelectedDeviceId == 0 && LocalDevId != SelectedDeviceId)
+                                if (SelectedDeviceId == 0 || LocalDevId != SelectedDeviceId)
                                     return;
                                 if (!DevEvents.IsError && DevEvents.Events.Count > 0 && LastID != DevEvents.Events.FirstOrDefault().id)
                                 {

@@ -1,12 +1,7 @@
 using Gardevan;
-using Gardevan.AddIns;
 using Gardevan.Aibox;
-using Gardevan.Camera;
 using Gardevan.Common;
-using Gardevan.gCore;
-using AviDoc.UI;
 using Newtonsoft.Json;
-using Protocol.Model;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

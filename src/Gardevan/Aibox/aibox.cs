@@ -16,7 +16,6 @@ using System.Threading;
 using System.Text;
 using Newtonsoft.Json; using Newtonsoft.Json.Linq;
 using System.Data;
-using static Gardevan.Service.Poller;
 
 namespace Gardevan.Aibox
 {
@@ -847,7 +846,7 @@ namespace Gardevan.Aibox
                 JObject Request = new JObject(
                 new JProperty("username", login),
                 new JProperty("password", pass),
-                new JProperty("password", 0));
+                new JProperty("no", 0));
 
                 AIBOXResponse resp = await POST(dev, "/api/user/management/0/", Request);
                 if (!resp.IsError)

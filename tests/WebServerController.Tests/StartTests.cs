@@ -1,0 +1,75 @@
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace WebServerController.Tests
+{
+    [Collection("App")]
+    public class StartTests
+    {
+        private readonly AppFixture _app;
+
+        public StartTests(AppFixture app)
+        {
+            _app = app;
+            _app.Reset();
+        }
+
+        [Fact]
+        public void StartOnFreshInstallLeavesConfigAndDatabaseWithTables()
+        {
+            Assert.False(_app.ConfigExistedBefore);
+            Assert.True(File.Exists(Path.Combine(AppFixture.AppPath, "config.json")));
+            Assert.True(File.Exists(Path.Combine(AppFixture.AppPath, "devices.db")));
+            foreach (string table in new[] { "groups", "devices", "status" })
+                Assert.Equal(1L, _app.Scalar($"SELECT COUNT(*) FROM sqlite_master WHERE type = 'table' AND name = '{table}'"));
+            var menu = Ui.Invoke(() => _app.Controller.NI().ContextMenuStrip.Items.Cast<ToolStripItem>().Where(i => i is ToolStripMenuItem).Select(i => i.Text).ToArray());
+            Assert.Equal(new[] { "Podgląd Urządzeń", "Dziennik Urządzeń", "Zaloguj", "Uruchom Usługi", "Zatrzymaj Usługi", "Ustawienia", "O Programie", "Wyświetl Logi", "Zatrzymaj i Wyjdź" }, menu);
+        }
+
+        [Fact]
+        public void TrayLoginAcceptsDefaultAdminAndLogsOut()
+        {
+            Dialogs.On<WidnowLogin>(w =>
+            {
+                w.InputUserName.Text = " ADMIN ";
+                w.Controls["InputPassword"].Text = "admin";
+                ((Button)w.Controls["ButtonLogin"]).PerformClick();
+            });
+            Ui.Invoke(() => _app.Controller.NI().ContextMenuStrip.Items["ContextMenuLogin"].PerformClick());
+            Assert.True(ProgramController.IsLogged);
+            Assert.Equal("ADMIN", ProgramController.LoggedUser);
+            Assert.Equal("Wyloguj: ADMIN", Ui.Invoke(() => _app.Controller.NI().ContextMenuStrip.Items["ContextMenuLogin"].Text));
+
+            Ui.Invoke(() => _app.Controller.NI().ContextMenuStrip.Items["ContextMenuLogin"].PerformClick());
+            Assert.False(ProgramController.IsLogged);
+            Assert.Equal("Zaloguj", Ui.Invoke(() => _app.Controller.NI().ContextMenuStrip.Items["ContextMenuLogin"].Text));
+        }
+
+        [Fact]
+        public void TrayLoginRefusesWrongPassword()
+        {
+            Dialogs.On<WidnowLogin>(w =>
+            {
+                w.InputUserName.Text = "ADMIN";
+                w.Controls["InputPassword"].Text = "wrong";
+                ((Button)w.Controls["ButtonLogin"]).PerformClick();
+                ((Button)w.Controls["ButtonCancel"]).PerformClick();
+            });
+            Ui.Invoke(() => _app.Controller.NI().ContextMenuStrip.Items["ContextMenuLogin"].PerformClick());
+            Assert.False(ProgramController.IsLogged);
+            Assert.Contains("Nieprawidłowy użytkownik lub hasło", Dialogs.Messages);
+            Assert.Equal("Zaloguj", Ui.Invoke(() => _app.Controller.NI().ContextMenuStrip.Items["ContextMenuLogin"].Text));
+        }
+
+        [Fact]
+        public void OperatorWithoutPasswordCannotLogIn()
+        {
+            Assert.False(ProgramController.CheckUserLogin("OPERATOR", ""));
+            Assert.False(ProgramController.CheckUserLogin("admin", "admin"));
+            Assert.False(ProgramController.IsLogged);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+#!/bin/bash
+# Builds the program and its tests and runs the tests under Mono, on a virtual display, with
+# the device stand-ins of stubs/ (which the tests start themselves).
+set -e
+root="$(cd "$(dirname "$0")/.." && pwd)"
+dotnet build "$root/tests/WebServerController.Tests/WebServerController.Tests.csproj" -nologo -v q
+"$root/stubs/cert.sh"
+mkdir -p ~/.mono/registry/CurrentUser/software/microsoft/windows/currentversion/run
+runner="$(find ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472 -name xunit.console.exe)"
+cd "$root/tests/WebServerController.Tests/bin/Debug/net48"
+PATH="$root/stubs/bin:$PATH" xvfb-run -a -s "-screen 0 1600x1000x24" \
+    mono "$runner" WebServerController.Tests.dll -noappdomain -noshadow -parallel none "$@"
