@@ -15,17 +15,26 @@ namespace WebServerController.Tests
         static Ui()
         {
             Control control = null;
+            Exception error = null;
             var ready = new ManualResetEventSlim();
             var thread = new Thread(() =>
             {
-                control = new Control();
-                control.CreateControl();
+                try
+                {
+                    control = new Control();
+                    control.CreateControl();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
                 ready.Set();
-                Application.Run();
+                if (error == null) Application.Run();
             }) { IsBackground = true, Name = "UI" };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             ready.Wait();
+            if (error != null) throw error;
             Marshal = control;
         }
 
