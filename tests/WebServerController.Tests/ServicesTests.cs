@@ -17,6 +17,7 @@ namespace WebServerController.Tests
     public class ServicesTests : IDisposable
     {
         private readonly AppFixture _app;
+        private readonly string _config = File.ReadAllText(Path.Combine(AppFixture.AppPath, "config.json"));
 
         public ServicesTests(AppFixture app)
         {
@@ -24,9 +25,13 @@ namespace WebServerController.Tests
             _app.Reset();
         }
 
+        /// <summary>
+        /// Start and Stop save the test's settings to config.json: the file is put back.
+        /// </summary>
         public void Dispose()
         {
             if (_app.Controller.IsRunning) Ui.Invoke(() => _app.Controller.Stop());
+            File.WriteAllText(Path.Combine(AppFixture.AppPath, "config.json"), _config);
             ProgramController.Config = ProgramController.LoadConfig();
         }
 
