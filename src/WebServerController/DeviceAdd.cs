@@ -13,8 +13,7 @@ namespace WebServerController
     public partial class DeviceAdd : Form
     {
         /// <summary>
-        /// Static, so it outlives the dialog and is refilled on every load. Keys are only ever
-        /// added, never removed.
+        /// Static, so it outlives the dialog; emptied and refilled from the database on every load.
         /// </summary>
         private static readonly Dictionary<int, string> Groups = new Dictionary<int, string>();
 
@@ -60,6 +59,7 @@ namespace WebServerController
 
             RadioDevAuto.Checked = true;
 
+            Groups.Clear();
             // Key 0 stands for "no group". It is the value written as ObjectId when nothing is
             // selected.
             if (!Groups.ContainsKey(0))
@@ -70,8 +70,7 @@ namespace WebServerController
                 {
                     while (rdr.Read())
                     {
-                        // Dictionary.Add throws on a repeated key, and the static map still holds
-                        // the ids from earlier loads.
+                        // Dictionary.Add throws on a repeated key.
                         if (!Groups.ContainsKey(rdr.GetInt32(rdr.GetOrdinal("Id"))))
                             Groups.Add(rdr.GetInt32(rdr.GetOrdinal("Id")), rdr.GetString(rdr.GetOrdinal("Name")));
                     }

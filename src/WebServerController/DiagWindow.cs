@@ -15,8 +15,8 @@ namespace WebServerController
 	public partial class DiagWindow : Form
 	{
 		/// <summary>
-		/// Static, so the cache outlives the window. Reopening only appends Ids not yet present,
-		/// and names already cached are never refreshed.
+		/// Static, so the cache outlives the window; emptied and refilled from the database on
+		/// every load.
 		/// </summary>
 		private static readonly Dictionary<int, string> Groups = new Dictionary<int, string>();
 		private static readonly Dictionary<int, string> Devices = new Dictionary<int, string>();
@@ -33,6 +33,8 @@ namespace WebServerController
 
 			// Key 0 is added before the database rows so it comes first. The selection handlers
 			// treat index 0 as this entry, and a database row with Id 0 is skipped.
+			Groups.Clear();
+			Devices.Clear();
 			if (!Groups.ContainsKey(0)) Groups.Add(0, "Brak".T());
 			if (!Devices.ContainsKey(0)) Devices.Add(0, "Brak".T());
 
@@ -90,11 +92,11 @@ namespace WebServerController
 			int eventType = Convert.ToInt32(DevEventType.SelectedValue);
 
 			// Both bounds are Unix milliseconds, the unit AddStatus writes to status.Time.
-			long eventDateFrom = FilterDateFrom.Enabled
+			long eventDateFrom = FilterDateFrom.Checked
 				? UnixTime.UnixTimestamp_Milliseconds(FilterDateFrom.Value)
 				: UnixTime.UnixTimestamp_Milliseconds(DateTime.Today.AddDays(-2).ToLocalTime());
 
-			long eventDateTo = FilterDateTo.Enabled
+			long eventDateTo = FilterDateTo.Checked
 				? UnixTime.UnixTimestamp_Milliseconds(FilterDateTo.Value)
 				: UnixTime.UnixTimestamp_Milliseconds();
 
@@ -243,20 +245,19 @@ namespace WebServerController
 		private void ButtonRefreshStatus_Click(object sender, EventArgs e)
 		{
 			int deviceId = Convert.ToInt32(InputDevId.SelectedValue) < 1 ? -1 : Convert.ToInt32(InputDevId.SelectedValue);
-			var groupName = InputDevGroup.Text.Trim();
+			int groupId = Convert.ToInt32(InputDevGroup.SelectedValue) < 1 ? -1 : Convert.ToInt32(InputDevGroup.SelectedValue);
 
 			int eventType = Convert.ToInt32(DevEventType.SelectedValue);
 
-			long eventDateFrom = FilterDateFrom.Enabled
+			long eventDateFrom = FilterDateFrom.Checked
 				? UnixTime.UnixTimestamp_Milliseconds(FilterDateFrom.Value)
 				: UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(-2).ToLocalTime());
 
-			long eventDateTo = FilterDateTo.Enabled
+			long eventDateTo = FilterDateTo.Checked
 				? UnixTime.UnixTimestamp_Milliseconds(FilterDateTo.Value)
 				: UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.ToLocalTime());
 
-			// No group is passed here, so a chosen group is ignored on refresh.
-			LoadStatusGrid(deviceId, eventType, eventDateFrom, eventDateTo);
+			LoadStatusGrid(deviceId, eventType, eventDateFrom, eventDateTo, groupId);
 		}
 
 		/// <summary>

@@ -794,6 +794,7 @@ namespace WebServerController
                     if (result == DialogResult.OK)
                     {
                         LoadGroupsGrid();
+                        LoadDevicesGrid();
                         // Called only when exactly one Status form is open.
                         if (Application.OpenForms.OfType<Status>().Count() == 1) Status.UpdateDevices_Event(this);
                     }
@@ -829,6 +830,7 @@ namespace WebServerController
                     else
                     {
                         LoadGroupsGrid();
+                        LoadDevicesGrid();
                         if (Application.OpenForms.OfType<Status>().Count() == 1) Status.UpdateDevices_Event(this);
                         LogWriter.Write(Translate.T("Usunięto obiekt: ") + name, false);
                     }
