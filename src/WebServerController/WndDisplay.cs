@@ -220,6 +220,8 @@ namespace WebServerController
                         UnLockButtons();
                         if(SelectedDeviceCh != 0) DisplayVideo().ContinueWith(t => Console.WriteLine("Exception DisplayVideo: " + t.Exception), TaskContinuationOptions.OnlyOnFaulted);
                     }
+                    // Selecting the device node itself ends its channel's video.
+                    else if (ValueDeviceId != 0) StopVideo();
                 }
                 else
                 {
@@ -1636,6 +1638,7 @@ namespace WebServerController
                             if (!Resp.IsError)
                             {
                                 UpdateDevicePass(SelectedDeviceId, Newpass);
+                                SelectedDevice.Pass = Newpass;
                                 MessageBox.Show(
                                     $"{NameLocal}" + Environment.NewLine + Translate.T("Hasło zmienione"),
                                     ProgramController.AppName + " - " + Translate.T("Powodzenie"),
@@ -1989,6 +1992,7 @@ namespace WebServerController
                                     // The row's DevId is read again inside the task, so the
                                     // password is saved for that row's device.
                                     UpdateDevicePass(Convert.ToInt32(row.Cells["DevId"].Value), Newpass);
+                                    SelectedDev.Pass = Newpass;
                                     row.DefaultCellStyle.BackColor = Color.Green;
                                     // Message
                                     string MessageTextOk = "STATUS (" + nDateTime + "): Hasło zmienione prawidłowo";

@@ -1076,7 +1076,7 @@ namespace Gardevan.Aibox
                 }
                 Progress = (int)UploadProgress.progress;
                 Console.WriteLine("Step 5: Progress: " + Progress);
-                if (progress != null) { progress.Report(new AiboxUpgradeProgressCall { DevId = devid, ProgressValue = Progress, ProgressStatus = $"Zapisywanie FW we Flash: {Progress}" }); };
+                if (progress != null) { progress.Report(new AiboxUpgradeProgressCall { DevId = devid, ProgressValue = Math.Min(Progress, 200) / 2, ProgressStatus = $"Zapisywanie FW we Flash: {Progress}" }); };
                 Thread.Sleep(1000);
             }
             if (Progress == 200)
