@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 
@@ -14,25 +15,42 @@ namespace Gardevan.Common
         /// </summary>
         public static bool IsOnline(string ip, int port)
         {
-            return IsOnlineAsync(ip, port, 1000).GetAwaiter().GetResult();
+            return Connects(ip, port, 1000);
         }
 
-        public static async Task<bool> IsOnlineAsync(string host, int port, int timeoutMs)
+        public static Task<bool> IsOnlineAsync(string host, int port, int timeoutMs)
         {
-            using (var client = new TcpClient())
+            return Task.Run(() => Connects(host, port, timeoutMs));
+        }
+
+        /// <summary>
+        /// Waits on the socket itself, not on work queued to the thread pool, so a busy pool
+        /// cannot make a reachable device look offline.
+        /// </summary>
+        private static bool Connects(string host, int port, int timeoutMs)
+        {
+            try
             {
-                try
+                foreach (IPAddress address in Dns.GetHostAddresses(host))
                 {
-                    Task connect = client.ConnectAsync(host, port);
-                    if (await Task.WhenAny(connect, Task.Delay(timeoutMs)).ConfigureAwait(false) != connect) return false;
-                    await connect.ConfigureAwait(false);
-                    return client.Connected;
-                }
-                catch (Exception)
-                {
-                    return false;
+                    using (var socket = new Socket(address.AddressFamily, SocketType.Stream, ProtocolType.Tcp) { Blocking = false })
+                    {
+                        try
+                        {
+                            socket.Connect(address, port);
+                        }
+                        catch (SocketException e) when (e.SocketErrorCode == SocketError.WouldBlock || e.SocketErrorCode == SocketError.InProgress)
+                        {
+                        }
+                        if (socket.Poll(timeoutMs * 1000, SelectMode.SelectWrite) && (int)socket.GetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Error) == 0)
+                            return true;
+                    }
                 }
             }
+            catch (Exception)
+            {
+            }
+            return false;
         }
     }
 }
