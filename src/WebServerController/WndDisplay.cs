@@ -511,9 +511,13 @@ namespace WebServerController
             BtnPreview.Enabled = true;
         }
 
+        /// <summary>
+        /// The search keys are device Ids. Channel nodes are keyed by source number, so only nodes
+        /// that carry a device in Tag are taken.
+        /// </summary>
         private bool SearchAndAdd(string searchKey, string Key, string Value)
         {
-            TreeNode[] nodes = DeviceTreeView.Nodes.Find(searchKey, true);
+            TreeNode[] nodes = DeviceTreeView.Nodes.Find(searchKey, true).Where(n => n.Tag != null).ToArray();
 
             if (nodes.Length > 0)
             {
@@ -525,7 +529,7 @@ namespace WebServerController
 
         private bool SearchAndClear(string searchKey)
         {
-            TreeNode[] nodes = DeviceTreeView.Nodes.Find(searchKey, true);
+            TreeNode[] nodes = DeviceTreeView.Nodes.Find(searchKey, true).Where(n => n.Tag != null).ToArray();
 
             if (nodes.Length > 0)
             {
@@ -537,7 +541,7 @@ namespace WebServerController
 
         private bool SearchAndColor(string searchKey, Color color)
         {
-            TreeNode[] nodes = DeviceTreeView.Nodes.Find(searchKey, true);
+            TreeNode[] nodes = DeviceTreeView.Nodes.Find(searchKey, true).Where(n => n.Tag != null).ToArray();
 
             if (nodes.Length > 0)
             {

@@ -27,9 +27,13 @@ namespace WebServerController.Tests
 
         public static TreeNode Node(WndDisplay w, int devId, int ch = -1)
         {
-            TreeNode dev = w.C<TreeView>("DeviceTreeView").Nodes.Find(devId.ToString(), true).FirstOrDefault();
+            TreeNode dev = Device(w, devId);
             return ch < 0 || dev == null ? dev : dev.Nodes.Find(ch.ToString(), false).FirstOrDefault();
         }
+
+        /// <summary>The device node itself, the one that carries the device in its Tag.</summary>
+        public static TreeNode Device(WndDisplay w, int devId) =>
+            w.C<TreeView>("DeviceTreeView").Nodes.Find(devId.ToString(), true).FirstOrDefault(n => n.Tag != null);
 
         public static DataGridViewRow Row(WndDisplay w, int devId) =>
             w.DataGridViewDevices.Rows.Cast<DataGridViewRow>().First(r => Convert.ToInt32(r.Cells["DevId"].Value) == devId);
@@ -183,6 +187,27 @@ namespace WebServerController.Tests
                 // The stand-in adds an event every 2 s; the 4 s poll brings it to the top.
                 int first = Ui.Invoke(() => int.Parse((string)events.Rows[0].Cells["EventId"].Value));
                 Assert.True(Ui.WaitFor(() => events.Rows.Count > 0 && int.Parse((string)events.Rows[0].Cells["EventId"].Value) > first, 15000));
+            }
+            finally
+            {
+                Ui.Invoke(() => w.Close());
+            }
+        }
+
+        [Fact]
+        public void ChannelsGoUnderTheirOwnDeviceWhenADeviceIdEqualsAChannelNumber()
+        {
+            // An ungrouped device listed first has channel nodes keyed 0, 2, 4 ... 14; grouped
+            // devices with Ids 2, 4 and 6 must still get their own channels, whichever answers first.
+            long group = (long)_app.Scalar("INSERT INTO groups (Name) VALUES ('Zeta'); SELECT last_insert_rowid();");
+            var ids = new[] { _app.AddDevice("Aaa", _app.Box16), _app.AddDevice("Bbb", _app.Box8, (int)group), _app.AddDevice("Ccc", _app.Box8, (int)group), _app.AddDevice("Ddd", _app.Box8, (int)group) };
+            _app.Scalar("UPDATE devices SET Id = Id + 1000");
+            for (int i = 0; i < ids.Length; i++) _app.Scalar($"UPDATE devices SET Id = {Math.Max(1, i * 2)} WHERE Id = {ids[i] + 1000}");
+            var w = Preview.Open(_app);
+            try
+            {
+                Assert.True(Ui.WaitFor(() => Preview.Node(w, 1).Nodes.Count == 8 && new[] { 2, 4, 6 }.All(id => Preview.Node(w, id).Nodes.Count == 4), 30000));
+                Ui.Invoke(() => Assert.All(Preview.Node(w, 1).Nodes.Cast<TreeNode>(), channel => Assert.Empty(channel.Nodes)));
             }
             finally
             {
