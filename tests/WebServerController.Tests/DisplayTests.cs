@@ -27,12 +27,12 @@ namespace WebServerController.Tests
 
         public static TreeNode Node(WndDisplay w, int devId, int ch = -1)
         {
-            TreeNode dev = Device(w, devId);
+            TreeNode dev = DeviceNode(w, devId);
             return ch < 0 || dev == null ? dev : dev.Nodes.Find(ch.ToString(), false).FirstOrDefault();
         }
 
         /// <summary>The device node itself, the one that carries the device in its Tag.</summary>
-        public static TreeNode Device(WndDisplay w, int devId) =>
+        public static TreeNode DeviceNode(WndDisplay w, int devId) =>
             w.C<TreeView>("DeviceTreeView").Nodes.Find(devId.ToString(), true).FirstOrDefault(n => n.Tag != null);
 
         public static DataGridViewRow Row(WndDisplay w, int devId) =>
