@@ -3,7 +3,7 @@
 
 Used to run and test the tray program (src/Gardevan/Aibox/aibox.cs) without hardware. It is NOT
 a real device: one process is one box, all state lives in memory and is lost on exit. It serves
-every call of the device API the client calls on one port (HTTP, or HTTPS with --https --cert --key)
+every call the client makes, on one port (HTTP, or HTTPS with --https --cert --key),
 and also accepts TCP connections on the RTSP port (answers an RTSP OPTIONS with 200, no video).
 
     python3 stubs/aibox_device.py --port 8443 --rtsp-port 5554 --https --cert c.pem --key k.pem
