@@ -220,8 +220,14 @@ namespace WebServerController
                         UnLockButtons();
                         if(SelectedDeviceCh != 0) DisplayVideo().ContinueWith(t => Console.WriteLine("Exception DisplayVideo: " + t.Exception), TaskContinuationOptions.OnlyOnFaulted);
                     }
-                    // Selecting the device node itself ends its channel's video.
-                    else if (ValueDeviceId != 0) StopVideo();
+                    // Selecting the device node itself ends its channel's video. Coming back from
+                    // one of its channels (SelectedDeviceCh still set) the buttons are unlocked as
+                    // on a change of device; a change of device has already done that above.
+                    else if (ValueDeviceId != 0)
+                    {
+                        StopVideo();
+                        if (SelectedDeviceCh != -1 && IsOnline(SelectedDevice.Ip, SelectedDevice.Port)) UnLockButtons();
+                    }
                 }
                 else
                 {
@@ -1307,7 +1313,7 @@ namespace WebServerController
                             {
                                 nMessage = "STATUS (" + nDateTime + "): Błąd odpowiedzi z urządzenia: " + DevArmed.Error;
                                 isError = true;
-                                DiagWindow.AddStatus(1, item.Key, "Błąd odpowiedzi z urządzenia: " + DevArmed.Error);
+                                DiagWindow.AddStatus(2, item.Key, "Błąd odpowiedzi z urządzenia: " + DevArmed.Error);
                                 Gardevan.Common.LogWriter.Write("Error [UpdateDevicesDisarmStateAsync]: " + DevArmed.Error, true);
                             }
                         }
@@ -1432,7 +1438,7 @@ namespace WebServerController
                             {
                                 nMessage = "STATUS (" + nDateTime + "): Błąd odpowiedzi z urządzenia: " + DevArmed.Error;
                                 isError = true;
-                                DiagWindow.AddStatus(1, SelectedDeviceId, "Błąd odpowiedzi z urządzenia: " + DevArmed.Error);
+                                DiagWindow.AddStatus(2, SelectedDeviceId, "Błąd odpowiedzi z urządzenia: " + DevArmed.Error);
                                 Gardevan.Common.LogWriter.Write("Error [UpdateDevicesDisarmStateAsync]: " + DevArmed.Error, true);
                                 MessageBox.Show(
                                 $"{NameLocal}{Environment.NewLine}" + string.Format("Błąd SetDisarmed(async): {0}", NewArmed.Error),
@@ -1445,7 +1451,7 @@ namespace WebServerController
                     {
                         nMessage = "STATUS (" + nDateTime + "): Błąd odpowiedzi z urządzenia: " + DevArmed.Error;
                         isError = true;
-                        DiagWindow.AddStatus(1, SelectedDeviceId, "Błąd odpowiedzi z urządzenia: " + DevArmed.Error);
+                        DiagWindow.AddStatus(2, SelectedDeviceId, "Błąd odpowiedzi z urządzenia: " + DevArmed.Error);
                         Gardevan.Common.LogWriter.Write("Error [UpdateDevicesDisarmStateAsync]: " + DevArmed.Error, true);
                         MessageBox.Show(
                                 $"{NameLocal}{Environment.NewLine}" + string.Format("Błąd GetIsDisarm(async): {0}", DevArmed.Error),

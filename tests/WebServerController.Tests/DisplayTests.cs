@@ -187,6 +187,30 @@ namespace WebServerController.Tests
                 // The stand-in adds an event every 2 s; the 4 s poll brings it to the top.
                 int first = Ui.Invoke(() => int.Parse((string)events.Rows[0].Cells["EventId"].Value));
                 Assert.True(Ui.WaitFor(() => events.Rows.Count > 0 && int.Parse((string)events.Rows[0].Cells["EventId"].Value) > first, 15000));
+
+                // A channel, then the same device node again: the action buttons are enabled.
+                Preview.Select(w, id16, 0);
+                Preview.Select(w, id16);
+                Assert.All(new[] { "BtnDevArming", "BtnDevWWW", "ButtonDevRestart", "ButtonDevUpdate", "ButtonDevChangePass", "BtnPreview" },
+                    b => Assert.True(Ui.Invoke(() => w.C<Button>(b).Enabled), b));
+            }
+            finally
+            {
+                Ui.Invoke(() => w.Close());
+            }
+        }
+
+        [Fact]
+        public void DeviceErrorAnswerGoesToTheJournalAsAResponseError()
+        {
+            // A wrong stored password: the device answers the arm-state call with 401.
+            int id = _app.AddDevice("Kamera", _app.Box8, password: "zle");
+            var w = Preview.Open(_app);
+            try
+            {
+                string sql = $"SELECT Type FROM status WHERE DeviceId = {id} AND Text LIKE 'Błąd odpowiedzi z urządzenia%'";
+                Assert.True(Ui.WaitFor(() => _app.Scalar(sql) != null, 30000));
+                Assert.Equal((long)CalsaLia.AppEvents.ResponseError, Convert.ToInt64(_app.Scalar(sql)));
             }
             finally
             {
