@@ -108,6 +108,8 @@ namespace CalsaLia
 
             } catch (Exception e) {
                 Console.WriteLine(e);
+                IsRunning = false;
+                StopRequest = true;
             }
 
         }
@@ -192,6 +194,8 @@ namespace CalsaLia
 
                             var SForm =  System.Windows.Forms.Application.OpenForms.OfType<WebServerController.Status>().First();
                             
+                            // The grid belongs to the UI thread; Invoke also keeps the reader on this row.
+                            SForm.Invoke((MethodInvoker)delegate {
                             foreach (DataGridViewRow row in SForm.DataGridViewDevices.Rows) {
                                 // Every row whose DevId matches is updated, including duplicates.
                                 if (Convert.ToInt32(row.Cells["DevId"].Value) == Convert.ToInt32(read.GetValue (read.GetOrdinal ("Id")))) {
@@ -212,6 +216,7 @@ namespace CalsaLia
                             }
 
                             SForm.DataGridViewDevices.ClearSelection();
+                            });
                         }
                         DevInfo = null;
                     }
@@ -224,7 +229,7 @@ namespace CalsaLia
             // if Stop has not cleared IsRunning in the meantime.
             T1.Stop();
             Console.WriteLine ("Timer 1 Event Fire");
-            await RefreshStatus();
+            try { await RefreshStatus(); } catch (Exception ex) { Console.WriteLine(ex); }
             Console.WriteLine ("Timer 1 Event End");
             if (IsRunning) T1.Start();
         }

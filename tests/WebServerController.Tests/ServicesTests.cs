@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -7,6 +8,7 @@ using System.Net.Http;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using Gardevan.Common;
 using Newtonsoft.Json;
 using Xunit;
@@ -26,11 +28,13 @@ namespace WebServerController.Tests
         }
 
         /// <summary>
-        /// Start and Stop save the test's settings to config.json: the file is put back.
+        /// Start and Stop save the test's settings to config.json: the file is put back, and an open
+        /// device window is closed.
         /// </summary>
         public void Dispose()
         {
             if (_app.Controller.IsRunning) Ui.Invoke(() => _app.Controller.Stop());
+            Ui.Invoke(() => Application.OpenForms.OfType<Status>().ToList().ForEach(f => f.Close()));
             File.WriteAllText(Path.Combine(AppFixture.AppPath, "config.json"), _config);
             ProgramController.Config = ProgramController.LoadConfig();
         }
@@ -75,10 +79,18 @@ namespace WebServerController.Tests
             int offline = _app.AddDevice("Offline", _app.Box8);
             _app.Scalar($"UPDATE devices SET DevPort = {StandIn.FreePort()} WHERE Id = {offline}");
             ProgramController.Config.ServicesDiagnosticsInterval = 300;
+            // An open device window has its rows coloured by the pass, on the UI thread.
+            var w = Ui.Invoke(() => { var f = new WndDeviceSettings(_app.Box16.Device()); f.Show(); return f; });
+            var grid = Ui.Invoke(() => (DataGridView)w.Controls.Find("DataGridViewDevices", true)[0]);
+            bool offThread = false;
+            Ui.Invoke(() => grid.CellValueChanged += (s, e) => offThread |= grid.InvokeRequired);
 
             Ui.Invoke(() => _app.Controller.Start());
             Assert.True(Ui.WaitFor(() => Convert.ToInt64(_app.Scalar($"SELECT COUNT(*) FROM status WHERE DeviceId = {offline}")) > 0
                 && Convert.ToInt64(_app.Scalar($"SELECT COUNT(*) FROM status WHERE DeviceId = {online}")) > 0));
+            Assert.True(Ui.WaitFor(() => Ui.Invoke(() => grid.Rows.Cast<DataGridViewRow>().OrderBy(r => Convert.ToInt32(r.Cells["DevId"].Value))
+                .Select(r => r.DefaultCellStyle.BackColor).SequenceEqual(new[] { Color.Green, Color.Red }))));
+            Assert.False(offThread);
 
             Assert.StartsWith("0 OK. Uptime = 0 dni, 0 godzin", (string)_app.Scalar($"SELECT group_concat(Type || ' ' || Text) FROM status WHERE DeviceId = {online}"));
             Assert.Equal("72310.1.0.0.0", _app.Scalar($"SELECT DevFW FROM devices WHERE Id = {online}"));
