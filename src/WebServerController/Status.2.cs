@@ -95,7 +95,9 @@ namespace WebServerController
 		public async Task LoadSources(AIDevice Dev)
 		{
 			// Removes the "Ładowanie..." label put there by the tab handler before the real rows
-			// or the error label are added.
+			// or the error label are added. Clear does not dispose what it removes, so the labels
+			// are disposed first.
+			foreach (Control Old in TabsContent.TabPages[1].Controls.Cast<Control>().ToArray()) Old.Dispose();
 			TabsContent.TabPages[1].Controls.Clear();
 
 			try
@@ -194,6 +196,7 @@ namespace WebServerController
 			// HTTP action. Nothing is loaded while no device is selected.
 			if (e.TabPageIndex == 1 && SelDevId != 0)
 			{
+				foreach (Control Old in TabsContent.TabPages[1].Controls.Cast<Control>().ToArray()) Old.Dispose();
 				TabsContent.TabPages[1].Controls.Clear();
 
 				Label lblload = new Label() { Width = 170, Location = new Point(10, 10), Name = "lblattachload", Text = Translate.T("Ładowanie...") };
@@ -495,7 +498,11 @@ namespace WebServerController
 
 		private void ButtonHttpActionSave_Click(object sender, EventArgs e)
 		{
-
+			if (!ProgramController.IsLogged || ProgramController.LoggedUser != "ADMIN")
+			{
+				MessageBox.Show(Translate.T("Użytkownik ADMIN niezalogowany"), ProgramController.AppName + " - " + Translate.T("Ostrzeżenie"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
 
 			Console.WriteLine("Save VideoClip");
 
@@ -612,7 +619,7 @@ namespace WebServerController
 
 			AIBOXSnapshotRes DevSnapRes = new AIBOXSnapshotRes()
 			{
-				quality = ComboSnapshotRes.SelectedValue.ToString()
+				quality = Convert.ToString(ComboSnapshotRes.SelectedValue)
 			};
 
 			AIBOXStreamQuality DevStreamQua = new AIBOXStreamQuality()
@@ -724,8 +731,8 @@ namespace WebServerController
 				{
 					MessageBox.Show(NameLocal + System.Environment.NewLine + Translate.T("Ukończono restartowanie urządzenia"), ProgramController.AppName + " - " + Translate.T("OK"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 					// Shown device details are cleared only after a successful reboot. After a
-					// failure they stay as they were.
-					ResetInfo();
+					// failure they stay as they were. The controls are cleared on the UI thread.
+					UI(ResetInfo);
 				}
 			});
 

@@ -67,6 +67,9 @@ namespace WebServerController
                                 {
                                     string Newpass = Info.InputPass.Text;
                                     AIDevice SelectedDev = GetDevSettings(SelDevId);
+                                    // The id is kept here, so the new password is stored for this
+                                    // device even when another one is selected before the reply.
+                                    int DevIdLocal = SelDevId;
                                     // The device call runs on a pool thread, so the click handler
                                     // returns before the result is known. The outcome appears only
                                     // in the message boxes below.
@@ -86,7 +89,7 @@ namespace WebServerController
                                             // accepts the new one, so the saved credentials keep
                                             // matching the device. On failure the old stored
                                             // password stays in use.
-                                            UpdateDevicePass(SelDevId, Newpass);
+                                            UpdateDevicePass(DevIdLocal, Newpass);
                                             MessageBox.Show(NameLocal + Environment.NewLine + Translate.T("Hasło zmienione"), ProgramController.AppName + " - " + Translate.T("Powodzenie"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                         }
                                         else
@@ -355,27 +358,31 @@ namespace WebServerController
                                         // when the device answered, not when the action started.
                                         // Its format follows the current culture.
                                         string nDateTime = string.Format("{0} {1}", DateTime.Now.ToShortDateString(), DateTime.Now.ToLongTimeString());
-                                        bool flag5 = !Resp.IsError;
-                                        if (flag5)
+                                        // The grid row is changed on the UI thread, where the grid lives.
+                                        UI(() =>
                                         {
-                                            // The id is read from the row again when the reply
-                                            // arrives, so the row must still hold the same device
-                                            // at that point.
-                                            UpdateDevicePass(Convert.ToInt32(row.Cells["DevId"].Value), Newpass);
-                                            row.DefaultCellStyle.BackColor = Color.Green;
-                                            string MessageTextOk = "STATUS (" + nDateTime + "): Hasło zmienione prawidłowo";
-                                            row.Cells["DeviceStatus"].Value = MessageTextOk;
-                                            // The logged line carries the timestamp and outcome
-                                            // but no device name or id.
-                                            LogWriter.Write(MessageTextOk, false);
-                                        }
-                                        else
-                                        {
-                                            row.DefaultCellStyle.BackColor = Color.Red;
-                                            string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie zmiany hasła, sprawdź dziennik";
-                                            row.Cells["DeviceStatus"].Value = MessageText;
-                                            LogWriter.Write(MessageText, false);
-                                        }
+                                            bool flag5 = !Resp.IsError;
+                                            if (flag5)
+                                            {
+                                                // The id is read from the row again when the reply
+                                                // arrives, so the row must still hold the same device
+                                                // at that point.
+                                                UpdateDevicePass(Convert.ToInt32(row.Cells["DevId"].Value), Newpass);
+                                                row.DefaultCellStyle.BackColor = Color.Green;
+                                                string MessageTextOk = "STATUS (" + nDateTime + "): Hasło zmienione prawidłowo";
+                                                row.Cells["DeviceStatus"].Value = MessageTextOk;
+                                                // The logged line carries the timestamp and outcome
+                                                // but no device name or id.
+                                                LogWriter.Write(MessageTextOk, false);
+                                            }
+                                            else
+                                            {
+                                                row.DefaultCellStyle.BackColor = Color.Red;
+                                                string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie zmiany hasła, sprawdź dziennik";
+                                                row.Cells["DeviceStatus"].Value = MessageText;
+                                                LogWriter.Write(MessageText, false);
+                                            }
+                                        });
                                     });
                                 }
                                 else
@@ -433,38 +440,42 @@ namespace WebServerController
                                     // error and a reply whose is_disarmed is false.
                                     AIBOXDisarm Armed = await Aibox.SetDisarmed(SelectedDev, false);
                                     string nDateTime = string.Format("{0} {1}", DateTime.Now.ToShortDateString(), DateTime.Now.ToLongTimeString());
-                                    bool flag3 = !Armed.IsError && !Armed.is_disarmed;
-                                    if (flag3)
+                                    // The grid row is changed on the UI thread, where the grid lives.
+                                    UI(() =>
                                     {
-                                        row.DefaultCellStyle.BackColor = Color.Green;
-                                        string MessageTextOk = "STATUS (" + nDateTime + "): Urządzenie Uzbrojono prawidłowo";
-                                        row.Cells["DeviceStatus"].Value = MessageTextOk;
-                                        // The armed column changes only on success, so after a
-                                        // failure it keeps its previous text.
-                                        row.Cells["DevArmed"].Value = Translate.T("UZBROJONY");
-                                        LogWriter.Write(MessageTextOk, false);
-                                    }
-                                    else
-                                    {
-                                        // A reply that still reports disarmed means the device
-                                        // answered but kept its state. Any other failure points to
-                                        // the call itself.
-                                        bool is_disarmed = Armed.is_disarmed;
-                                        if (is_disarmed)
+                                        bool flag3 = !Armed.IsError && !Armed.is_disarmed;
+                                        if (flag3)
                                         {
-                                            row.DefaultCellStyle.BackColor = Color.Red;
-                                            string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Uzbrojenia, Stan się nie zmienił";
-                                            row.Cells["DeviceStatus"].Value = MessageText;
-                                            LogWriter.Write(MessageText, false);
+                                            row.DefaultCellStyle.BackColor = Color.Green;
+                                            string MessageTextOk = "STATUS (" + nDateTime + "): Urządzenie Uzbrojono prawidłowo";
+                                            row.Cells["DeviceStatus"].Value = MessageTextOk;
+                                            // The armed column changes only on success, so after a
+                                            // failure it keeps its previous text.
+                                            row.Cells["DevArmed"].Value = Translate.T("UZBROJONY");
+                                            LogWriter.Write(MessageTextOk, false);
                                         }
                                         else
                                         {
-                                            row.DefaultCellStyle.BackColor = Color.Red;
-                                            string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Uzbrojenia, sprawdź dziennik";
-                                            row.Cells["DeviceStatus"].Value = MessageText;
-                                            LogWriter.Write(MessageText, false);
+                                            // A reply that still reports disarmed means the device
+                                            // answered but kept its state. Any other failure points to
+                                            // the call itself.
+                                            bool is_disarmed = Armed.is_disarmed;
+                                            if (is_disarmed)
+                                            {
+                                                row.DefaultCellStyle.BackColor = Color.Red;
+                                                string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Uzbrojenia, Stan się nie zmienił";
+                                                row.Cells["DeviceStatus"].Value = MessageText;
+                                                LogWriter.Write(MessageText, false);
+                                            }
+                                            else
+                                            {
+                                                row.DefaultCellStyle.BackColor = Color.Red;
+                                                string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Uzbrojenia, sprawdź dziennik";
+                                                row.Cells["DeviceStatus"].Value = MessageText;
+                                                LogWriter.Write(MessageText, false);
+                                            }
                                         }
-                                    }
+                                    });
                                 });
                             }
                             else
@@ -520,35 +531,39 @@ namespace WebServerController
                                     // error and is_disarmed true in the reply.
                                     AIBOXDisarm Armed = await Aibox.SetDisarmed(SelectedDev, true);
                                     string nDateTime = string.Format("{0} {1}", DateTime.Now.ToShortDateString(), DateTime.Now.ToLongTimeString());
-                                    bool flag3 = !Armed.IsError && Armed.is_disarmed;
-                                    if (flag3)
+                                    // The grid row is changed on the UI thread, where the grid lives.
+                                    UI(() =>
                                     {
-                                        row.DefaultCellStyle.BackColor = Color.Green;
-                                        string MessageTextOk = "STATUS (" + nDateTime + "): Urządzenie Rozbrojono prawidłowo";
-                                        row.Cells["DeviceStatus"].Value = MessageTextOk;
-                                        row.Cells["DevArmed"].Value = Translate.T("ROZBROJONY");
-                                        LogWriter.Write(MessageTextOk, false);
-                                    }
-                                    else
-                                    {
-                                        // Still armed after the request means the state did not
-                                        // change. Otherwise the failure came from the call itself.
-                                        bool is_armed = !Armed.is_disarmed;
-                                        if (is_armed)
+                                        bool flag3 = !Armed.IsError && Armed.is_disarmed;
+                                        if (flag3)
                                         {
-                                            row.DefaultCellStyle.BackColor = Color.Red;
-                                            string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Rozbrojenia, Stan się nie zmienił";
-                                            row.Cells["DeviceStatus"].Value = MessageText;
-                                            LogWriter.Write(MessageText, false);
+                                            row.DefaultCellStyle.BackColor = Color.Green;
+                                            string MessageTextOk = "STATUS (" + nDateTime + "): Urządzenie Rozbrojono prawidłowo";
+                                            row.Cells["DeviceStatus"].Value = MessageTextOk;
+                                            row.Cells["DevArmed"].Value = Translate.T("ROZBROJONY");
+                                            LogWriter.Write(MessageTextOk, false);
                                         }
                                         else
                                         {
-                                            row.DefaultCellStyle.BackColor = Color.Red;
-                                            string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Rozbrojenia, sprawdź dziennik";
-                                            row.Cells["DeviceStatus"].Value = MessageText;
-                                            LogWriter.Write(MessageText, false);
+                                            // Still armed after the request means the state did not
+                                            // change. Otherwise the failure came from the call itself.
+                                            bool is_armed = !Armed.is_disarmed;
+                                            if (is_armed)
+                                            {
+                                                row.DefaultCellStyle.BackColor = Color.Red;
+                                                string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Rozbrojenia, Stan się nie zmienił";
+                                                row.Cells["DeviceStatus"].Value = MessageText;
+                                                LogWriter.Write(MessageText, false);
+                                            }
+                                            else
+                                            {
+                                                row.DefaultCellStyle.BackColor = Color.Red;
+                                                string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Rozbrojenia, sprawdź dziennik";
+                                                row.Cells["DeviceStatus"].Value = MessageText;
+                                                LogWriter.Write(MessageText, false);
+                                            }
                                         }
-                                    }
+                                    });
                                 });
                             }
                             else
@@ -604,21 +619,25 @@ namespace WebServerController
                                     // beyond the hint to check the log.
                                     bool Reboot = await Aibox.DoReboot(SelectedDev);
                                     string nDateTime = string.Format("{0} {1}", DateTime.Now.ToShortDateString(), DateTime.Now.ToLongTimeString());
-                                    bool flag3 = Reboot;
-                                    if (flag3)
+                                    // The grid row is changed on the UI thread, where the grid lives.
+                                    UI(() =>
                                     {
-                                        row.DefaultCellStyle.BackColor = Color.Green;
-                                        string MessageTextOk = "STATUS (" + nDateTime + "): Urządzenie zrestartowano prawidłowo";
-                                        row.Cells["DeviceStatus"].Value = MessageTextOk;
-                                        LogWriter.Write(MessageTextOk, false);
-                                    }
-                                    else
-                                    {
-                                        row.DefaultCellStyle.BackColor = Color.Red;
-                                        string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Restartu, sprawdź dziennik";
-                                        row.Cells["DeviceStatus"].Value = MessageText;
-                                        LogWriter.Write(MessageText, false);
-                                    }
+                                        bool flag3 = Reboot;
+                                        if (flag3)
+                                        {
+                                            row.DefaultCellStyle.BackColor = Color.Green;
+                                            string MessageTextOk = "STATUS (" + nDateTime + "): Urządzenie zrestartowano prawidłowo";
+                                            row.Cells["DeviceStatus"].Value = MessageTextOk;
+                                            LogWriter.Write(MessageTextOk, false);
+                                        }
+                                        else
+                                        {
+                                            row.DefaultCellStyle.BackColor = Color.Red;
+                                            string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Restartu, sprawdź dziennik";
+                                            row.Cells["DeviceStatus"].Value = MessageText;
+                                            LogWriter.Write(MessageText, false);
+                                        }
+                                    });
                                 });
                             }
                             else

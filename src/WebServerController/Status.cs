@@ -454,7 +454,7 @@ namespace WebServerController {
             // Clears the previous device first, which also hides the panel; it reappears only for
             // a device that answers.
             this.ResetInfo();
-            // Any exception thrown directly in this handler is only written to the console,
+            // Any exception thrown directly in this handler is written to the console and shown,
             // leaving the view partly filled.
             try {
                 SelDevId = Convert.ToInt32(DataGridViewDevices.Rows[e.RowIndex].Cells["DevId"].Value);
@@ -476,11 +476,17 @@ namespace WebServerController {
 
                     ButtonDisarmStatus.Text = Translate.T("ŁĄCZENIE ...");
 
+                    // The tasks below keep this selection's device, id and name, so a later click
+                    // or ResetInfo changes neither what they ask nor where they store it.
+                    AIDevice LocalDev = SelectedDev;
+                    int LocalDevId = SelDevId;
+                    string LocalName = SelectedDevInfo.Name;
+
                     // The device calls run off the UI thread, so every control update below goes
                     // through BeginInvoke.
                     Task.Run(async () =>
                     {
-                        AIBOXInfo DevInfo = await Aibox.GetInfo(SelectedDev);
+                        AIBOXInfo DevInfo = await Aibox.GetInfo(LocalDev);
 
                         if (!DevInfo.IsError)
                         {
@@ -492,7 +498,7 @@ namespace WebServerController {
 
                             DataGridViewDevices.BeginInvoke(new Action(() => { DataGridViewDevices.Rows[e.RowIndex].Cells["DevFW"].Value = DevInfo.swver; }));
 
-                            UpdateDeviceFW(SelDevId, DevInfo.swver);
+                            UpdateDeviceFW(LocalDevId, DevInfo.swver);
                         }
                         else
                         {
@@ -504,7 +510,7 @@ namespace WebServerController {
                         // Waits 500 ms between consecutive requests to the same device.
                         Thread.Sleep(500);
 
-                        AIBOXDisarm DevArmed = await Aibox.GetIsDisarmed(SelectedDev);
+                        AIBOXDisarm DevArmed = await Aibox.GetIsDisarmed(LocalDev);
 
                         if (!DevArmed.IsError)
                         {
@@ -526,7 +532,7 @@ namespace WebServerController {
 
                         Thread.Sleep(500);
 
-                        AIBOXResponse DevImage = await Aibox.GetSnapShot(SelectedDev, 1, 0L);
+                        AIBOXResponse DevImage = await Aibox.GetSnapShot(LocalDev, 1, 0L);
 
                         // The snapshot is optional: an error or a null image leaves the previous
                         // preview in place.
@@ -537,7 +543,7 @@ namespace WebServerController {
                     }).ContinueWith(t =>
                     {
                         // The first inner exception is the one thrown inside the task body above.
-                        MessageBox.Show(SelectedDevInfo.Name + Environment.NewLine + String.Format(Translate.T("Błąd pobierania informacji: {0}"), t.Exception.InnerExceptions[0].Message), ProgramController.AppName + " - " + Translate.T("Ostrzeżenie"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(LocalName + Environment.NewLine + String.Format(Translate.T("Błąd pobierania informacji: {0}"), t.Exception.InnerExceptions[0].Message), ProgramController.AppName + " - " + Translate.T("Ostrzeżenie"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }, TaskContinuationOptions.OnlyOnFaulted);
 
                     Task.Run(async () =>
@@ -545,24 +551,25 @@ namespace WebServerController {
                         await Task.Run(() =>
                         {
                             // Keeps the id this loop was started for. Selecting another row or
-                            // clearing the selection ends the loop on its next check.
+                            // clearing the selection ends the loop on its next check, and so does
+                            // clicking the same row again, which gives SelectedDev a new object.
                             int LocalSelDevIndex = SelDevId;
                             int LastID = 0;
 
-                            while (SelDevId != 0 && LocalSelDevIndex == SelDevId)
+                            while (SelDevId != 0 && LocalSelDevIndex == SelDevId && SelectedDev == LocalDev)
                             {
                                 // Each poll is started without being awaited, so a request slower than
                                 // the 4000 ms sleep overlaps with the next one.
                                 Task.Run(async () =>
                                 {
-                                    AIDevice Info = SelectedDev;
+                                    AIDevice Info = LocalDev;
                                     // Asks for system logs from two days before now to one day after
                                     // now, in Unix milliseconds.
                                     AIBOXSystemLogs DevInfo = await Aibox.GetSystemLogs(Info, UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(-2).ToLocalTime()), UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(1).ToLocalTime()));
 
                                     // Checked again after the await, so a late reply for a device that
                                     // is no longer selected does not overwrite the grid.
-                                    if (SelDevId == 0 || SelDevId != LocalSelDevIndex) { return; }
+                                    if (SelDevId == 0 || SelDevId != LocalSelDevIndex || SelectedDev != LocalDev) { return; }
 
                                     // The grid is rebuilt only when the first entry's id differs from
                                     // the one shown last time. An unchanged list causes no redraw.
@@ -576,7 +583,7 @@ namespace WebServerController {
                                         });
 
                                         // A successful fetch removes any earlier delay warning.
-                                        StatusDeviceResponse.Text = "";
+                                        UI(() => StatusDeviceResponse.Text = "");
                                         LastID = DevInfo.Logs.FirstOrDefault().id;
 
                                         foreach (AIBOXSystemLog Item in DevInfo.Logs)
@@ -605,8 +612,11 @@ namespace WebServerController {
                                     {
                                         // Only error code 600 brings up the network-delay warning.
                                         // Other errors leave the grid and status as they are.
-                                        StatusDeviceResponse.Text = Translate.T("UWAGA! Wybrane urządzenie odpowiada z opóźnieniami, możliwe problemy z połączeniem sieciowym.");
-                                        StatusDeviceResponse.ForeColor = Color.Red;
+                                        UI(() =>
+                                        {
+                                            StatusDeviceResponse.Text = Translate.T("UWAGA! Wybrane urządzenie odpowiada z opóźnieniami, możliwe problemy z połączeniem sieciowym.");
+                                            StatusDeviceResponse.ForeColor = Color.Red;
+                                        });
                                     }
                                 });
 
@@ -622,16 +632,16 @@ namespace WebServerController {
                             int LocalSelDevIndex2 = SelDevId;
                             int LastID2 = 0;
 
-                            while (SelDevId != 0 && LocalSelDevIndex2 == SelDevId)
+                            while (SelDevId != 0 && LocalSelDevIndex2 == SelDevId && SelectedDev == LocalDev)
                             {
                                 Task.Run(async () =>
                                 {
-                                    AIDevice Info = SelectedDev;
+                                    AIDevice Info = LocalDev;
                                     // Asks for events from 90 minutes before now to one day after now,
                                     // with an empty filter string.
                                     AIBOXEventsLogs DevInfo = await Aibox.GetEventLogs(Info, UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddMinutes(-90).ToLocalTime()), UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(1).ToLocalTime()), "");
 
-                                    if (SelDevId == 0 || SelDevId != LocalSelDevIndex2) { return; }
+                                    if (SelDevId == 0 || SelDevId != LocalSelDevIndex2 || SelectedDev != LocalDev) { return; }
 
                                     if (!DevInfo.IsError && DevInfo.Events.Count > 0 && (LastID2 != DevInfo.Events.FirstOrDefault().id))
                                     {
@@ -640,7 +650,7 @@ namespace WebServerController {
                                             DataGridViewEvents.Rows.Clear();
                                         });
 
-                                        StatusDeviceResponse.Text = "";
+                                        UI(() => StatusDeviceResponse.Text = "");
                                         LastID2 = DevInfo.Events.FirstOrDefault().id;
 
                                         foreach (AIBOXEventLog Item in DevInfo.Events)
@@ -668,8 +678,11 @@ namespace WebServerController {
                                     }
                                     else if (DevInfo.IsError && (DevInfo.Code == 600))
                                     {
-                                        StatusDeviceResponse.Text = Translate.T("UWAGA! Wybrane urządzenie odpowiada z opóźnieniami, możliwe problemy z połączeniem sieciowym.");
-                                        StatusDeviceResponse.ForeColor = Color.Red;
+                                        UI(() =>
+                                        {
+                                            StatusDeviceResponse.Text = Translate.T("UWAGA! Wybrane urządzenie odpowiada z opóźnieniami, możliwe problemy z połączeniem sieciowym.");
+                                            StatusDeviceResponse.ForeColor = Color.Red;
+                                        });
                                     }
                                 });
 
@@ -682,6 +695,7 @@ namespace WebServerController {
                 }
             } catch (Exception ex) {
                 Console.WriteLine("EX in" + ex.Message + "TRACE: " + ex.StackTrace);
+                MessageBox.Show(String.Format(Translate.T("Błąd pobierania informacji: {0}"), ex.Message), ProgramController.AppName + " - " + Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }
@@ -707,8 +721,10 @@ namespace WebServerController {
             ButtonDisarmStatus.BackColor = Color.White;
             ButtonDisarmStatus.ForeColor = Color.Black;
             // A fresh Bitmap is built on every reset, so the preview never shares an image object
-            // with the resource.
+            // with the resource. The image it replaces is disposed.
+            Image OldImage = PicturePreview.Image;
             PicturePreview.Image = new Bitmap(WebServerController.Properties.Resources.boot);
+            OldImage?.Dispose();
             TextDeviceName.Text = "-";
             TextDeviceGroup.Text = "-";
             TextDeviceDesc.Text = "";

@@ -159,6 +159,12 @@ namespace WebServerController.Tests
                     Tab(w, 5);
                     Assert.True(Ui.WaitFor(() => Text(w, "TextHttpActionName") == "alarm-http", Slow));
                     Ui.Invoke(() => Get<TextBox>(w, "TextHttpActionName").Text = "alarm-nowy");
+                    // Like the other Save buttons, this one needs ADMIN.
+                    ProgramController.IsLogged = false;
+                    Ui.Invoke(() => Get<Button>(w, "ButtonHttpActionSave").PerformClick());
+                    Assert.True(Dialogs.WaitForMessage(m => m == "Użytkownik ADMIN niezalogowany"));
+                    Assert.Equal("alarm-http", Aibox.GetHTTPTemplate(box.Device(), 0).Result.name);
+                    ProgramController.CheckUserLogin("ADMIN", "admin");
                     Ui.Invoke(() => Get<Button>(w, "ButtonHttpActionSave").PerformClick());
                     Assert.True(WaitDevice(() => Aibox.GetHTTPTemplate(box.Device(), 0).Result.name == "alarm-nowy"));
                     Assert.Equal("vms-notify", Aibox.GetHTTPTemplate(box.Device(), 1).Result.name);
@@ -242,6 +248,7 @@ namespace WebServerController.Tests
             using (var box = new StandIn())
             {
                 int id = _app.AddDevice("Box", box);
+                int otherId = _app.AddDevice("Other", _app.Box8);
                 ProgramController.CheckUserLogin("ADMIN", "admin");
                 var w = Open(box);
                 try
@@ -253,14 +260,42 @@ namespace WebServerController.Tests
                         ((Button)p.Controls.Find("ButtonSave", true)[0]).PerformClick();
                     });
                     Ui.Invoke(() => Get<Button>(w, "ButtonDevChangePass").PerformClick());
-                    Assert.True(Dialogs.WaitForMessage(m => m == "Box" + Environment.NewLine + "Hasło zmienione", Slow));
+                    // The user selects the other device before this one answers.
+                    Click(w, 1);
+                    Assert.True(Dialogs.WaitForMessage(m => m.EndsWith(Environment.NewLine + "Hasło zmienione"), Slow));
                     Assert.Equal("nowe5678", _app.Scalar($"SELECT DevPass FROM devices WHERE Id = {id}"));
+                    Assert.Equal("1234", _app.Scalar($"SELECT DevPass FROM devices WHERE Id = {otherId}"));
                     Assert.False(Aibox.GetInfo(box.Device("nowe5678")).Result.IsError);
                 }
                 finally
                 {
                     Ui.Invoke(() => w.Close());
                     ProgramController.IsLogged = false;
+                }
+            }
+        }
+
+        [Fact]
+        public void ClickingTheShownDeviceAgainKeepsOneJournalPoll()
+        {
+            using (var box = new StandIn())
+            {
+                _app.AddDevice("Box", box);
+                var w = Open(box);
+                try
+                {
+                    Click(w, 0);
+                    Click(w, 0);
+                    // The loops of the earlier clicks end on their next check, within 4 s.
+                    Thread.Sleep(4500);
+                    int before = box.Requests("system-log");
+                    Thread.Sleep(8000);
+                    // One loop asks every 4 s.
+                    Assert.InRange(box.Requests("system-log") - before, 1, 3);
+                }
+                finally
+                {
+                    Ui.Invoke(() => w.Close());
                 }
             }
         }

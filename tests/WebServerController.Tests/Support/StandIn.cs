@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -16,6 +18,7 @@ namespace WebServerController.Tests
     {
         public static readonly string Root = FindRoot();
         private readonly Process _process;
+        private readonly ConcurrentQueue<string> _log = new ConcurrentQueue<string>();
 
         public int Port { get; }
         public int RtspPort { get; }
@@ -37,7 +40,7 @@ namespace WebServerController.Tests
                 RedirectStandardError = true,
                 RedirectStandardOutput = true
             });
-            _process.ErrorDataReceived += (s, e) => { };
+            _process.ErrorDataReceived += (s, e) => { if (e.Data != null) _log.Enqueue(e.Data); };
             _process.BeginErrorReadLine();
             _process.BeginOutputReadLine();
             for (int i = 0; i < 100 && !Gardevan.Common.Valid.IsOnline("localhost", Port); i++) Thread.Sleep(100);
@@ -46,6 +49,14 @@ namespace WebServerController.Tests
         public AIDevice Device(string password = "1234")
         {
             return new AIDevice { Type = "https", Ip = "localhost", Port = Port, RTSP = RtspPort, User = "ADMIN", Pass = password };
+        }
+
+        /// <summary>
+        /// How many requests the stand-in has logged whose line holds this text, e.g. a path.
+        /// </summary>
+        public int Requests(string text)
+        {
+            return _log.Count(line => line.Contains(text));
         }
 
         public void Dispose()
