@@ -8,8 +8,8 @@ and also accepts TCP connections on the RTSP port (answers an RTSP OPTIONS with 
 
     python3 stubs/aibox_device.py --port 8443 --rtsp-port 5554 --https --cert c.pem --key k.pem
 
-Mono's HttpClient ignores the client's certificate callback: for HTTPS, use a self-signed cert
-for CN=localhost, trust it with `cert-sync --user c.pem`, and register the device as localhost.
+For HTTPS, use a self-signed cert for CN=localhost, trust it with `cert-sync --user c.pem`, and
+register the device as localhost.
 
 Auth: every call needs Basic auth (default ADMIN:1234; 401 otherwise), except the firmware
 upload/ and run/ calls, which need "Authorization: Bearer <token from login/>" plus the
@@ -20,7 +20,8 @@ version is read from the uploaded bytes. A test firmware file must BEGIN with it
 text "CODE.a.b.c.d" (e.g. "72310.1.2.0.0"). If it does, CODE matches this box's model
 (72310 / 72210 / 72110) and the collected chunks add up to the size announced to ready/,
 fwupdate/progress/ climbs 50, 100, 150 and ends at 200 (done) and GetInfo reports that version
-as swver; otherwise progress ends at 500 (failed).
+as swver; otherwise progress ends at 500 (failed). With --fail-upload every upload/ chunk is
+answered 500, as by a box that cannot store the file.
 
 Time bounds: sts/ets of the system and event logs are Unix MILLISECONDS (what the client sends);
 records carry microseconds and are compared as sys_ts_us // 1000. Missing/empty bound = no bound.
@@ -162,6 +163,7 @@ class Box:
         self.syslog, self.events = [], []
         self.login_tokens = set()
         self.fw = None                                # current firmware upgrade session
+        self.fail_upload = a.fail_upload
         self.log_sys("system.evt.boot")
         t0 = now_us()
         for minutes in (27, 21, 14, 8, 3):
@@ -431,6 +433,17 @@ class Handler(BaseHTTPRequestHandler):
     def get_vstates(self):
         return self.box.states
 
+    def set_sources(self):
+        try:
+            data = json.loads(self.body.decode("utf-8") or "null")
+        except (UnicodeDecodeError, ValueError):
+            raise Fail(400, "body is not JSON")
+        if not isinstance(data, list) or not all(isinstance(v, dict) for v in data):
+            raise Fail(400, "body must be a JSON array of sources")
+        with self.box.lock:
+            self.box.sources = data
+            return data
+
     # ---- users ----------------------------------------------------------------------------------
     def login(self):
         data = self.json_body()
@@ -500,6 +513,8 @@ class Handler(BaseHTTPRequestHandler):
             raise Fail(400, "no part named 'file'")
         with self.box.lock:
             fw = self.upgrade_session()
+            if self.box.fail_upload:
+                raise Fail(500, "cannot store the firmware chunk")
             if total != fw["filesize"] or end - start != len(data):
                 raise Fail(400, f"range {start}-{end}/{total} does not fit {len(data)} bytes "
                                 f"of a {fw['filesize']}-byte file")
@@ -552,6 +567,7 @@ ROUTES = {
     ("GET", "api/rule/es/actions/httpcbs"): Handler.get_templates,
     ("GET", "api/network/vsources"): Handler.get_sources,
     ("GET", "api/network/vsources/vstates"): Handler.get_vstates,
+    ("PUT", "api/network/vsources"): Handler.set_sources,
     ("POST", "login"): Handler.login,
     ("POST", "api/user/management/checkpw"): Handler.check_pw,
     ("POST", "api/user/management/0"): Handler.change_pw,
@@ -619,6 +635,7 @@ def main():
                    help="alarm_in reported by the disarm endpoint (>0: box controlled locally)")
     p.add_argument("--event-interval", type=float, default=20,
                    help="seconds between generated events (0 disables; default 20)")
+    p.add_argument("--fail-upload", action="store_true", help="answer 500 to every firmware upload chunk")
     a = p.parse_args()
     if a.https and not (a.cert and a.key):
         p.error("--https needs --cert and --key")

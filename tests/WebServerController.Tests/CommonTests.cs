@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -74,6 +75,29 @@ namespace WebServerController.Tests
             }
             Assert.False(Valid.IsOnline("127.0.0.1", open));
             Assert.False(Valid.IsOnlineAsync("127.0.0.1", open, 2000).Result);
+        }
+
+        [Fact]
+        public void RunCMDRunsTheCommandThroughCmd()
+        {
+            // cmd.exe for this machine: drops "/C" and runs the rest with sh.
+            string dir = Path.Combine(Path.GetTempPath(), "cmd-" + Guid.NewGuid().ToString("N"));
+            string cmd = Path.Combine(dir, "cmd.exe"), done = Path.Combine(dir, "done");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(cmd, "#!/bin/sh\nshift\nexec sh -c \"$*\"\n");
+            Process.Start("chmod", $"+x {cmd}").WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+            try
+            {
+                Util.RunCMD($"echo hej > {done}");
+                Assert.True(Ui.WaitFor(() => File.Exists(done) && File.ReadAllText(done) == "hej\n"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(dir, true);
+            }
         }
 
         [Fact]

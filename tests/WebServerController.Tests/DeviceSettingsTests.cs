@@ -88,6 +88,11 @@ namespace WebServerController.Tests
                     Assert.Equal("3. [LPR - EU/GB]", Label(w, "lblattach2"));
                     Assert.Equal(" - CAM 01", Label(w, "lblattach20"));
                     Assert.Equal("1920x1080 @ 25FPS", Label(w, "lblattach30"));
+                    var sources = Aibox.GetSources(box.Device()).Result.Sources;
+                    sources[0].name = "Brama";
+                    Assert.False(Aibox.SetSources(box.Device(), sources).Result.IsError);
+                    Tab(w, 1);
+                    Assert.True(Ui.WaitFor(() => Label(w, "lblattach20") == " - Brama", Slow));
 
                     Tab(w, 2);
                     Assert.True(Ui.WaitFor(() => Text(w, "InputEth2DNS1") == "10.10.0.1", Slow));
@@ -158,14 +163,14 @@ namespace WebServerController.Tests
 
                     Tab(w, 5);
                     Assert.True(Ui.WaitFor(() => Text(w, "TextHttpActionName") == "alarm-http", Slow));
-                    Ui.Invoke(() => Get<TextBox>(w, "TextHttpActionName").Text = "alarm-nowy");
+                    Ui.Invoke(() => Get<TextBox>(w, "TextHttpActionName").Text = "Alarm-Nowy");
                     Ui.Invoke(() => Get<Button>(w, "ButtonHttpActionSave").PerformClick());
-                    Assert.True(WaitDevice(() => Aibox.GetHTTPTemplate(box.Device(), 0).Result.name == "alarm-nowy"));
+                    Assert.True(WaitDevice(() => Aibox.GetHTTPTemplate(box.Device(), 0).Result.name == "Alarm-Nowy"));
                     Assert.Equal("vms-notify", Aibox.GetHTTPTemplate(box.Device(), 1).Result.name);
                     Assert.Equal("http://192.168.1.50:8080/alarm", Aibox.GetHTTPTemplate(box.Device(), 0).Result.url);
                     Ui.Invoke(() => Get<TextBox>(w, "TextHttpActionName").Text = "");
                     Tab(w, 5);
-                    Assert.True(Ui.WaitFor(() => Text(w, "TextHttpActionName") == "alarm-nowy", Slow));
+                    Assert.True(Ui.WaitFor(() => Text(w, "TextHttpActionName") == "Alarm-Nowy", Slow));
                 }
                 finally
                 {

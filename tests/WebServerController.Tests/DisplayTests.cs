@@ -426,7 +426,7 @@ namespace WebServerController.Tests
         }
 
         [Fact]
-        public void FirmwareUpgradeRefusesOlderEqualAndOtherModelFiles()
+        public void FirmwareUpgradeRefusesWrongFilesAndReportsARejectedUpload()
         {
             string dir = TempDir();
             try
@@ -440,7 +440,14 @@ namespace WebServerController.Tests
                 Assert.Equal((false, "Urządzenie jest już aktualne"), (equal.IsError, equal.StatusText));
                 var other = Preview.Device(() => Aibox.FWUpgrade(dev, Firmware(dir, "72210.1.2.0.0"), null, 0));
                 Assert.Equal((true, "Nie można zaktualizować urządzenia wybranym plikiem: 72210.1.2.0.0.bin"), (other.IsError, other.StatusText));
+                var named = Preview.Device(() => Aibox.FWUpgrade(dev, Firmware(dir, "firmware"), null, 0));
+                Assert.Equal((true, "Nie można zaktualizować urządzenia wybranym plikiem: firmware.bin"), (named.IsError, named.StatusText));
                 Assert.Equal(current, Preview.Device(() => Aibox.GetInfo(dev)).swver);
+                using (var full = new StandIn(args: "--fail-upload"))
+                {
+                    var rejected = Preview.Device(() => Aibox.FWUpgrade(full.Device(), Firmware(dir, "72310.1.2.0.0"), null, 0));
+                    Assert.Equal((true, "Błąd przesyłania pliku: Błąd wysyłania pliku, Chunked / InternalServerError"), (rejected.IsError, rejected.StatusText));
+                }
             }
             finally
             {

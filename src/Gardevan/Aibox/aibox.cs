@@ -86,9 +86,8 @@ namespace Gardevan.Aibox
             Uri Api = new Uri(String.Format("{0}://{1}:{2}/{3}", Dev.Type.ToLower(), Dev.Ip, Dev.Port, ApiPath));
             try
             {
-                using (HttpClient client = new HttpClient())
+                using (HttpClient client = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) => { return true; } }))
                 {
-                    ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => { return true; };
                     client.Timeout = TimeSpan.FromSeconds(20);
                     byte[] byteArray = Encoding.ASCII.GetBytes($"{Dev.User}:{Dev.Pass}");
                     client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(byteArray));
@@ -137,9 +136,8 @@ namespace Gardevan.Aibox
             Uri Api = new Uri(String.Format("{0}://{1}:{2}/{3}", Dev.Type.ToLower(), Dev.Ip, Dev.Port, ApiPath));
             try
             {
-                using (HttpClient client = new HttpClient())
+                using (HttpClient client = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) => { return true; } }))
                 {
-                    ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => { return true; };
                     client.Timeout = TimeSpan.FromSeconds(10);
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                     if (PostHeaders == null)
@@ -194,15 +192,14 @@ namespace Gardevan.Aibox
             }
             return response;
         }
-        private static async Task<AIBOXResponse> PUT(AIDevice Dev, string ApiPath, JObject data = null, HttpRequestHeaders PostHeaders = null)
+        private static async Task<AIBOXResponse> PUT(AIDevice Dev, string ApiPath, JToken data = null, HttpRequestHeaders PostHeaders = null)
         {
             AIBOXResponse response = new AIBOXResponse();
             Uri Api = new Uri(String.Format("{0}://{1}:{2}/{3}", Dev.Type.ToLower(), Dev.Ip, Dev.Port, ApiPath));
             try
             {
-                using (HttpClient client = new HttpClient())
+                using (HttpClient client = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) => { return true; } }))
                 {
-                    ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => { return true; };
                     client.Timeout = TimeSpan.FromSeconds(10);
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                     if (PostHeaders == null)
@@ -262,9 +259,8 @@ namespace Gardevan.Aibox
             AIBOXResponse Response = new AIBOXResponse();
             Uri Url = new Uri(string.Format("{0}://{1}:{2}/{3}", Dev.Type.ToLower(), Dev.Ip, Dev.Port, ApiPath));
 
-            using (HttpClient client = new HttpClient())
+            using (HttpClient client = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) => { return true; } }))
             {
-                ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => { return true; };
                 client.Timeout = TimeSpan.FromSeconds(10);
                 byte[] byteArray = Encoding.ASCII.GetBytes($"{Dev.User}:{Dev.Pass}");
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(byteArray));
@@ -278,7 +274,7 @@ namespace Gardevan.Aibox
                         {
                             var Value = Data.Value;
                             Console.WriteLine(string.Format("Key: {0}, Value: {1}", Data.Key, Value.ToString()));
-                            multipart.Add(new StringContent(Value.ToString().ToLower()), Data.Key);
+                            multipart.Add(new StringContent(Value.Type == JTokenType.Boolean ? Value.ToString().ToLower() : Value.ToString()), Data.Key);
                         }
 
                         using (var message = await client.PutAsync(Url, multipart))
@@ -460,9 +456,8 @@ namespace Gardevan.Aibox
             Uri Api = new Uri(String.Format("{0}://{1}:{2}/api/snapshot/jpeg/?ch={3}{4}", Dev.Type, Dev.Ip, Dev.Port, ch, ImgStamp));
             try
             {
-                using (HttpClient client = new HttpClient())
+                using (HttpClient client = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) => { return true; } }))
                 {
-                    ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => { return true; };
                     client.Timeout = TimeSpan.FromSeconds(10);
                     byte[] byteArray = Encoding.ASCII.GetBytes($"{Dev.User}:{Dev.Pass}");
                     client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(byteArray));
@@ -651,12 +646,16 @@ namespace Gardevan.Aibox
                     if (HttpCBS.Count > 0)
                         ReturnResp = HttpCBS.ElementAt(IdHttpcbs);
                     else
-                        ReturnResp = null;
+                    {
+                        ReturnResp.IsError = true;
+                        ReturnResp.Error = "Brak szablonów HTTP w urządzeniu";
+                    }
                     return ReturnResp;
                 }
                 catch (Exception exe)
                 {
                     ReturnResp.IsError = true;
+                    ReturnResp.Error = exe.Message;
                     Console.WriteLine("Wyjątek: " + exe.Message + " // TRACE: " + exe.StackTrace);
                     return ReturnResp;
                 }
@@ -807,7 +806,7 @@ namespace Gardevan.Aibox
         public static async Task<AIBOXVSources> SetSources(AIDevice dev, List<AIBOXVSource> settings)
         {
             AIBOXVSources ReturnResp = new AIBOXVSources();
-            AIBOXResponse resp = await PUT(dev, "api/network/vsources/", JObject.FromObject(settings));
+            AIBOXResponse resp = await PUT(dev, "api/network/vsources/", JArray.FromObject(settings));
             if (!resp.IsError)
             {
                 ReturnResp.Sources = JsonConvert.DeserializeObject<List<AIBOXVSource>>(resp.Response);
@@ -968,15 +967,15 @@ namespace Gardevan.Aibox
             }
             Console.WriteLine("Step 1: Info OK");
             LogWriter.Write($"Aktualizacja [{Dev.Ip}:{Dev.Port}] - GET INFO: {DevInfo.swver}");
-            int FileModel = Convert.ToInt32(FileInfo.Name.Split('.')[0]);
+            int.TryParse(FileInfo.Name.Split('.')[0], out int FileModel);
             int DeviceModel = Convert.ToInt32(DevInfo.swver.Split('.')[0]);
 
             string FromFileVersion = FileInfo.Name.Replace(".bin", "").Remove(FileInfo.Name.Replace(".bin", "").LastIndexOf('.') + 1).TrimEnd('.');
             string FromDeviceVersion = DevInfo.swver.Remove(DevInfo.swver.LastIndexOf('.') + 1).TrimEnd('.');
             Version VersionDevice = new Version(FromDeviceVersion);
-            Version VersionFile = new Version(FromFileVersion);
+            Version.TryParse(FromFileVersion, out Version VersionFile);
 
-            if (FileModel != DeviceModel)
+            if (FileModel != DeviceModel || VersionFile == null)
             {
                 response.IsError = true;
                 response.StatusCode = 805;
@@ -1129,9 +1128,8 @@ namespace Gardevan.Aibox
             Uri Api = new Uri(String.Format("{0}://{1}:{2}/api/system/management/fwupdate/run/", Dev.Type, Dev.Ip, Dev.Port));
             try
             {
-                using (HttpClient client = new HttpClient())
+                using (HttpClient client = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) => { return true; } }))
                 {
-                    ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => { return true; };
                     client.Timeout = TimeSpan.FromSeconds(10);
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                     client.DefaultRequestHeaders.Add("Authorization", $"Bearer {AuthToken}");
@@ -1225,9 +1223,8 @@ namespace Gardevan.Aibox
                     if (progress != null) { progress.Report(count * 100 / (int)ChunkCount); }
                     try
                     {
-                        using (HttpClient client = new HttpClient())
+                        using (HttpClient client = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (sender, cert, chain, sslPolicyErrors) => { return true; } }))
                         {
-                            ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => { return true; };
                             client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                             client.DefaultRequestHeaders.Add("Authorization", $"Bearer {AuthToken}");
                             client.DefaultRequestHeaders.Add("User-Agent", "Gardevan_API_Service");
@@ -1247,6 +1244,7 @@ namespace Gardevan.Aibox
                                         Response.IsError = true;
                                         Response.StatusCode = (int)message.StatusCode;
                                         Response.StatusText = "Błąd wysyłania pliku, Chunked / " + message.StatusCode.ToString();
+                                        return Response;
                                     }
                                     Console.WriteLine("Odpowiedź: " + message.StatusCode);
                                 }

@@ -151,7 +151,7 @@ namespace Gardevan.Aibox
 
     public class AIBOXDecoding
     {
-        [JsonProperty("alarm_in")]
+        [JsonProperty("over_decoding")]
         public bool over_decoding { get; set; }
 
         [JsonIgnore]

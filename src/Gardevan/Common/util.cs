@@ -10,26 +10,29 @@ namespace Gardevan.Common
     public class Util
     {
         /// <summary>
-        /// Runs Cmd through "cmd.exe /C", so the shell exits once the command ends. Whatever it
-        /// writes to standard output is echoed to the console.
+        /// Runs Cmd through "cmd.exe /C", so the shell exits once the command ends. Without
+        /// UseShell, whatever it writes to standard output is echoed to the console (shell execute
+        /// cannot redirect it).
         /// </summary>
         public static void RunCMD(string Cmd, bool UseShell = true)
         {
-            Process p = new Process();
-            ProcessStartInfo startInfo = new ProcessStartInfo()
+            using (Process p = new Process())
             {
-                RedirectStandardOutput = true,
-                UseShellExecute = UseShell, // 属性指示是否通过操作系统外壳程序启动进程
-                CreateNoWindow = true, // 收否创建Win窗口
-                WindowStyle = ProcessWindowStyle.Hidden, // 窗口状态
-                FileName = @"cmd.exe",
-                Verb = "runas",
-                Arguments = "/C " + Cmd //设定传入参数
-            };
-            p.StartInfo = startInfo;
-            p.Start();
-            // ReadToEnd blocks until the child process closes its output.
-            Console.WriteLine(p.StandardOutput.ReadToEnd());
+                ProcessStartInfo startInfo = new ProcessStartInfo()
+                {
+                    RedirectStandardOutput = !UseShell,
+                    UseShellExecute = UseShell, // 属性指示是否通过操作系统外壳程序启动进程
+                    CreateNoWindow = true, // 收否创建Win窗口
+                    WindowStyle = ProcessWindowStyle.Hidden, // 窗口状态
+                    FileName = @"cmd.exe",
+                    Verb = "runas",
+                    Arguments = "/C " + Cmd //设定传入参数
+                };
+                p.StartInfo = startInfo;
+                p.Start();
+                // ReadToEnd blocks until the child process closes its output.
+                if (!UseShell) Console.WriteLine(p.StandardOutput.ReadToEnd());
+            }
         }
 
         /// <summary>

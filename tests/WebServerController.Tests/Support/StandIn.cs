@@ -22,7 +22,7 @@ namespace WebServerController.Tests
         public string Mac { get; }
         public string Model { get; }
 
-        public StandIn(string model = "ZN-AIBOX16", int alarmIn = 0, string password = "1234")
+        public StandIn(string model = "ZN-AIBOX16", int alarmIn = 0, string password = "1234", string args = "")
         {
             Model = model;
             Port = FreePort();
@@ -31,7 +31,7 @@ namespace WebServerController.Tests
             string cert = Path.Combine(Root, "stubs", ".cert");
             _process = Process.Start(new ProcessStartInfo("python3",
                 $"\"{Path.Combine(Root, "stubs", "aibox_device.py")}\" --port {Port} --rtsp-port {RtspPort} --model {model} --mac {Mac} " +
-                $"--password {password} --alarm-in {alarmIn} --event-interval 2 --https --cert \"{cert}/cert.pem\" --key \"{cert}/key.pem\"")
+                $"--password {password} --alarm-in {alarmIn} --event-interval 2 --https --cert \"{cert}/cert.pem\" --key \"{cert}/key.pem\" {args}")
             {
                 UseShellExecute = false,
                 RedirectStandardError = true,
