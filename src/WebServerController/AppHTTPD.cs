@@ -47,7 +47,7 @@ namespace WebServerController
 
         public void RunPHP()
         {
-            string php = string.Format(@"php-cgi.exe -b 127.0.0.1:9123 -c", Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "devices.json"), DateTime.Now.ToLongTimeString());
+            string php = string.Format(@"php-cgi.exe -b 127.0.0.1:9123 -c ""{0}""", Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "devices.json"), DateTime.Now.ToLongTimeString());
         }
     }
 }

@@ -100,7 +100,7 @@ namespace WebServerController
             App = new CalsaLia.App();
             
             // The configuration must be loaded before the language is set, because the language
-            // comes from it. If deserialization yields null, the language falls back to pl-PL.
+            // comes from it. An empty or "null" config.json loads as the default config (pl-PL).
             Config = LoadConfig();
             Translate.GetLanguagesList("locale");
             Translate.SetLanguage(Config!=null? Config.Language : "pl-PL");
@@ -200,7 +200,8 @@ namespace WebServerController
             string configFileLocation = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "config.json");
             if (File.Exists(configFileLocation))
             {
-                Config = JsonConvert.DeserializeObject<Config>(File.ReadAllText(configFileLocation));
+                // An empty file or "null" deserializes to null and loads as the default config.
+                Config = JsonConvert.DeserializeObject<Config>(File.ReadAllText(configFileLocation)) ?? new Config();
                 // EncKey is always taken from Settings, so any EncKey value in the file is ignored
                 // on load.
                 Config.EncKey = Properties.Settings.Default.AppKey;
@@ -208,16 +209,16 @@ namespace WebServerController
             else
             {
                 int tmprnd;
+                byte[] buffer = new byte[20];
                 using (var rng = new System.Security.Cryptography.RNGCryptoServiceProvider())
                 {
-                    byte[] buffer = new byte[4];
                     rng.GetBytes(buffer);
                     // The modulo keeps the value in 0..999. For example, 4294967295 % 1000 = 295
-                    // gives an AppKey of HashKey followed by "-295".
+                    // gives an AppKey of HashKey followed by "-295-" and 32 random hex digits.
                     tmprnd = (int)(BitConverter.ToUInt32(buffer, 0) % 1000);
                 }
                 Properties.Settings.Default.AppRnd = tmprnd;
-                Properties.Settings.Default.AppKey = string.Format("{0}-{1}", HashKey, tmprnd);
+                Properties.Settings.Default.AppKey = string.Format("{0}-{1}-{2}", HashKey, tmprnd, BitConverter.ToString(buffer, 4).Replace("-", ""));
                 Properties.Settings.Default.Save();
                 Properties.Settings.Default.Reload();
                 Config.EncKey = Properties.Settings.Default.AppKey;
@@ -234,6 +235,7 @@ namespace WebServerController
                 Console.WriteLine("Uruchamianie Usług.... ");
                 // A timer built with only a callback does not fire until Change is called.
                 // Change(1, -1) runs the callback once after 1 ms, with no repeat.
+                CheckServicesTimer?.Dispose();
                 CheckServicesTimer = new System.Threading.Timer((thread) =>
                 {
                     if (Config.ShowEventServer && Config.EnableEventServer && Config.RunEventServer)
@@ -339,7 +341,7 @@ namespace WebServerController
             if (File.Exists(configFileLocation))
             {
                 // Unlike LoadConfig, this reloads the file without copying EncKey from Settings.
-                Config = JsonConvert.DeserializeObject<Config>(File.ReadAllText(configFileLocation));
+                Config = JsonConvert.DeserializeObject<Config>(File.ReadAllText(configFileLocation)) ?? new Config();
             }
             // Stored passwords are decrypted and compared with the input exactly. An empty or
             // whitespace entry disables that login. ADMIN gets level 3 and OPERATOR gets level 1.

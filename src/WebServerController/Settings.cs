@@ -312,6 +312,7 @@ namespace WebServerController
             }
             else command = new SQLiteCommand("SELECT devices.*, groups.Name AS GName FROM devices LEFT JOIN groups ON devices.ObjectId = groups.Id ORDER BY Name ASC", ProgramController._DbConnection);
 
+            using (command)
             using (SQLiteDataReader reader = command.ExecuteReader())
             {
                 // The grid is cleared only after the reader opens. If the query throws, the
@@ -714,6 +715,7 @@ namespace WebServerController
             }
             else command = new SQLiteCommand("SELECT * FROM groups ORDER BY Name ASC", ProgramController._DbConnection);
 
+            using (command)
             using (SQLiteDataReader reader = command.ExecuteReader())
             {
                 DataGridGroups.Rows.Clear();

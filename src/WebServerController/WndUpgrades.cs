@@ -45,11 +45,11 @@ namespace WebServerController
 
         /// <summary>
         /// Queues the action on the UI thread without waiting, so the dictionary and cells change
-        /// some time after the caller returns.
+        /// some time after the caller returns. Once the window is closed nothing is queued.
         /// </summary>
         private void UI(Action action)
         {
-            if (this != null)
+            if (!this.IsDisposed && this.IsHandleCreated)
                 this.BeginInvoke(action);
         }
         private void WndUpgrades_Load(object sender, EventArgs e)
@@ -125,8 +125,9 @@ namespace WebServerController
                     UI(() => row.Cells["DevProgressText"].Value = text);                    
                 }
                 // The overall bar is the sum of the per-row percentages, so it stays within
-                // Maximum only while each row holds 0 to 100.
-                progressvalue += Convert.ToInt32(row.Cells["DevProgressValue"].Value);
+                // Maximum only while each row holds 0 to 100. This row's cell write is still
+                // queued, so its new value is added directly.
+                progressvalue += rowid == devid ? value : Convert.ToInt32(row.Cells["DevProgressValue"].Value);
             }
             Console.WriteLine(string.Format("Progress BAR: {0}", progressvalue));
             UI(() => ProgressBar.Value = progressvalue);
@@ -303,6 +304,8 @@ namespace WebServerController
                     catch (Exception ex)
                     {
                         Console.WriteLine("Exception RunUpgrades" + ex);
+                        UpdateDeviceProgress(item.Key, 100, string.Format(Translate.T("Aktualizacja niepowiodła się: {0}"), ex.Message));
+                        UpdateDeviceProgressColor(item.Key, Color.Red);
                     }
                     finally
                     {

@@ -593,5 +593,61 @@ namespace WebServerController.Tests
                 }
             }
         }
+
+        /// <summary>
+        /// Upgrades the ticked rows with these firmware files; close shuts WndUpgrades in the UI turn
+        /// that opened it, before any device has answered.
+        /// </summary>
+        private void Upgrade(string fw16, string fw8, bool close, Action<WndUpgrades> check, params int[] ids)
+        {
+            string dir = TempDir();
+            Assert.True(ProgramController.CheckUserLogin("ADMIN", "admin"));
+            Config config = ProgramController.Config;
+            var saved = (config.FWAI16, config.FWAI8, config.FWAI4);
+            var w = Preview.Open(_app);
+            try
+            {
+                (config.FWAI16, config.FWAI8, config.FWAI4) = (Firmware(dir, fw16, 100), Firmware(dir, fw8, 100), Firmware(dir, "72110.1.0.0.0", 100));
+                Preview.WaitLoaded(w, ids);
+                Tick(w, ids);
+                check(Ui.Invoke(() =>
+                {
+                    w.C<Button>("BtnSelUpgrade").PerformClick();
+                    var upgrades = Application.OpenForms.OfType<WndUpgrades>().Single();
+                    if (close) upgrades.Close();
+                    return upgrades;
+                }));
+            }
+            finally
+            {
+                (config.FWAI16, config.FWAI8, config.FWAI4) = saved;
+                Ui.Invoke(() => { foreach (var f in Application.OpenForms.OfType<WndUpgrades>().ToArray()) f.Close(); w.Close(); });
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void UpgradeWithAFileNameWithoutFullVersionEndsRedAndFillsTheBar()
+        {
+            int id16 = _app.AddDevice("Kamera A", _app.Box16);
+            int id8 = _app.AddDevice("Kamera B", _app.Box8);
+            Upgrade("72310", "72210.1.0.0.0", false, upgrades =>
+            {
+                var grid = Ui.Invoke(() => upgrades.C<DataGridView>("DGVDeviceUpgrades"));
+                DataGridViewRow Row(int id) => grid.Rows.Cast<DataGridViewRow>().First(r => (int)r.Cells["DevId"].Value == id);
+                Assert.True(Ui.WaitFor(() => upgrades.AllUpgradesDone && upgrades.ProgressBar.Value == upgrades.ProgressBar.Maximum, 30000));
+                Assert.StartsWith("Aktualizacja niepowiodła się: ", Ui.Invoke(() => (string)Row(id16).Cells["DevProgressText"].Value));
+                Assert.Equal(System.Drawing.Color.Red, Ui.Invoke(() => Row(id16).DefaultCellStyle.BackColor));
+                Assert.Equal("Urządzenie jest już aktualne", Ui.Invoke(() => (string)Row(id8).Cells["DevProgressText"].Value));
+            }, id16, id8);
+        }
+
+        [Fact]
+        public void UpgradeGoesOnToTheJournalAfterItsWindowIsClosed()
+        {
+            int id8 = _app.AddDevice("Kamera B", _app.Box8);
+            Upgrade("72310.1.0.0.0", "72210.1.0.0.0", true, upgrades => Assert.True(Ui.WaitFor(() =>
+                Convert.ToInt32(_app.Scalar($"SELECT COUNT(*) FROM status WHERE DeviceId = {id8} AND Text LIKE 'Aktualizacja - Urządzenie jest już aktualne%'")) == 1)), id8);
+        }
     }
 }

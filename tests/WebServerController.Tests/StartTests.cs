@@ -30,6 +30,29 @@ namespace WebServerController.Tests
         }
 
         [Fact]
+        public void EmptyConfigLoadsAsDefaultAndAFreshKeyIsRandom()
+        {
+            string path = Path.Combine(AppFixture.AppPath, "config.json");
+            string saved = File.ReadAllText(path), key = Properties.Settings.Default.AppKey;
+            try
+            {
+                File.WriteAllText(path, "null");
+                Assert.Equal("pl-PL", ProgramController.LoadConfig().Language);
+                Assert.True(ProgramController.CheckUserLogin("ADMIN", "admin"));
+                // A fresh install's key ends in 32 random hex digits, not only its number 0..999.
+                File.Delete(path);
+                Assert.Matches("-[0-9A-F]{32}$", ProgramController.LoadConfig().EncKey);
+            }
+            finally
+            {
+                File.WriteAllText(path, saved);
+                Properties.Settings.Default.AppKey = key;
+                Properties.Settings.Default.Save();
+                ProgramController.Config = ProgramController.LoadConfig();
+            }
+        }
+
+        [Fact]
         public void TrayLoginAcceptsDefaultAdminAndLogsOut()
         {
             Dialogs.On<WidnowLogin>(w =>
