@@ -340,8 +340,9 @@ namespace WebServerController
             string configFileLocation = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "config.json");
             if (File.Exists(configFileLocation))
             {
-                // Unlike LoadConfig, this reloads the file without copying EncKey from Settings.
-                Config = JsonConvert.DeserializeObject<Config>(File.ReadAllText(configFileLocation)) ?? new Config();
+                // Unlike LoadConfig, this reloads the file without copying EncKey from Settings. An
+                // empty file or "null" keeps the config already loaded.
+                Config = JsonConvert.DeserializeObject<Config>(File.ReadAllText(configFileLocation)) ?? Config;
             }
             // Stored passwords are decrypted and compared with the input exactly. An empty or
             // whitespace entry disables that login. ADMIN gets level 3 and OPERATOR gets level 1.

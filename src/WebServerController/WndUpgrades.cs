@@ -125,11 +125,11 @@ namespace WebServerController
                     UI(() => row.Cells["DevProgressText"].Value = text);                    
                 }
                 // The overall bar is the sum of the per-row percentages, so it stays within
-                // Maximum only while each row holds 0 to 100. This row's cell write is still
-                // queued, so its new value is added directly.
-                progressvalue += rowid == devid ? value : Convert.ToInt32(row.Cells["DevProgressValue"].Value);
+                // Maximum only while each row holds 0 to 100. The sum is queued too, so it reads
+                // each cell after the writes queued before it.
+                UI(() => progressvalue += Convert.ToInt32(row.Cells["DevProgressValue"].Value));
             }
-            Console.WriteLine(string.Format("Progress BAR: {0}", progressvalue));
+            UI(() => Console.WriteLine(string.Format("Progress BAR: {0}", progressvalue)));
             UI(() => ProgressBar.Value = progressvalue);
             DGVDeviceUpgrades.ClearSelection();
         }
