@@ -27,8 +27,8 @@ namespace WebServerController
     public partial class WndDisplay : Form
     {
         /// <summary>
-        /// Capture for the channel being shown. It is assigned on a worker thread in DisplayVideo
-        /// and set back to null by StopVideo.
+        /// Capture for the channel being shown. It is assigned in DisplayVideo once the capture has
+        /// opened, and disposed and set back to null by StopVideo.
         /// </summary>
         private Emgu.CV.VideoCapture Vidcap = null;
         /// <summary>
@@ -597,6 +597,7 @@ namespace WebServerController
                 // from this capture.
                 Vidcap.ImageGrabbed -= Vidcap_ImageGrabbed;
                 PictureVideoLive.Image = new Bitmap(Properties.Resources.boot);
+                Vidcap.Dispose();
                 Vidcap = null;
                 lastFrame?.Dispose();
             }
@@ -637,16 +638,19 @@ namespace WebServerController
             {
                 // The VideoCapture constructor blocks while connecting, so it runs on the thread
                 // pool and races a 20 s delay. If the delay wins, the lost-connection image is
-                // shown and Channel stays -1.
-                var openTaskVid = Task.Run(() => Vidcap = new Emgu.CV.VideoCapture(url));
+                // shown, Channel stays -1 and the capture is disposed once it has opened.
+                Emgu.CV.VideoCapture opened = null;
+                var openTaskVid = Task.Run(() => opened = new Emgu.CV.VideoCapture(url));
 
                 // Oczekujemy na zadanie
                 if (await Task.WhenAny(openTaskVid, Task.Delay(20000)) != openTaskVid)
                 {
                     UI(() => PictureVideoLive.Image = new Bitmap(Properties.Resources.lostconnection));
                     Console.WriteLine("Unable to open camera stream");
+                    _ = openTaskVid.ContinueWith(t => opened?.Dispose());
                     return;
                 }
+                Vidcap = opened;
 
                 Console.WriteLine("Camera stream opened");
                 if (Vidcap != null && Vidcap.IsOpened)
@@ -921,7 +925,7 @@ namespace WebServerController
                     TextDevFW.Text = info.swver;
                 }
 
-                Task Aibox = Task.Factory.StartNew(async () =>
+                Task Aibox = Task.Run(async () =>
                 {
                     var NameLocal = DevProgInfo.Name;
                     // Arming State
@@ -1094,8 +1098,8 @@ namespace WebServerController
                                 }
                                 else if (DevEvents.IsError && DevEvents.Code == 600)
                                 {
-                                    StatusDeviceResponse.Text = Translate.T("UWAGA! Wybrane urządzenie odpowiada z opóźnieniami, możliwe problemy z połączeniem sieciowym.");
-                                    StatusDeviceResponse.ForeColor = Color.Red;
+                                    UI(() => StatusDeviceResponse.Text = Translate.T("UWAGA! Wybrane urządzenie odpowiada z opóźnieniami, możliwe problemy z połączeniem sieciowym."));
+                                    UI(() => StatusDeviceResponse.ForeColor = Color.Red);
                                 }
                             });
 
@@ -1436,10 +1440,10 @@ namespace WebServerController
                             }
                             else
                             {
-                                nMessage = "STATUS (" + nDateTime + "): Błąd odpowiedzi z urządzenia: " + DevArmed.Error;
+                                nMessage = "STATUS (" + nDateTime + "): Błąd odpowiedzi z urządzenia: " + NewArmed.Error;
                                 isError = true;
-                                DiagWindow.AddStatus(2, SelectedDeviceId, "Błąd odpowiedzi z urządzenia: " + DevArmed.Error);
-                                Gardevan.Common.LogWriter.Write("Error [UpdateDevicesDisarmStateAsync]: " + DevArmed.Error, true);
+                                DiagWindow.AddStatus(2, SelectedDeviceId, "Błąd odpowiedzi z urządzenia: " + NewArmed.Error);
+                                Gardevan.Common.LogWriter.Write("Error [UpdateDevicesDisarmStateAsync]: " + NewArmed.Error, true);
                                 MessageBox.Show(
                                 $"{NameLocal}{Environment.NewLine}" + string.Format("Błąd SetDisarmed(async): {0}", NewArmed.Error),
                                 ProgramController.AppName + " - " + Translate.T("Ostrzeżenie"),
@@ -1525,7 +1529,7 @@ namespace WebServerController
                             $"{NameLocal}" + Environment.NewLine + Translate.T("Ukończono restartowanie urządzenia"),
                             ProgramController.AppName + " - " + Translate.T("OK"),
                             MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        ResetInfo();
+                        UI(() => ResetInfo());
                     }
                 });
             }

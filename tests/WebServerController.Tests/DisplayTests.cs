@@ -290,6 +290,28 @@ namespace WebServerController.Tests
         }
 
         [Fact]
+        public void FailedArmingReadOnSelectionShowsAWarning()
+        {
+            using (var box = new StandIn("ZN-AIBOX8"))
+            {
+                int id = _app.AddDevice("Zmienione", box);
+                var w = Preview.Open(_app);
+                try
+                {
+                    Preview.WaitLoaded(w, id);
+                    // The device's password is changed elsewhere, so its arming state can no longer be read.
+                    Assert.False(Preview.Device(() => Aibox.ChangePWD(box.Device(), "ADMIN", "1234", "inne1")).IsError);
+                    Preview.Select(w, id);
+                    Assert.True(Dialogs.WaitForMessage(m => m.StartsWith("Zmienione" + Environment.NewLine + "Błąd pobierania informacji: GetIsDisarm(async): ")));
+                }
+                finally
+                {
+                    Ui.Invoke(() => w.Close());
+                }
+            }
+        }
+
+        [Fact]
         public void RestartNeedsAdminAndRebootsTheSelectedDevice()
         {
             int id = _app.AddDevice("Kamera", _app.Box8);
