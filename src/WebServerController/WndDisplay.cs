@@ -959,6 +959,9 @@ namespace WebServerController
                 // Oczekiwanie na wyniki
                 Aibox.ContinueWith((t) =>
                 {
+                    // Once the selection is cleared (the root or a group picked, or the window
+                    // closed) the task fails on the missing device or controls; nothing is shown.
+                    if (SelectedDeviceId == 0) return;
                     string NameLocal = DevProgInfo.Name;
                     MessageBox.Show($"{NameLocal}" + Environment.NewLine + string.Format(Translate.T("Błąd pobierania informacji: {0}"), t.Exception.InnerExceptions[0].Message),
                     ProgramController.AppName + " - " + Translate.T("Ostrzeżenie"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
