@@ -578,6 +578,8 @@ namespace WebServerController
 
             TabCtrlDevInfo.SelectedIndex = 0;
             TabsCtrlLogs.SelectedIndex = 0;
+            DataGridViewLogs.Rows.Clear();
+            DataGridViewEvents.Rows.Clear();
         }
 
         /// <summary>

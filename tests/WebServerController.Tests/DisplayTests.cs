@@ -205,12 +205,22 @@ namespace WebServerController.Tests
         {
             // A wrong stored password: the device answers the arm-state call with 401.
             int id = _app.AddDevice("Kamera", _app.Box8, password: "zle");
+            int good = _app.AddDevice("Dobra", _app.Box16);
             var w = Preview.Open(_app);
             try
             {
                 string sql = $"SELECT Type FROM status WHERE DeviceId = {id} AND Text LIKE 'Błąd odpowiedzi z urządzenia%'";
                 Assert.True(Ui.WaitFor(() => _app.Scalar(sql) != null, 30000));
                 Assert.Equal((long)CalsaLia.AppEvents.ResponseError, Convert.ToInt64(_app.Scalar(sql)));
+
+                // The logs of the device chosen before do not stay on show for this one.
+                Preview.WaitLoaded(w, good);
+                Preview.Select(w, good);
+                var logs = Ui.Invoke(() => w.C<DataGridView>("DataGridViewLogs"));
+                Assert.True(Ui.WaitFor(() => logs.Rows.Count > 0, 20000));
+                Preview.Select(w, id);
+                Thread.Sleep(5000);
+                Assert.Equal(0, Ui.Invoke(() => logs.Rows.Count + w.C<DataGridView>("DataGridViewEvents").Rows.Count));
             }
             finally
             {
