@@ -1749,34 +1749,38 @@ namespace WebServerController
                             {
                                 AIBOXDisarm Armed = await SetDisarmed(SelectedDev, false);
                                 string nDateTime = $"{DateTime.Now.ToShortDateString()} {DateTime.Now.ToLongTimeString()}";
-                                // Success needs no error and the device reporting armed. A device
-                                // still disarmed is reported as unchanged; anything else is
-                                // reported as a failure.
-                                if (!Armed.IsError && !Armed.is_disarmed)
+                                // The grid row is changed on the UI thread, where the grid lives.
+                                UI(() =>
                                 {
-                                    row.DefaultCellStyle.BackColor = Color.Green;
-                                    // Message
-                                    string MessageTextOk = "STATUS (" + nDateTime + "): Urządzenie Uzbrojono prawidłowo";
-                                    row.Cells["DeviceStatus"].Value = MessageTextOk;
-                                    row.Cells["DevArmed"].Value = Translate.T("UZBROJONY");
-                                    Gardevan.Common.LogWriter.Write(MessageTextOk, false);
-                                }
-                                else if (Armed.is_disarmed)
-                                {
-                                    row.DefaultCellStyle.BackColor = Color.Red;
-                                    string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Uzbrojenia, Stan się nie zmienił";
-                                    // Update
-                                    row.Cells["DeviceStatus"].Value = MessageText;
-                                    Gardevan.Common.LogWriter.Write(MessageText, false);
-                                }
-                                else
-                                {
-                                    row.DefaultCellStyle.BackColor = Color.Red;
-                                    string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Uzbrojenia, sprawdź dziennik";
-                                    row.Cells["DeviceStatus"].Value = MessageText;
-                                    Gardevan.Common.LogWriter.Write(MessageText, false);
+                                    // Success needs no error and the device reporting armed. A device
+                                    // still disarmed is reported as unchanged; anything else is
+                                    // reported as a failure.
+                                    if (!Armed.IsError && !Armed.is_disarmed)
+                                    {
+                                        row.DefaultCellStyle.BackColor = Color.Green;
+                                        // Message
+                                        string MessageTextOk = "STATUS (" + nDateTime + "): Urządzenie Uzbrojono prawidłowo";
+                                        row.Cells["DeviceStatus"].Value = MessageTextOk;
+                                        row.Cells["DevArmed"].Value = Translate.T("UZBROJONY");
+                                        Gardevan.Common.LogWriter.Write(MessageTextOk, false);
+                                    }
+                                    else if (Armed.is_disarmed)
+                                    {
+                                        row.DefaultCellStyle.BackColor = Color.Red;
+                                        string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Uzbrojenia, Stan się nie zmienił";
+                                        // Update
+                                        row.Cells["DeviceStatus"].Value = MessageText;
+                                        Gardevan.Common.LogWriter.Write(MessageText, false);
+                                    }
+                                    else
+                                    {
+                                        row.DefaultCellStyle.BackColor = Color.Red;
+                                        string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Uzbrojenia, sprawdź dziennik";
+                                        row.Cells["DeviceStatus"].Value = MessageText;
+                                        Gardevan.Common.LogWriter.Write(MessageText, false);
 
-                                }
+                                    }
+                                });
                             }
                             );
                         }
@@ -1828,30 +1832,33 @@ namespace WebServerController
                             {
                                 AIBOXDisarm Armed = await SetDisarmed(SelectedDev, true);
                                 string nDateTime = $"{DateTime.Now.ToShortDateString()} {DateTime.Now.ToLongTimeString()}";
-                                if (!Armed.IsError && Armed.is_disarmed)
+                                UI(() =>
                                 {
-                                    row.DefaultCellStyle.BackColor = Color.Green;
-                                    // Message
-                                    string MessageTextOk = "STATUS (" + nDateTime + "): Urządzenie Rozbrojono prawidłowo";
-                                    row.Cells["DeviceStatus"].Value = MessageTextOk;
-                                    row.Cells["DevArmed"].Value = Translate.T("ROZBROJONY");
-                                    Gardevan.Common.LogWriter.Write(MessageTextOk, false);
-                                }
-                                else if (!Armed.is_disarmed)
-                                {
-                                    row.DefaultCellStyle.BackColor = Color.Red;
-                                    string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Rozbrojenia, Stan się nie zmienił";
-                                    // Update
-                                    row.Cells["DeviceStatus"].Value = MessageText;
-                                    Gardevan.Common.LogWriter.Write(MessageText, false);
-                                }
-                                else
-                                {
-                                    row.DefaultCellStyle.BackColor = Color.Red;
-                                    string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Rozbrojenia, sprawdź dziennik";
-                                    row.Cells["DeviceStatus"].Value = MessageText;
-                                    Gardevan.Common.LogWriter.Write(MessageText, false);
-                                }
+                                    if (!Armed.IsError && Armed.is_disarmed)
+                                    {
+                                        row.DefaultCellStyle.BackColor = Color.Green;
+                                        // Message
+                                        string MessageTextOk = "STATUS (" + nDateTime + "): Urządzenie Rozbrojono prawidłowo";
+                                        row.Cells["DeviceStatus"].Value = MessageTextOk;
+                                        row.Cells["DevArmed"].Value = Translate.T("ROZBROJONY");
+                                        Gardevan.Common.LogWriter.Write(MessageTextOk, false);
+                                    }
+                                    else if (!Armed.is_disarmed)
+                                    {
+                                        row.DefaultCellStyle.BackColor = Color.Red;
+                                        string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Rozbrojenia, Stan się nie zmienił";
+                                        // Update
+                                        row.Cells["DeviceStatus"].Value = MessageText;
+                                        Gardevan.Common.LogWriter.Write(MessageText, false);
+                                    }
+                                    else
+                                    {
+                                        row.DefaultCellStyle.BackColor = Color.Red;
+                                        string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Rozbrojenia, sprawdź dziennik";
+                                        row.Cells["DeviceStatus"].Value = MessageText;
+                                        Gardevan.Common.LogWriter.Write(MessageText, false);
+                                    }
+                                });
                             }
                             );
                         }
@@ -2006,25 +2013,28 @@ namespace WebServerController
                             {
                                 AIBOXUserManagement Resp = await Gardevan.Aibox.Aibox.ChangePWD(SelectedDev, SelectedDev.User, SelectedDev.Pass, Newpass);
                                 string nDateTime = $"{DateTime.Now.ToShortDateString()} {DateTime.Now.ToLongTimeString()}";
-                                if (!Resp.IsError)
+                                UI(() =>
                                 {
-                                    // The row's DevId is read again inside the task, so the
-                                    // password is saved for that row's device.
-                                    UpdateDevicePass(Convert.ToInt32(row.Cells["DevId"].Value), Newpass);
-                                    SelectedDev.Pass = Newpass;
-                                    row.DefaultCellStyle.BackColor = Color.Green;
-                                    // Message
-                                    string MessageTextOk = "STATUS (" + nDateTime + "): Hasło zmienione prawidłowo";
-                                    row.Cells["DeviceStatus"].Value = MessageTextOk;
-                                    Gardevan.Common.LogWriter.Write(MessageTextOk, false);
-                                }
-                                else
-                                {
-                                    row.DefaultCellStyle.BackColor = Color.Red;
-                                    string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie zmiany hasła, sprawdź dziennik";
-                                    row.Cells["DeviceStatus"].Value = MessageText;
-                                    Gardevan.Common.LogWriter.Write(MessageText, false);
-                                }
+                                    if (!Resp.IsError)
+                                    {
+                                        // The row's DevId is read again when the reply arrives, so the
+                                        // password is saved for that row's device.
+                                        UpdateDevicePass(Convert.ToInt32(row.Cells["DevId"].Value), Newpass);
+                                        SelectedDev.Pass = Newpass;
+                                        row.DefaultCellStyle.BackColor = Color.Green;
+                                        // Message
+                                        string MessageTextOk = "STATUS (" + nDateTime + "): Hasło zmienione prawidłowo";
+                                        row.Cells["DeviceStatus"].Value = MessageTextOk;
+                                        Gardevan.Common.LogWriter.Write(MessageTextOk, false);
+                                    }
+                                    else
+                                    {
+                                        row.DefaultCellStyle.BackColor = Color.Red;
+                                        string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie zmiany hasła, sprawdź dziennik";
+                                        row.Cells["DeviceStatus"].Value = MessageText;
+                                        Gardevan.Common.LogWriter.Write(MessageText, false);
+                                    }
+                                });
                             }
                             );
                         }
@@ -2074,20 +2084,23 @@ namespace WebServerController
                             {
                                 bool Reboot = await Gardevan.Aibox.Aibox.DoReboot(SelectedDev);
                                 string nDateTime = $"{DateTime.Now.ToShortDateString()} {DateTime.Now.ToLongTimeString()}";
-                                if (Reboot)
+                                UI(() =>
                                 {
-                                    row.DefaultCellStyle.BackColor = Color.Green;
-                                    string MessageTextOk = "STATUS (" + nDateTime + "): Urządzenie zrestartowano prawidłowo";
-                                    row.Cells["DeviceStatus"].Value = MessageTextOk;
-                                    Gardevan.Common.LogWriter.Write(MessageTextOk, false);
-                                }
-                                else
-                                {
-                                    row.DefaultCellStyle.BackColor = Color.Red;
-                                    string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Restartu, sprawdź dziennik";
-                                    row.Cells["DeviceStatus"].Value = MessageText;
-                                    Gardevan.Common.LogWriter.Write(MessageText, false);
-                                }
+                                    if (Reboot)
+                                    {
+                                        row.DefaultCellStyle.BackColor = Color.Green;
+                                        string MessageTextOk = "STATUS (" + nDateTime + "): Urządzenie zrestartowano prawidłowo";
+                                        row.Cells["DeviceStatus"].Value = MessageTextOk;
+                                        Gardevan.Common.LogWriter.Write(MessageTextOk, false);
+                                    }
+                                    else
+                                    {
+                                        row.DefaultCellStyle.BackColor = Color.Red;
+                                        string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Restartu, sprawdź dziennik";
+                                        row.Cells["DeviceStatus"].Value = MessageText;
+                                        Gardevan.Common.LogWriter.Write(MessageText, false);
+                                    }
+                                });
                             }
                             );
                         }
