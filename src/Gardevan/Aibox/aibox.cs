@@ -21,15 +21,14 @@ namespace Gardevan.Aibox
 {
     public class Aibox
     {
-        public static string Uptime(long millisecs)
+        public static string Uptime(long seconds)
         {
-            long days = millisecs / 86400;
-            millisecs %= 86400;
-            long hours = millisecs / 3600;
-            millisecs %= 3600;
-            long minutes = millisecs / 60;
-            millisecs %= 60;
-            long seconds = millisecs;
+            long days = seconds / 86400;
+            seconds %= 86400;
+            long hours = seconds / 3600;
+            seconds %= 3600;
+            long minutes = seconds / 60;
+            seconds %= 60;
             return String.Format("{0} dni, {1} godzin, {2} minut, {3} sekund", days, hours, minutes, seconds);
         }
         public static string ModelFromVersion(string version)
