@@ -707,8 +707,7 @@ namespace Gardevan.Aibox
             {
                 try
                 {
-                    AIBOXAlgosAndEngines aiengine = JsonConvert.DeserializeObject<AIBOXAlgosAndEngines>(resp.Response);
-                    ReturnResp.EnginesAI = aiengine;
+                    ReturnResp.EnginesAI = JsonConvert.DeserializeObject<AIBOXAlgosAndEngines>(resp.Response);
                 }
                 catch (Exception exe)
                 {
@@ -744,8 +743,7 @@ namespace Gardevan.Aibox
             {
                 try
                 {
-                    List<AIBOXVSource> s = JsonConvert.DeserializeObject<List<AIBOXVSource>>(resp.Response);
-                    ReturnResp.Sources = s;
+                    ReturnResp.Sources = JsonConvert.DeserializeObject<List<AIBOXVSource>>(resp.Response);
                 }
                 catch (Exception exe)
                 {
@@ -756,8 +754,7 @@ namespace Gardevan.Aibox
                 }
                 try
                 {
-                    List<AIBOXVState> s = JsonConvert.DeserializeObject<List<AIBOXVState>>(resp2.Response);
-                    ReturnResp.States = s;
+                    ReturnResp.States = JsonConvert.DeserializeObject<List<AIBOXVState>>(resp2.Response);
                 }
                 catch (Exception exe)
                 {
@@ -779,8 +776,7 @@ namespace Gardevan.Aibox
             AIBOXResponse resp = await GET(dev, "api/network/vsources/vstates/");
             if (!resp.IsError)
             {
-                List<AIBOXVState> s = JsonConvert.DeserializeObject<List<AIBOXVState>>(resp.Response);
-                ReturnResp.States = s;
+                ReturnResp.States = JsonConvert.DeserializeObject<List<AIBOXVState>>(resp.Response);
                 return ReturnResp;
             }
             ReturnResp.IsError = true;
@@ -877,8 +873,7 @@ namespace Gardevan.Aibox
             AIBOXResponse resp = await GET(Dev, String.Format("api/rule/es/system-log/?sts={0}&ets={1}", StartUs, EndUs));
             if (!resp.IsError)
             {
-                List<AIBOXSystemLog> e = JsonConvert.DeserializeObject<List<AIBOXSystemLog>>(resp.Response);
-                ReturnResp.Logs = e;
+                ReturnResp.Logs = JsonConvert.DeserializeObject<List<AIBOXSystemLog>>(resp.Response);
                 return ReturnResp;
             }
             ReturnResp.IsError = true;
@@ -894,8 +889,7 @@ namespace Gardevan.Aibox
             {
                 try
                 {
-                    List<AIBOXEventLog> e = JsonConvert.DeserializeObject<List<AIBOXEventLog>>(resp.Response);
-                    ReturnResp.Events = e;
+                    ReturnResp.Events = JsonConvert.DeserializeObject<List<AIBOXEventLog>>(resp.Response);
                     return ReturnResp;
                 }
                 catch (Exception exe)
