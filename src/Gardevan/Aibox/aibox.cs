@@ -919,7 +919,7 @@ namespace Gardevan.Aibox
             //File exists
             FileInfo FileInfo = new FileInfo(FilePath);
             long FileSize = FileInfo.Length;
-            if (FileInfo.Name.Split('.').Last().ToString() != "bin")
+            if (FileInfo.Name.Split('.').Last() != "bin")
             {
                 response.IsError = true;
                 response.StatusCode = 801;
