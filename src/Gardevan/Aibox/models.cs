@@ -243,11 +243,8 @@ namespace Gardevan.Aibox
 
     public class AIBOXVStateInfo
     {
-        /// <summary>
-        /// The C# name bytesp maps to the JSON key "bytes".
-        /// </summary>
         [JsonProperty("bytes")]
-        public int? bytesp { get; set; }
+        public int? bytes { get; set; }
         [JsonProperty("fps")]
         public float? fps { get; set; }
         [JsonProperty("h")]
