@@ -19,9 +19,8 @@ namespace Gardevan.EventServer {
         public WebServerRequestData ( string data, string contentType, string rawUrl ) {
             ContentType = contentType;
             RawUrl = rawUrl;
-            var c1 = new byte[data.Length * 2];
-            System.Buffer.BlockCopy(data.ToCharArray(), 0, c1, 0, c1.Length);
-            Content = c1;
+            Content = new byte[data.Length * 2];
+            Buffer.BlockCopy(data.ToCharArray(), 0, Content, 0, Content.Length);
         }
         public WebServerRequestData ( byte[] data, string contentType, string rawUrl ) {
             ContentType = contentType;
