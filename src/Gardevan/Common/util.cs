@@ -49,11 +49,8 @@ namespace Gardevan.Common
         /// </summary>
         public static long GetDirSizeBytes(string Path)
         {
-            long size = 0;
-            DirectoryInfo di = new System.IO.DirectoryInfo(Path);
-            size = di.EnumerateFiles().Sum(file => file.Length);
-
-            return size;
+            DirectoryInfo di = new DirectoryInfo(Path);
+            return di.EnumerateFiles().Sum(file => file.Length);
         }
 
 
