@@ -13,12 +13,12 @@ namespace Gardevan.Common
         private static readonly object _lock = new object();
 
         /// <summary>
-        /// Flag marks a line that must stand out: an error, or the program's exit.
+        /// Important marks a line that must stand out: an error, or the program's exit.
         /// </summary>
-        public static void Write(string msg, bool flag = false)
+        public static void Write(string msg, bool important = false)
         {
             string file = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "log.txt");
-            string line = string.Format("{0:yyyy-MM-dd HH:mm:ss.fff} {1}{2}{3}", DateTime.Now, flag ? "[!] " : "", msg, Environment.NewLine);
+            string line = string.Format("{0:yyyy-MM-dd HH:mm:ss.fff} {1}{2}{3}", DateTime.Now, important ? "[!] " : "", msg, Environment.NewLine);
             lock (_lock)
             {
                 File.AppendAllText(file, line);
