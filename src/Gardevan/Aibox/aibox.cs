@@ -21,15 +21,14 @@ namespace Gardevan.Aibox
 {
     public class Aibox
     {
-        public static string Uptime(long millisecs)
+        public static string Uptime(long seconds)
         {
-            long days = millisecs / 86400;
-            millisecs %= 86400;
-            long hours = millisecs / 3600;
-            millisecs %= 3600;
-            long minutes = millisecs / 60;
-            millisecs %= 60;
-            long seconds = millisecs;
+            long days = seconds / 86400;
+            seconds %= 86400;
+            long hours = seconds / 3600;
+            seconds %= 3600;
+            long minutes = seconds / 60;
+            seconds %= 60;
             return String.Format("{0} dni, {1} godzin, {2} minut, {3} sekund", days, hours, minutes, seconds);
         }
         public static string ModelFromVersion(string version)
@@ -708,8 +707,7 @@ namespace Gardevan.Aibox
             {
                 try
                 {
-                    AIBOXAlgosAndEngines aiengine = JsonConvert.DeserializeObject<AIBOXAlgosAndEngines>(resp.Response);
-                    ReturnResp.EnginesAI = aiengine;
+                    ReturnResp.EnginesAI = JsonConvert.DeserializeObject<AIBOXAlgosAndEngines>(resp.Response);
                 }
                 catch (Exception exe)
                 {
@@ -745,8 +743,7 @@ namespace Gardevan.Aibox
             {
                 try
                 {
-                    List<AIBOXVSource> s = JsonConvert.DeserializeObject<List<AIBOXVSource>>(resp.Response);
-                    ReturnResp.Sources = s;
+                    ReturnResp.Sources = JsonConvert.DeserializeObject<List<AIBOXVSource>>(resp.Response);
                 }
                 catch (Exception exe)
                 {
@@ -757,8 +754,7 @@ namespace Gardevan.Aibox
                 }
                 try
                 {
-                    List<AIBOXVState> s = JsonConvert.DeserializeObject<List<AIBOXVState>>(resp2.Response);
-                    ReturnResp.States = s;
+                    ReturnResp.States = JsonConvert.DeserializeObject<List<AIBOXVState>>(resp2.Response);
                 }
                 catch (Exception exe)
                 {
@@ -780,8 +776,7 @@ namespace Gardevan.Aibox
             AIBOXResponse resp = await GET(dev, "api/network/vsources/vstates/");
             if (!resp.IsError)
             {
-                List<AIBOXVState> s = JsonConvert.DeserializeObject<List<AIBOXVState>>(resp.Response);
-                ReturnResp.States = s;
+                ReturnResp.States = JsonConvert.DeserializeObject<List<AIBOXVState>>(resp.Response);
                 return ReturnResp;
             }
             ReturnResp.IsError = true;
@@ -878,8 +873,7 @@ namespace Gardevan.Aibox
             AIBOXResponse resp = await GET(Dev, String.Format("api/rule/es/system-log/?sts={0}&ets={1}", StartUs, EndUs));
             if (!resp.IsError)
             {
-                List<AIBOXSystemLog> e = JsonConvert.DeserializeObject<List<AIBOXSystemLog>>(resp.Response);
-                ReturnResp.Logs = e;
+                ReturnResp.Logs = JsonConvert.DeserializeObject<List<AIBOXSystemLog>>(resp.Response);
                 return ReturnResp;
             }
             ReturnResp.IsError = true;
@@ -895,8 +889,7 @@ namespace Gardevan.Aibox
             {
                 try
                 {
-                    List<AIBOXEventLog> e = JsonConvert.DeserializeObject<List<AIBOXEventLog>>(resp.Response);
-                    ReturnResp.Events = e;
+                    ReturnResp.Events = JsonConvert.DeserializeObject<List<AIBOXEventLog>>(resp.Response);
                     return ReturnResp;
                 }
                 catch (Exception exe)
@@ -926,7 +919,7 @@ namespace Gardevan.Aibox
             //File exists
             FileInfo FileInfo = new FileInfo(FilePath);
             long FileSize = FileInfo.Length;
-            if (FileInfo.Name.Split('.').Last().ToString() != "bin")
+            if (FileInfo.Name.Split('.').Last() != "bin")
             {
                 response.IsError = true;
                 response.StatusCode = 801;
