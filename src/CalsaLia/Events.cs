@@ -29,7 +29,7 @@ namespace CalsaLia
         /// <summary>
         /// Labels for the codes above. Key -1 has no matching constant and is an extra entry.
         /// </summary>
-        public static readonly Dictionary<int, string> SysEvents = new Dictionary<int, string>() { { -1, Translate.T ($"Wszystkie") }, { 0, Translate.T ($"Powodzenie") }, { 1, Translate.T ($"Błąd Połączenia") }, { 2, Translate.T ($"Błąd Odpowiedzi") }, { 3, Translate.T ($"Timeout Odpowiedzi") }, { 4, Translate.T ($"Aktualizacje") } };
+        public static readonly Dictionary<int, string> SysEvents = new Dictionary<int, string>() { { -1, Translate.T ($"Wszystkie") }, { Success, Translate.T ($"Powodzenie") }, { ConnectionError, Translate.T ($"Błąd Połączenia") }, { ResponseError, Translate.T ($"Błąd Odpowiedzi") }, { ResponseTimeout, Translate.T ($"Timeout Odpowiedzi") }, { ResponseUpgrade, Translate.T ($"Aktualizacje") } };
     }
 
     public class AUResposne {
@@ -171,12 +171,12 @@ namespace CalsaLia
                                 nMessage = $"STATUS ({nDateTime}): Uptime = {Aibox.Uptime (DevInfo.uptime)} / Stan Czuwania: {Disarmed}";
                                 // The status codes passed to AddStatus match AppEvents: 0 Success,
                                 // 2 ResponseError, 1 ConnectionError.
-                                WebServerController.DiagWindow.AddStatus (0, Convert.ToInt32 (read.GetValue (read.GetOrdinal ("Id"))), $"OK. Uptime = {Aibox.Uptime (DevInfo.uptime)}");
+                                WebServerController.DiagWindow.AddStatus (AppEvents.Success, Convert.ToInt32 (read.GetValue (read.GetOrdinal ("Id"))), $"OK. Uptime = {Aibox.Uptime (DevInfo.uptime)}");
                                 WebServerController.Status.UpdateDeviceFW(Convert.ToInt32 (read.GetValue (read.GetOrdinal ("Id"))), DevInfo.swver);
                                 
                             } else {
                                 nMessage = $"STATUS ({nDateTime}): Błąd: {DevInfo.Error}";
-                                WebServerController.DiagWindow.AddStatus (2, Convert.ToInt32 (read.GetValue (read.GetOrdinal ("Id"))), $"Błąd: {DevInfo.Error}");
+                                WebServerController.DiagWindow.AddStatus (AppEvents.ResponseError, Convert.ToInt32 (read.GetValue (read.GetOrdinal ("Id"))), $"Błąd: {DevInfo.Error}");
                                 // Only failures are written to the log; a successful check updates
                                 // the status window but is not logged.
                                 LogWriter.Write (nMessage, false);
@@ -184,7 +184,7 @@ namespace CalsaLia
 
                         } else {
                             nMessage = $"STATUS ({nDateTime}): Błąd połączenia sieciowego z urządzeniem";
-                            WebServerController.DiagWindow.AddStatus (1, Convert.ToInt32 (read.GetValue (read.GetOrdinal ("Id"))), $"Błąd połączenia sieciowego z urządzeniem");
+                            WebServerController.DiagWindow.AddStatus (AppEvents.ConnectionError, Convert.ToInt32 (read.GetValue (read.GetOrdinal ("Id"))), $"Błąd połączenia sieciowego z urządzeniem");
                             LogWriter.Write (nMessage, false);
                         }
 
