@@ -66,14 +66,14 @@ namespace CalsaLia
         /// <summary>
         /// Static, so every App instance shares these timers, and a later Run replaces them.
         /// </summary>
-        public static System.Timers.Timer T1;
-        public static System.Timers.Timer T2;
+        public static System.Timers.Timer DiagnosticsTimer;
+        public static System.Timers.Timer UpgradesTimer;
         
         public void Run () {
 
             if (IsRunning) return;
 
-            // Records the thread that called Run; T2 prints it.
+            // Records the thread that called Run; UpgradesTimerEvent prints it.
             ID = System.Threading.Thread.CurrentThread.ManagedThreadId;
             IsRunning = true;
             StopRequest = false;
@@ -83,17 +83,17 @@ namespace CalsaLia
             if (WebServerController.ProgramController._DbConnection.State != ConnectionState.Open) WebServerController.ProgramController._DbConnection.Open();
 
             try {
-                // T1 service 
-                T1 = new System.Timers.Timer (Config.ServicesDiagnosticsInterval) { AutoReset = true };
-                T1.Elapsed += new System.Timers.ElapsedEventHandler(T1TimerEvent);
+                // Diagnostics service 
+                DiagnosticsTimer = new System.Timers.Timer (Config.ServicesDiagnosticsInterval) { AutoReset = true };
+                DiagnosticsTimer.Elapsed += new System.Timers.ElapsedEventHandler(DiagnosticsTimerEvent);
                 // Both timers are created even when disabled, so Stop and Exit can always call
                 // Stop on them.
-                if (Config.ServicesEnableDiagnostic) T1.Start();
+                if (Config.ServicesEnableDiagnostic) DiagnosticsTimer.Start();
 
-                // T2 service
-                T2 = new System.Timers.Timer (Config.ServicesUpgradesInterval) { AutoReset = true };
-                T2.Elapsed += new System.Timers.ElapsedEventHandler(T2TimerEvent);
-                if (Config.ServicesEnableUpgrades) T2.Start();
+                // Upgrades service
+                UpgradesTimer = new System.Timers.Timer (Config.ServicesUpgradesInterval) { AutoReset = true };
+                UpgradesTimer.Elapsed += new System.Timers.ElapsedEventHandler(UpgradesTimerEvent);
+                if (Config.ServicesEnableUpgrades) UpgradesTimer.Start();
 
                 while (IsRunning) {
                     System.Threading.Thread.Sleep(2000);
@@ -116,8 +116,8 @@ namespace CalsaLia
 
         public bool Stop () {
             if (!IsRunning) return false;
-            T1.Stop();
-            T2.Stop();
+            DiagnosticsTimer.Stop();
+            UpgradesTimer.Stop();
             IsRunning = false;
             // Spins without sleeping until Run sets StopRequest. Run does that about 2 s after its
             // poll loop sees IsRunning false, so Stop blocks for roughly 2–4 s.
@@ -126,8 +126,8 @@ namespace CalsaLia
         }
 
         public void Exit () {
-            T1.Stop();
-            T2.Stop();
+            DiagnosticsTimer.Stop();
+            UpgradesTimer.Stop();
             IsRunning = false;
         }
 
@@ -224,26 +224,26 @@ namespace CalsaLia
             }
         }
 
-        private async void T1TimerEvent(System.Object source, System.Timers.ElapsedEventArgs e) {
+        private async void DiagnosticsTimerEvent(System.Object source, System.Timers.ElapsedEventArgs e) {
             // Stop the timer during the awaited refresh so ticks never overlap. It restarts only
             // if Stop has not cleared IsRunning in the meantime.
-            T1.Stop();
+            DiagnosticsTimer.Stop();
             Console.WriteLine ("Timer 1 Event Fire");
             try { await RefreshStatus(); } catch (Exception ex) { Console.WriteLine(ex); }
             Console.WriteLine ("Timer 1 Event End");
-            if (IsRunning) T1.Start();
+            if (IsRunning) DiagnosticsTimer.Start();
         }
 
-        private async void T2TimerEvent(System.Object source, System.Timers.ElapsedEventArgs e) {
+        private async void UpgradesTimerEvent(System.Object source, System.Timers.ElapsedEventArgs e) {
             // The body blocks a pool thread for about 20 s (10 × 2 s) before the timer can
             // restart.
-            T2.Stop();
+            UpgradesTimer.Stop();
             Console.WriteLine ("Timer 2 Event Fire");
             for (int i = 0; i < 10; i++) {
                 Console.WriteLine ("From Thread [" + ID.ToString() + "] - Timer 2 / " + i.ToString());
                 Thread.Sleep(2000);
             }
-            if (IsRunning) T2.Start();
+            if (IsRunning) UpgradesTimer.Start();
         }
 
         public bool AutoUpdateRefresh () {
