@@ -62,7 +62,7 @@ namespace CalsaLia
 
         public bool IsRunning = false;
         public bool StopRequest = false;
-        public int ID = 0;
+        public int RunThreadId = 0;
         /// <summary>
         /// Static, so every App instance shares these timers, and a later Run replaces them.
         /// </summary>
@@ -74,7 +74,7 @@ namespace CalsaLia
             if (IsRunning) return;
 
             // Records the thread that called Run; UpgradesTimerEvent prints it.
-            ID = System.Threading.Thread.CurrentThread.ManagedThreadId;
+            RunThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
             IsRunning = true;
             StopRequest = false;
 
@@ -240,7 +240,7 @@ namespace CalsaLia
             UpgradesTimer.Stop();
             Console.WriteLine ("Timer 2 Event Fire");
             for (int i = 0; i < 10; i++) {
-                Console.WriteLine ("From Thread [" + ID.ToString() + "] - Timer 2 / " + i.ToString());
+                Console.WriteLine ("From Thread [" + RunThreadId.ToString() + "] - Timer 2 / " + i.ToString());
                 Thread.Sleep(2000);
             }
             if (IsRunning) UpgradesTimer.Start();
