@@ -254,7 +254,7 @@ namespace CalsaLia
         public static async Task <AUResposne> AutoUpdateCheck (string AUUri) {
 
             // The base URI must not end in "/": "base" becomes "base/updates.json".
-            var AU = new Uri($"{AUUri}/{"updates.json"}");
+            var AU = new Uri($"{AUUri}/updates.json");
             var AutoUpdate = new AUResposne ();
             
             AutoUpdate.Messages.Add($"Łączenie z Auto Update...");
