@@ -119,7 +119,7 @@ namespace WebServerController
                 // made outside this menu still shows up.
                 _pc.NI().ContextMenuStrip.Items["ContextMenuStart"].Enabled = !_pc.IsRunning;
                 _pc.NI().ContextMenuStrip.Items["ContextMenuStop"].Enabled = _pc.IsRunning;
-                _pc.NI().ContextMenuStrip.Items["ContextMenuLogin"].Text = ProgramController.IsLogged ? Translate.T("Wyloguj") + ": " + ProgramController.LoggedUser : Translate.T("Zaloguj"); ;
+                _pc.NI().ContextMenuStrip.Items["ContextMenuLogin"].Text = ProgramController.IsLogged ? Translate.T("Wyloguj") + ": " + ProgramController.LoggedUser : Translate.T("Zaloguj");
             }
         }
 
@@ -183,7 +183,7 @@ namespace WebServerController
             // Logging out clears only IsLogged. LoggedUser keeps the old name, which is harmless
             // because every check tests IsLogged first.
             ProgramController.IsLogged = false;
-            _pc.NI().ContextMenuStrip.Items["ContextMenuLogin"].Text = Translate.T("Zaloguj"); ;
+            _pc.NI().ContextMenuStrip.Items["ContextMenuLogin"].Text = Translate.T("Zaloguj");
         }
 
         private void Events_Click(object sender, System.EventArgs e)
@@ -296,8 +296,8 @@ namespace WebServerController
         {
             // The log file is resolved next to the executing assembly, not the current working
             // directory.
-            var appPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "log.txt");
-            System.Diagnostics.Process.Start("notepad", appPath);
+            var logPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "log.txt");
+            System.Diagnostics.Process.Start("notepad", logPath);
         }
 
         private void Exit_Click(object sender, System.EventArgs e)
