@@ -89,7 +89,7 @@ namespace WebServerController
 
             if (!IsUserAdministrator())
             {
-                _ = MessageBox.Show(Gardevan.Common.Translate.T("Aplikacja musi zostać uruchomiona przez Administratora !"), $"{AppName} - {Gardevan.Common.Translate.T("Błąd")}",
+                MessageBox.Show(Gardevan.Common.Translate.T("Aplikacja musi zostać uruchomiona przez Administratora !"), $"{AppName} - {Gardevan.Common.Translate.T("Błąd")}",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 // Killing the process here means the constructor never continues for a
                 // non-administrator.
