@@ -116,8 +116,8 @@ namespace WebServerController
                             InputDevUser.Text = rdr.GetString(rdr.GetOrdinal("DevUser"));
                             InputDevPass.Text = rdr.GetString(rdr.GetOrdinal("DevPass"));
                             InputDevDesc.Text = rdr.GetString(rdr.GetOrdinal("Desc"));
-                            CheckStatus.Checked = rdr.GetInt32(rdr.GetOrdinal("AutoDiag")) == 1 ? true : false;
-                            CheckFWUpdate.Checked = rdr.GetInt32(rdr.GetOrdinal("AutoUpdate")) == 1 ? true : false;
+                            CheckStatus.Checked = rdr.GetInt32(rdr.GetOrdinal("AutoDiag")) == 1;
+                            CheckFWUpdate.Checked = rdr.GetInt32(rdr.GetOrdinal("AutoUpdate")) == 1;
 
                             // ObjectId 0 or less means no group, and the default selection is
                             // kept.
