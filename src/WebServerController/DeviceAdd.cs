@@ -188,7 +188,7 @@ namespace WebServerController
         /// Excluding the row's own Id lets an edited device keep its current name and MAC. Another
         /// row matching either value still counts as a clash.
         /// </summary>
-        public bool DeviceExist2(string Name, string Mac, int Id)
+        public bool DeviceExistOther(string Name, string Mac, int Id)
         {
             try
             {
@@ -260,7 +260,7 @@ namespace WebServerController
             // In edit mode, duplicates are checked up front against the typed MAC. When adding,
             // the checks come after the device query, because in automatic mode the MAC is only
             // known from the device.
-            if (Edit && DeviceExist2(DevName, DevMac, EditId))
+            if (Edit && DeviceExistOther(DevName, DevMac, EditId))
             {
                 MessageBox.Show(Translate.T("Urządzenie o podanej nazwie lub adresie MAC już istnieje."), Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 InputDevName.Focus();
