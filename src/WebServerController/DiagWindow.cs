@@ -111,7 +111,7 @@ namespace WebServerController
 		{
 			if (ProgramController._DbConnection.State != ConnectionState.Open) ProgramController._DbConnection.Open();
 
-			string cm = "";
+			string conditions = "";
 			var ids = "";
 
 			// The device Ids are pasted into the SQL as a literal list. A group with no devices
@@ -133,36 +133,36 @@ namespace WebServerController
 
 				if (ids.Length >= 2)
 					ids = ids.Remove(ids.Length - 2);
-				cm += "AND status.DeviceId IN (" + ids + ") ";
+				conditions += "AND status.DeviceId IN (" + ids + ") ";
 			}
 
 			if (DeviceId != -1)
 			{
 				// The DeviceId and Type parameters are added below in this same order, so the
 				// positional ? placeholders bind correctly.
-				cm += "AND status.DeviceId = ? ";
+				conditions += "AND status.DeviceId = ? ";
 			}
 
 			if (TypeEv != -1)
 			{
-				cm += "AND status.Type = ? ";
+				conditions += "AND status.Type = ? ";
 			}
 
 			if (DateFrom != -1)
 			{
-				cm += "AND status.Time >= @time1 ";
+				conditions += "AND status.Time >= @time1 ";
 			}
 
 			if (DateTo != -1)
 			{
-				cm += "AND status.Time <= @time2 ";
+				conditions += "AND status.Time <= @time2 ";
 			}
 
 			// The LEFT JOIN keeps events whose DeviceId has no device row. Those rows show "Brak"
 			// in the name column.
 			string DevStatusQuery = "SELECT status.*, devices.Name AS DName FROM status "
 				+ "LEFT JOIN devices ON status.DeviceId = devices.Id "
-				+ "WHERE status.Text IS NOT NULL " + cm
+				+ "WHERE status.Text IS NOT NULL " + conditions
 				+ " ORDER BY Time DESC";
 
 			using (var read_cmd = new SQLiteCommand(DevStatusQuery, ProgramController._DbConnection))
@@ -193,7 +193,7 @@ namespace WebServerController
 					read_cmd.Parameters.Add(new SQLiteParameter("@time2", DateTo));
 				}
 
-				Console.WriteLine(read_cmd.CommandText.ToString());
+				Console.WriteLine(read_cmd.CommandText);
 
 				using (var read = read_cmd.ExecuteReader())
 				{
