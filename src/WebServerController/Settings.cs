@@ -121,7 +121,7 @@ namespace WebServerController
         private Label LabAUDate;
         private TabPage TabAuth;
         private GroupBox groupBox10;
-        private Button InputOPERATORSave;
+        private Button ButtonOPERATORSave;
         private TextBox InputOPERATORRePass;
         private Label label18;
         private Label label19;
@@ -929,7 +929,7 @@ namespace WebServerController
         /// <summary>
         /// Same rules and order as the ADMIN password, applied to the OPERATOR entry.
         /// </summary>
-        private void InputOPERATORSave_Click(object sender, EventArgs e)
+        private void ButtonOPERATORSave_Click(object sender, EventArgs e)
         {
             string p1 = InputOPERATORPass.Text;
             string p2 = InputOPERATORRePass.Text;
@@ -1073,7 +1073,7 @@ namespace WebServerController
             Created = new DataGridViewTextBoxColumn();
             TabAuth = new TabPage();
             groupBox10 = new GroupBox();
-            InputOPERATORSave = new Button();
+            ButtonOPERATORSave = new Button();
             InputOPERATORRePass = new TextBox();
             label18 = new Label();
             label19 = new Label();
@@ -2165,7 +2165,7 @@ namespace WebServerController
             // 
             // groupBox10
             // 
-            groupBox10.Controls.Add(InputOPERATORSave);
+            groupBox10.Controls.Add(ButtonOPERATORSave);
             groupBox10.Controls.Add(InputOPERATORRePass);
             groupBox10.Controls.Add(label18);
             groupBox10.Controls.Add(label19);
@@ -2177,15 +2177,15 @@ namespace WebServerController
             groupBox10.TabStop = false;
             groupBox10.Text = "Użytkownik: OPERATOR";
             // 
-            // InputOPERATORSave
+            // ButtonOPERATORSave
             // 
-            InputOPERATORSave.Location = new System.Drawing.Point(220, 30);
-            InputOPERATORSave.Name = "InputOPERATORSave";
-            InputOPERATORSave.Size = new System.Drawing.Size(83, 46);
-            InputOPERATORSave.TabIndex = 9;
-            InputOPERATORSave.Text = "Modyfikuj";
-            InputOPERATORSave.UseVisualStyleBackColor = true;
-            InputOPERATORSave.Click += new EventHandler(InputOPERATORSave_Click);
+            ButtonOPERATORSave.Location = new System.Drawing.Point(220, 30);
+            ButtonOPERATORSave.Name = "ButtonOPERATORSave";
+            ButtonOPERATORSave.Size = new System.Drawing.Size(83, 46);
+            ButtonOPERATORSave.TabIndex = 9;
+            ButtonOPERATORSave.Text = "Modyfikuj";
+            ButtonOPERATORSave.UseVisualStyleBackColor = true;
+            ButtonOPERATORSave.Click += new EventHandler(ButtonOPERATORSave_Click);
             // 
             // InputOPERATORRePass
             // 

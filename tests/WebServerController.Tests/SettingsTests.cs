@@ -274,7 +274,7 @@ namespace WebServerController.Tests
                 foreach (var (p1, p2) in new[] { ("abcd", ""), ("abc", "abc"), ("abcd", "abce") })
                 {
                     Ui.Invoke(() => { Find<TextBox>(s, $"Input{who}Pass").Text = p1; Find<TextBox>(s, $"Input{who}RePass").Text = p2; });
-                    Click(s, who == "ADMIN" ? "ButtonADMINSave" : "InputOPERATORSave");
+                    Click(s, who == "ADMIN" ? "ButtonADMINSave" : "ButtonOPERATORSave");
                 }
                 Assert.Equal(new[] { "Wypełnij oba pola nowym hasłem", "Hasło musi zawierać conajmniej 4 znaki", "Hasła nie pasują do siebie" }, Dialogs.Messages);
             }
@@ -292,7 +292,7 @@ namespace WebServerController.Tests
                 Find<TextBox>(s, "InputOPERATORPass").Text = Find<TextBox>(s, "InputOPERATORRePass").Text = "oper";
             });
             Click(s, "ButtonADMINSave");
-            Click(s, "InputOPERATORSave");
+            Click(s, "ButtonOPERATORSave");
             Assert.Equal(new[] { "Zapisano", "Zapisano" }, Dialogs.Messages);
 
             Assert.False(ProgramController.CheckUserLogin("ADMIN", "admin"));
