@@ -114,7 +114,7 @@ namespace WebServerController
         private DataGridViewTextBoxColumn DevModel;
         private DataGridViewTextBoxColumn DevGroup;
         private DataGridViewTextBoxColumn DevIP;
-        private DataGridViewTextBoxColumn Created;
+        private DataGridViewTextBoxColumn DevCreated;
         private Label TextAUVersion;
         private Label LabAUVer;
         private Label TextAUDate;
@@ -321,7 +321,7 @@ namespace WebServerController
                 while (reader.Read())
                 {
                     // Values follow the column order Selected, DevId, DevName, DevModel, DevGroup,
-                    // DevIP, Created. The null leaves the checkbox value null, which the edit and
+                    // DevIP, DevCreated. The null leaves the checkbox value null, which the edit and
                     // delete handlers read as unchecked. Created holds Unix seconds.
                     DataGridDevices.Rows.Add(
                         null,
@@ -1070,7 +1070,7 @@ namespace WebServerController
             DevModel = new DataGridViewTextBoxColumn();
             DevGroup = new DataGridViewTextBoxColumn();
             DevIP = new DataGridViewTextBoxColumn();
-            Created = new DataGridViewTextBoxColumn();
+            DevCreated = new DataGridViewTextBoxColumn();
             TabAuth = new TabPage();
             groupBox10 = new GroupBox();
             ButtonOPERATORSave = new Button();
@@ -2084,7 +2084,7 @@ namespace WebServerController
             DataGridDevices.AllowUserToOrderColumns = true;
             DataGridDevices.AllowUserToResizeRows = false;
             DataGridDevices.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            DataGridDevices.Columns.AddRange(new DataGridViewColumn[] { Selected, DevId, DevName, DevModel, DevGroup, DevIP, Created });
+            DataGridDevices.Columns.AddRange(new DataGridViewColumn[] { Selected, DevId, DevName, DevModel, DevGroup, DevIP, DevCreated });
             DataGridDevices.Location = new System.Drawing.Point(7, 43);
             DataGridDevices.Name = "DataGridDevices";
             DataGridDevices.RowHeadersVisible = false;
@@ -2143,13 +2143,13 @@ namespace WebServerController
             DevIP.ReadOnly = true;
             DevIP.Width = 110;
             // 
-            // Created
+            // DevCreated
             // 
-            Created.HeaderText = "Dodany";
-            Created.MinimumWidth = 130;
-            Created.Name = "Created";
-            Created.ReadOnly = true;
-            Created.Width = 130;
+            DevCreated.HeaderText = "Dodany";
+            DevCreated.MinimumWidth = 130;
+            DevCreated.Name = "DevCreated";
+            DevCreated.ReadOnly = true;
+            DevCreated.Width = 130;
             // 
             // TabAuth
             // 
