@@ -1,6 +1,7 @@
 using Gardevan;
 using Gardevan.Aibox;
 using Gardevan.Common;
+using CalsaLia;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -174,13 +175,13 @@ namespace WebServerController
                             // overall bar.
                             UpdateDeviceProgress(item.Key, 100, Translate.T("Urządzenie niedostępne w sieci, lub zamknięty port"));
                             UpdateDeviceProgressColor(item.Key, Color.Red);
-                            DiagWindow.AddStatus(4, item.Key, string.Format(Translate.T("Aktualizacja - Urządzenie niedostępne w sieci, lub zamknięty port: {0} ({1})"), item.Value.DeviceInfo.Type, item.Value.DeviceInfo.Name));
+                            DiagWindow.AddStatus(AppEvents.ResponseUpgrade, item.Key, string.Format(Translate.T("Aktualizacja - Urządzenie niedostępne w sieci, lub zamknięty port: {0} ({1})"), item.Value.DeviceInfo.Type, item.Value.DeviceInfo.Name));
                             Console.WriteLine(string.Format("[RunUpgrades] Urządzenie niedostępne: {0}:{1}", item.Value.Device.Ip, item.Value.Device.Port));
                         }
                         else
                         {
                             UpdateDeviceProgress(item.Key, 2, Translate.T("Sprawdzanie aktualnego FW w urządzeniu"));
-                            DiagWindow.AddStatus(4, item.Key, string.Format(Translate.T("Aktualizacja - Sprawdzanie aktualnego FW w urządzeniu: {0} ({1})"), item.Value.DeviceInfo.Type, item.Value.DeviceInfo.Name));
+                            DiagWindow.AddStatus(AppEvents.ResponseUpgrade, item.Key, string.Format(Translate.T("Aktualizacja - Sprawdzanie aktualnego FW w urządzeniu: {0} ({1})"), item.Value.DeviceInfo.Type, item.Value.DeviceInfo.Name));
 
                             var response = await Aibox.GetInfo(item.Value.Device);
 
@@ -191,7 +192,7 @@ namespace WebServerController
                                 UI(() => _devUpgrades[item.Key].FW = "---");
                                 UpdateDeviceProgress(item.Key, 100, string.Format(Translate.T("Błąd odpowiedzi: {0}"), response?.Error));
                                 UpdateDeviceProgressColor(item.Key, Color.Red);
-                                DiagWindow.AddStatus(4, item.Key, string.Format(Translate.T("Aktualizacja - Urządzenie odpowiedziało z błędem: {0} ({1})"), item.Value.DeviceInfo.Name, response?.Error));
+                                DiagWindow.AddStatus(AppEvents.ResponseUpgrade, item.Key, string.Format(Translate.T("Aktualizacja - Urządzenie odpowiedziało z błędem: {0} ({1})"), item.Value.DeviceInfo.Name, response?.Error));
                                 Console.WriteLine("[RunUpgrades] Błąd odpowiedzi [" + item.Value.DeviceInfo.Name + "]: " + response?.Error);
                             }
                             else
@@ -218,7 +219,7 @@ namespace WebServerController
                                     case "AI-BOX":
                                         UpdateDeviceProgress(item.Key, 100, Translate.T("Funkcja niedostępna dla kamer"));
                                         UpdateDeviceProgressColor(item.Key, Color.Green);
-                                        DiagWindow.AddStatus(4, item.Key, string.Format(Translate.T("Aktualizacja - Funkcja niedostępna dla kamer: {0} ({1})"), item.Value.DeviceInfo.Name, fw));
+                                        DiagWindow.AddStatus(AppEvents.ResponseUpgrade, item.Key, string.Format(Translate.T("Aktualizacja - Funkcja niedostępna dla kamer: {0} ({1})"), item.Value.DeviceInfo.Name, fw));
                                         // Returns from the try, so the finally still releases the
                                         // throttler slot.
                                         return;
@@ -254,13 +255,13 @@ namespace WebServerController
                                 {
                                     UpdateDeviceProgress(item.Key, 100, Translate.T("Nie można downgrade'ować tego urządzenia!"));
                                     UpdateDeviceProgressColor(item.Key, Color.Green);
-                                    DiagWindow.AddStatus(4, item.Key, string.Format(Translate.T("Aktualizacja - Nie można downgrade'ować tego urządzenia: {0} ({1})"), item.Value.DeviceInfo.Name, fw));
+                                    DiagWindow.AddStatus(AppEvents.ResponseUpgrade, item.Key, string.Format(Translate.T("Aktualizacja - Nie można downgrade'ować tego urządzenia: {0} ({1})"), item.Value.DeviceInfo.Name, fw));
                                 }
                                 else if (CompareVersion == 0)
                                 {
                                     UpdateDeviceProgress(item.Key, 100, Translate.T("Urządzenie jest już aktualne"));
                                     UpdateDeviceProgressColor(item.Key, Color.Green);
-                                    DiagWindow.AddStatus(4, item.Key, string.Format(Translate.T("Aktualizacja - Urządzenie jest już aktualne: {0} ({1})"), item.Value.DeviceInfo.Name, fw));
+                                    DiagWindow.AddStatus(AppEvents.ResponseUpgrade, item.Key, string.Format(Translate.T("Aktualizacja - Urządzenie jest już aktualne: {0} ({1})"), item.Value.DeviceInfo.Name, fw));
                                 }
                                 else
                                 {
@@ -281,20 +282,20 @@ namespace WebServerController
                                         {
                                             UpdateDeviceProgress(item.Key, 100, Translate.T("Aktualizacja urządzenia zakończona powodzeniem"));
                                             UpdateDeviceProgressColor(item.Key, Color.Green);
-                                            DiagWindow.AddStatus(4, item.Key, string.Format("Aktualizacja - Zakończona: {0} ({1}) / {2}", item.Value.DeviceInfo.Type, item.Value.DeviceInfo.Name, DevUpgrade.StatusText));
+                                            DiagWindow.AddStatus(AppEvents.ResponseUpgrade, item.Key, string.Format("Aktualizacja - Zakończona: {0} ({1}) / {2}", item.Value.DeviceInfo.Type, item.Value.DeviceInfo.Name, DevUpgrade.StatusText));
                                         }
                                         else
                                         {
                                             UpdateDeviceProgress(item.Key, 100, string.Format(Translate.T("Aktualizacja niepowiodła się: {0}"), DevUpgrade.StatusText));
                                             UpdateDeviceProgressColor(item.Key, Color.Red);
-                                            DiagWindow.AddStatus(4, item.Key, string.Format("Aktualizacja - Niepowodzenie: {0} ({1}) / {2}", item.Value.DeviceInfo.Type, item.Value.DeviceInfo.Name, DevUpgrade.StatusText));
+                                            DiagWindow.AddStatus(AppEvents.ResponseUpgrade, item.Key, string.Format("Aktualizacja - Niepowodzenie: {0} ({1}) / {2}", item.Value.DeviceInfo.Type, item.Value.DeviceInfo.Name, DevUpgrade.StatusText));
                                         }
                                     }
                                     catch (Exception ex)
                                     {
                                         UpdateDeviceProgress(item.Key, 100, string.Format(Translate.T("Aktualizacja niepowiodła się: {0}"), ex.Message));
                                         UpdateDeviceProgressColor(item.Key, Color.Red);
-                                        DiagWindow.AddStatus(4, item.Key, string.Format("Aktualizacja - Niepowodzenie: {0} ({1}) / {2}", item.Value.DeviceInfo.Type, item.Value.DeviceInfo.Name, ex.Message));
+                                        DiagWindow.AddStatus(AppEvents.ResponseUpgrade, item.Key, string.Format("Aktualizacja - Niepowodzenie: {0} ({1}) / {2}", item.Value.DeviceInfo.Type, item.Value.DeviceInfo.Name, ex.Message));
                                     }
                                 }
                             }
