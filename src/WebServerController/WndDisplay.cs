@@ -10,6 +10,7 @@ using System.Threading;
 using Emgu.CV.Structure;
 using Gardevan.Common;
 using Gardevan.Aibox;
+using CalsaLia;
 using System.Drawing.Imaging;
 using Emgu.CV;
 using System.Threading.Tasks;
@@ -1303,7 +1304,7 @@ namespace WebServerController
                         {
                             nMessage = "STATUS (" + nDateTime + "): Błąd połączenia sieciowego z urządzeniem";
                             isError = true;
-                            DiagWindow.AddStatus(1, item.Key, "Błąd połączenia sieciowego z urządzeniem");
+                            DiagWindow.AddStatus(AppEvents.ConnectionError, item.Key, "Błąd połączenia sieciowego z urządzeniem");
                             Gardevan.Common.LogWriter.Write($"[UpdateDevicesDisarmStateAsync] Urządzenie niedostępne: {item.Value.Ip}:{item.Value.Port}", true);
                         }
                         else
@@ -1322,7 +1323,7 @@ namespace WebServerController
                             {
                                 nMessage = "STATUS (" + nDateTime + "): Błąd odpowiedzi z urządzenia: " + DevArmed.Error;
                                 isError = true;
-                                DiagWindow.AddStatus(2, item.Key, "Błąd odpowiedzi z urządzenia: " + DevArmed.Error);
+                                DiagWindow.AddStatus(AppEvents.ResponseError, item.Key, "Błąd odpowiedzi z urządzenia: " + DevArmed.Error);
                                 Gardevan.Common.LogWriter.Write("Error [UpdateDevicesDisarmStateAsync]: " + DevArmed.Error, true);
                             }
                         }
@@ -1447,7 +1448,7 @@ namespace WebServerController
                             {
                                 nMessage = "STATUS (" + nDateTime + "): Błąd odpowiedzi z urządzenia: " + NewArmed.Error;
                                 isError = true;
-                                DiagWindow.AddStatus(2, SelectedDeviceId, "Błąd odpowiedzi z urządzenia: " + NewArmed.Error);
+                                DiagWindow.AddStatus(AppEvents.ResponseError, SelectedDeviceId, "Błąd odpowiedzi z urządzenia: " + NewArmed.Error);
                                 Gardevan.Common.LogWriter.Write("Error [UpdateDevicesDisarmStateAsync]: " + NewArmed.Error, true);
                                 MessageBox.Show(
                                 $"{NameLocal}{Environment.NewLine}" + string.Format("Błąd SetDisarmed(async): {0}", NewArmed.Error),
@@ -1460,7 +1461,7 @@ namespace WebServerController
                     {
                         nMessage = "STATUS (" + nDateTime + "): Błąd odpowiedzi z urządzenia: " + DevArmed.Error;
                         isError = true;
-                        DiagWindow.AddStatus(2, SelectedDeviceId, "Błąd odpowiedzi z urządzenia: " + DevArmed.Error);
+                        DiagWindow.AddStatus(AppEvents.ResponseError, SelectedDeviceId, "Błąd odpowiedzi z urządzenia: " + DevArmed.Error);
                         Gardevan.Common.LogWriter.Write("Error [UpdateDevicesDisarmStateAsync]: " + DevArmed.Error, true);
                         MessageBox.Show(
                                 $"{NameLocal}{Environment.NewLine}" + string.Format("Błąd GetIsDisarm(async): {0}", DevArmed.Error),
