@@ -1354,7 +1354,7 @@ namespace WebServerController
         {
             using (SQLiteCommand sql = new SQLiteCommand("UPDATE devices SET DevFW = ? WHERE Id = ?", ProgramController._DbConnection))
             {
-                sql.Parameters.AddWithValue("DevPass", Version);
+                sql.Parameters.AddWithValue("DevFW", Version);
                 sql.Parameters.AddWithValue("Id", Id);
                 int rows = sql.ExecuteNonQuery();
                 if (rows != 1) return false;
