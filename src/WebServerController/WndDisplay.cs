@@ -790,14 +790,14 @@ namespace WebServerController
                         // characters share one node.
                         string GroupTag = "Group" + Regex.Replace(GroupName, "[^0-9a-zA-Z]+", "");
 
-                        string DevTag = reader.GetString(reader.GetOrdinal("DevIp"));
+                        string DevIp = reader.GetString(reader.GetOrdinal("DevIp"));
                         int DevPort = Convert.ToInt32(reader.GetValue(reader.GetOrdinal("DevPort")));
                         int DevRTSP = Convert.ToInt32(reader.GetValue(reader.GetOrdinal("DevRtsp")));
-                        string DevType2 = reader.GetString(reader.GetOrdinal("DevHttpType"));
+                        string DevHttpType = reader.GetString(reader.GetOrdinal("DevHttpType"));
                         string DevUser = reader.GetString(reader.GetOrdinal("DevUser"));
                         string DevPass = reader.GetString(reader.GetOrdinal("DevPass"));
                         string DevDesc = reader.GetString(reader.GetOrdinal("Desc"));
-                        string GroupAddres = reader.IsDBNull(reader.GetOrdinal("GAddress")) ? "" : reader.GetString(reader.GetOrdinal("GAddress"));
+                        string GroupAddress = reader.IsDBNull(reader.GetOrdinal("GAddress")) ? "" : reader.GetString(reader.GetOrdinal("GAddress"));
                         string GroupDesc = reader.IsDBNull(reader.GetOrdinal("GDesc")) ? "" : reader.GetString(reader.GetOrdinal("GDesc"));
 
                         string FW = reader.IsDBNull(reader.GetOrdinal("DevFW")) ? Translate.T("Nieodświeżono") : reader.GetString(reader.GetOrdinal("DevFW"));
@@ -821,19 +821,19 @@ namespace WebServerController
                             Type = DevType,
                             TypeId = Convert.ToInt32(reader.GetValue(reader.GetOrdinal("Type"))),
                             Desc = DevDesc,
-                            HttpType = DevType2,
-                            Ip = DevTag,
+                            HttpType = DevHttpType,
+                            Ip = DevIp,
                             Port = DevPort,
                             GroupName = GroupName,
-                            GroupAddress = GroupAddres,
+                            GroupAddress = GroupAddress,
                             GroupDesc = GroupDesc
                         };
                         DevicesProgramInfo.Add(DevId, info);
 
                         AIDevice aibox = new AIDevice
                         {
-                            Type = DevType2,
-                            Ip = DevTag,
+                            Type = DevHttpType,
+                            Ip = DevIp,
                             Port = DevPort,
                             RTSP = DevRTSP,
                             User = DevUser,
