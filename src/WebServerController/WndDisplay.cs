@@ -120,25 +120,25 @@ namespace WebServerController
             DeviceTreeView.AfterSelect += (s, e) =>
             {
                 // Czyść zaznaczenie
-                foreach (TreeNode nodes in DeviceTreeView.Nodes)
+                foreach (TreeNode rootNode in DeviceTreeView.Nodes)
                 {
-                    foreach (TreeNode nodes2 in nodes.Nodes)
+                    foreach (TreeNode groupNode in rootNode.Nodes)
                     {
-                        foreach (TreeNode nodes3 in nodes2.Nodes)
+                        foreach (TreeNode deviceNode in groupNode.Nodes)
                         {
-                            foreach (TreeNode nodes4 in nodes3.Nodes)
+                            foreach (TreeNode channelNode in deviceNode.Nodes)
                             {
                                 // Red marks devices that LoadDevicesInfoAsync could not reach or
                                 // read, so it survives the reset while every other highlight is
                                 // cleared. The four levels cover root, group, device and channel
                                 // nodes.
-                                nodes4.BackColor = nodes4.BackColor == Color.Red ? Color.Red : Color.Empty;
+                                channelNode.BackColor = channelNode.BackColor == Color.Red ? Color.Red : Color.Empty;
                             }
-                            nodes3.BackColor = nodes3.BackColor == Color.Red ? Color.Red : Color.Empty;
+                            deviceNode.BackColor = deviceNode.BackColor == Color.Red ? Color.Red : Color.Empty;
                         }
-                        nodes2.BackColor = nodes2.BackColor == Color.Red ? Color.Red : Color.Empty;
+                        groupNode.BackColor = groupNode.BackColor == Color.Red ? Color.Red : Color.Empty;
                     }
-                    nodes.BackColor = nodes.BackColor == Color.Red ? Color.Red : Color.Empty;
+                    rootNode.BackColor = rootNode.BackColor == Color.Red ? Color.Red : Color.Empty;
                 }
                 // wyłącz przyciski
                 LockButtons();
@@ -847,29 +847,29 @@ namespace WebServerController
                         if (reader.IsDBNull(reader.GetOrdinal("GName")))
                         {
                             RootTreeNode.Nodes.Add($"{DevId}", $"{DevType}: {DevName}");
-                            TreeNode[] nodes3 = RootTreeNode.Nodes.Find($"{DevId}", true);
-                            nodes3[0].Tag = aibox;
+                            TreeNode[] deviceNodes = RootTreeNode.Nodes.Find($"{DevId}", true);
+                            deviceNodes[0].Tag = aibox;
                         }
                         else
                         {
                             // The first device of a group creates the group node; later devices
                             // find it by key.
-                            TreeNode[] nodes = RootTreeNode.Nodes.Find(GroupTag, true);
-                            if (nodes.Length > 0)
+                            TreeNode[] groupNodes = RootTreeNode.Nodes.Find(GroupTag, true);
+                            if (groupNodes.Length > 0)
                             {
-                                nodes[0].Nodes.Add($"{DevId}", $"{DevType}: {DevName}");
-                                TreeNode[] nodes2 = RootTreeNode.Nodes.Find($"{DevId}", true);
-                                nodes2[0].Tag = aibox;
+                                groupNodes[0].Nodes.Add($"{DevId}", $"{DevType}: {DevName}");
+                                TreeNode[] deviceNodes = RootTreeNode.Nodes.Find($"{DevId}", true);
+                                deviceNodes[0].Tag = aibox;
                             }
                             else
                             {
                                 RootTreeNode.Nodes.Add(GroupTag, $" --- {Translate.T("Obiekt")}: {GroupName} --- ");
-                                nodes = RootTreeNode.Nodes.Find(GroupTag, true);
-                                if (nodes.Length > 0)
+                                groupNodes = RootTreeNode.Nodes.Find(GroupTag, true);
+                                if (groupNodes.Length > 0)
                                 {
-                                    nodes[0].Nodes.Add($"{DevId}", $"{DevType}: {DevName}");
-                                    TreeNode[] nodes2 = RootTreeNode.Nodes.Find($"{DevId}", true);
-                                    nodes2[0].Tag = aibox;
+                                    groupNodes[0].Nodes.Add($"{DevId}", $"{DevType}: {DevName}");
+                                    TreeNode[] deviceNodes = RootTreeNode.Nodes.Find($"{DevId}", true);
+                                    deviceNodes[0].Tag = aibox;
                                 }
                             }
                         }
