@@ -928,9 +928,8 @@ namespace WebServerController
                     TextDevFW.Text = info.swver;
                 }
 
-                Task Aibox = Task.Run(async () =>
+                Task armingSnapshotTask = Task.Run(async () =>
                 {
-                    var NameLocal = DevProgInfo.Name;
                     // Arming State
                     AIBOXDisarm DevArmed = await Gardevan.Aibox.Aibox.GetIsDisarmed(SelectedDevice);
                     if (!DevArmed.IsError)
@@ -960,7 +959,7 @@ namespace WebServerController
                     Thread.Sleep(500);
                 });
                 // Oczekiwanie na wyniki
-                Aibox.ContinueWith((t) =>
+                armingSnapshotTask.ContinueWith((t) =>
                 {
                     // Once the selection is cleared (the root or a group picked, or the window
                     // closed) the task fails on the missing device or controls; nothing is shown.
