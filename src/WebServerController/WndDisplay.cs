@@ -1429,7 +1429,7 @@ namespace WebServerController
                         {
                             // A device that is armed now (is_disarmed false) gets disarmed true
                             // requested, and the reverse.
-                            bool state = DevArmed.is_disarmed ? false : true;
+                            bool state = !DevArmed.is_disarmed;
                             AIBOXDisarm NewArmed = await Gardevan.Aibox.Aibox.SetDisarmed(SelectedDevice, state);
                             // Sprawdź
                             if (!NewArmed.IsError)
@@ -1561,7 +1561,7 @@ namespace WebServerController
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
             {
                 // Wybór pliku
-                var SelectedFile = (string)null;
+                string SelectedFile = null;
                 using (OpenFileDialog openFileDialog = new OpenFileDialog())
                 {
                     // Cancelling the file dialog ends here without changing anything.
