@@ -1173,7 +1173,7 @@ namespace WebServerController
                         {
                             DevicesInfo.Add(item.Key, response);
                             UpdateDeviceFW(item.Key, response.swver);
-                            UpgradeDeviceStatusGrid(item.Key, false, null, null, response.swver);
+                            UpdateDeviceStatusGrid(item.Key, false, null, null, response.swver);
                         }
                         else
                         {
@@ -1327,14 +1327,14 @@ namespace WebServerController
                             }
                         }
 
-                        UpgradeDeviceStatusGrid(
+                        UpdateDeviceStatusGrid(
                             item.Key, isError, nMessage, Disarmed
                             );
                     }
                     catch(Exception ex)
                     {
                         // Wyświetl nieobsłużony błąd
-                        UpgradeDeviceStatusGrid(item.Key, true, "Nieoczekiwany błąd, sprawdź dziennik");
+                        UpdateDeviceStatusGrid(item.Key, true, "Nieoczekiwany błąd, sprawdź dziennik");
                         Gardevan.Common.LogWriter.Write("Exception [UpdateDevicesDisarmStateAsync]: " + ex.Message, true);
                     }
                     finally
@@ -1366,7 +1366,7 @@ namespace WebServerController
         /// error the row turns red and only the status message is written; DevArm and DevFW are
         /// ignored.
         /// </summary>
-        public static void UpgradeDeviceStatusGrid(int devid, bool error, string nMessage = null, string DevArm = null, string DevFW = null)
+        public static void UpdateDeviceStatusGrid(int devid, bool error, string nMessage = null, string DevArm = null, string DevFW = null)
         {
             if (Application.OpenForms.OfType<WndDisplay>().Count() == 1)
             {
@@ -1467,7 +1467,7 @@ namespace WebServerController
                                 ProgramController.AppName + " - " + Translate.T("Ostrzeżenie"),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
-                    UpgradeDeviceStatusGrid(
+                    UpdateDeviceStatusGrid(
                             SelectedDeviceId, isError, nMessage, Disarmed
                             );
                 });
