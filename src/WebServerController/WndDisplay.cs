@@ -271,7 +271,7 @@ namespace WebServerController
         /// Stamps the reported capture size and local time at (10, 1050), 30 px above the bottom of
         /// a 1080-high frame. Height is printed before width, for example 'Frame: 1080x1920'.
         /// </summary>
-        private static void GetFrameData(Emgu.CV.VideoCapture videoCapture, Mat frame)
+        private static void DrawFrameData(Emgu.CV.VideoCapture videoCapture, Mat frame)
         {
             int w = Convert.ToInt32(videoCapture.Get(CapProp.FrameWidth));
             int h = Convert.ToInt32(videoCapture.Get(CapProp.FrameHeight));
@@ -712,7 +712,7 @@ namespace WebServerController
                         // onto vidFrame.
                         vidFrame.CopyTo(lastFrame);
 
-                        GetFrameData(Vidcap, vidFrame);
+                        DrawFrameData(Vidcap, vidFrame);
 
                         // Adorner video frame
                         var vidAnnotation = GetImgAnnotation(vidFrame);
