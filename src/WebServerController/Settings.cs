@@ -114,14 +114,14 @@ namespace WebServerController
         private DataGridViewTextBoxColumn DevModel;
         private DataGridViewTextBoxColumn DevGroup;
         private DataGridViewTextBoxColumn DevIP;
-        private DataGridViewTextBoxColumn Created;
+        private DataGridViewTextBoxColumn DevCreated;
         private Label TextAUVersion;
         private Label LabAUVer;
         private Label TextAUDate;
         private Label LabAUDate;
         private TabPage TabAuth;
         private GroupBox groupBox10;
-        private Button InputOPERATORSave;
+        private Button ButtonOPERATORSave;
         private TextBox InputOPERATORRePass;
         private Label label18;
         private Label label19;
@@ -321,7 +321,7 @@ namespace WebServerController
                 while (reader.Read())
                 {
                     // Values follow the column order Selected, DevId, DevName, DevModel, DevGroup,
-                    // DevIP, Created. The null leaves the checkbox value null, which the edit and
+                    // DevIP, DevCreated. The null leaves the checkbox value null, which the edit and
                     // delete handlers read as unchecked. Created holds Unix seconds.
                     DataGridDevices.Rows.Add(
                         null,
@@ -929,7 +929,7 @@ namespace WebServerController
         /// <summary>
         /// Same rules and order as the ADMIN password, applied to the OPERATOR entry.
         /// </summary>
-        private void InputOPERATORSave_Click(object sender, EventArgs e)
+        private void ButtonOPERATORSave_Click(object sender, EventArgs e)
         {
             string p1 = InputOPERATORPass.Text;
             string p2 = InputOPERATORRePass.Text;
@@ -1070,10 +1070,10 @@ namespace WebServerController
             DevModel = new DataGridViewTextBoxColumn();
             DevGroup = new DataGridViewTextBoxColumn();
             DevIP = new DataGridViewTextBoxColumn();
-            Created = new DataGridViewTextBoxColumn();
+            DevCreated = new DataGridViewTextBoxColumn();
             TabAuth = new TabPage();
             groupBox10 = new GroupBox();
-            InputOPERATORSave = new Button();
+            ButtonOPERATORSave = new Button();
             InputOPERATORRePass = new TextBox();
             label18 = new Label();
             label19 = new Label();
@@ -2084,7 +2084,7 @@ namespace WebServerController
             DataGridDevices.AllowUserToOrderColumns = true;
             DataGridDevices.AllowUserToResizeRows = false;
             DataGridDevices.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            DataGridDevices.Columns.AddRange(new DataGridViewColumn[] { Selected, DevId, DevName, DevModel, DevGroup, DevIP, Created });
+            DataGridDevices.Columns.AddRange(new DataGridViewColumn[] { Selected, DevId, DevName, DevModel, DevGroup, DevIP, DevCreated });
             DataGridDevices.Location = new System.Drawing.Point(7, 43);
             DataGridDevices.Name = "DataGridDevices";
             DataGridDevices.RowHeadersVisible = false;
@@ -2143,13 +2143,13 @@ namespace WebServerController
             DevIP.ReadOnly = true;
             DevIP.Width = 110;
             // 
-            // Created
+            // DevCreated
             // 
-            Created.HeaderText = "Dodany";
-            Created.MinimumWidth = 130;
-            Created.Name = "Created";
-            Created.ReadOnly = true;
-            Created.Width = 130;
+            DevCreated.HeaderText = "Dodany";
+            DevCreated.MinimumWidth = 130;
+            DevCreated.Name = "DevCreated";
+            DevCreated.ReadOnly = true;
+            DevCreated.Width = 130;
             // 
             // TabAuth
             // 
@@ -2165,7 +2165,7 @@ namespace WebServerController
             // 
             // groupBox10
             // 
-            groupBox10.Controls.Add(InputOPERATORSave);
+            groupBox10.Controls.Add(ButtonOPERATORSave);
             groupBox10.Controls.Add(InputOPERATORRePass);
             groupBox10.Controls.Add(label18);
             groupBox10.Controls.Add(label19);
@@ -2177,15 +2177,15 @@ namespace WebServerController
             groupBox10.TabStop = false;
             groupBox10.Text = "Użytkownik: OPERATOR";
             // 
-            // InputOPERATORSave
+            // ButtonOPERATORSave
             // 
-            InputOPERATORSave.Location = new System.Drawing.Point(220, 30);
-            InputOPERATORSave.Name = "InputOPERATORSave";
-            InputOPERATORSave.Size = new System.Drawing.Size(83, 46);
-            InputOPERATORSave.TabIndex = 9;
-            InputOPERATORSave.Text = "Modyfikuj";
-            InputOPERATORSave.UseVisualStyleBackColor = true;
-            InputOPERATORSave.Click += new EventHandler(InputOPERATORSave_Click);
+            ButtonOPERATORSave.Location = new System.Drawing.Point(220, 30);
+            ButtonOPERATORSave.Name = "ButtonOPERATORSave";
+            ButtonOPERATORSave.Size = new System.Drawing.Size(83, 46);
+            ButtonOPERATORSave.TabIndex = 9;
+            ButtonOPERATORSave.Text = "Modyfikuj";
+            ButtonOPERATORSave.UseVisualStyleBackColor = true;
+            ButtonOPERATORSave.Click += new EventHandler(ButtonOPERATORSave_Click);
             // 
             // InputOPERATORRePass
             // 

@@ -10,6 +10,7 @@ using System.Threading;
 using Emgu.CV.Structure;
 using Gardevan.Common;
 using Gardevan.Aibox;
+using CalsaLia;
 using System.Drawing.Imaging;
 using Emgu.CV;
 using System.Threading.Tasks;
@@ -119,25 +120,25 @@ namespace WebServerController
             DeviceTreeView.AfterSelect += (s, e) =>
             {
                 // Czyść zaznaczenie
-                foreach (TreeNode nodes in DeviceTreeView.Nodes)
+                foreach (TreeNode rootNode in DeviceTreeView.Nodes)
                 {
-                    foreach (TreeNode nodes2 in nodes.Nodes)
+                    foreach (TreeNode groupNode in rootNode.Nodes)
                     {
-                        foreach (TreeNode nodes3 in nodes2.Nodes)
+                        foreach (TreeNode deviceNode in groupNode.Nodes)
                         {
-                            foreach (TreeNode nodes4 in nodes3.Nodes)
+                            foreach (TreeNode channelNode in deviceNode.Nodes)
                             {
                                 // Red marks devices that LoadDevicesInfoAsync could not reach or
                                 // read, so it survives the reset while every other highlight is
                                 // cleared. The four levels cover root, group, device and channel
                                 // nodes.
-                                nodes4.BackColor = nodes4.BackColor == Color.Red ? Color.Red : Color.Empty;
+                                channelNode.BackColor = channelNode.BackColor == Color.Red ? Color.Red : Color.Empty;
                             }
-                            nodes3.BackColor = nodes3.BackColor == Color.Red ? Color.Red : Color.Empty;
+                            deviceNode.BackColor = deviceNode.BackColor == Color.Red ? Color.Red : Color.Empty;
                         }
-                        nodes2.BackColor = nodes2.BackColor == Color.Red ? Color.Red : Color.Empty;
+                        groupNode.BackColor = groupNode.BackColor == Color.Red ? Color.Red : Color.Empty;
                     }
-                    nodes.BackColor = nodes.BackColor == Color.Red ? Color.Red : Color.Empty;
+                    rootNode.BackColor = rootNode.BackColor == Color.Red ? Color.Red : Color.Empty;
                 }
                 // wyłącz przyciski
                 LockButtons();
@@ -270,7 +271,7 @@ namespace WebServerController
         /// Stamps the reported capture size and local time at (10, 1050), 30 px above the bottom of
         /// a 1080-high frame. Height is printed before width, for example 'Frame: 1080x1920'.
         /// </summary>
-        private static void GetFrameData(Emgu.CV.VideoCapture videoCapture, Mat frame)
+        private static void DrawFrameData(Emgu.CV.VideoCapture videoCapture, Mat frame)
         {
             int w = Convert.ToInt32(videoCapture.Get(CapProp.FrameWidth));
             int h = Convert.ToInt32(videoCapture.Get(CapProp.FrameHeight));
@@ -711,7 +712,7 @@ namespace WebServerController
                         // onto vidFrame.
                         vidFrame.CopyTo(lastFrame);
 
-                        GetFrameData(Vidcap, vidFrame);
+                        DrawFrameData(Vidcap, vidFrame);
 
                         // Adorner video frame
                         var vidAnnotation = GetImgAnnotation(vidFrame);
@@ -789,14 +790,14 @@ namespace WebServerController
                         // characters share one node.
                         string GroupTag = "Group" + Regex.Replace(GroupName, "[^0-9a-zA-Z]+", "");
 
-                        string DevTag = reader.GetString(reader.GetOrdinal("DevIp"));
+                        string DevIp = reader.GetString(reader.GetOrdinal("DevIp"));
                         int DevPort = Convert.ToInt32(reader.GetValue(reader.GetOrdinal("DevPort")));
                         int DevRTSP = Convert.ToInt32(reader.GetValue(reader.GetOrdinal("DevRtsp")));
-                        string DevType2 = reader.GetString(reader.GetOrdinal("DevHttpType"));
+                        string DevHttpType = reader.GetString(reader.GetOrdinal("DevHttpType"));
                         string DevUser = reader.GetString(reader.GetOrdinal("DevUser"));
                         string DevPass = reader.GetString(reader.GetOrdinal("DevPass"));
                         string DevDesc = reader.GetString(reader.GetOrdinal("Desc"));
-                        string GroupAddres = reader.IsDBNull(reader.GetOrdinal("GAddress")) ? "" : reader.GetString(reader.GetOrdinal("GAddress"));
+                        string GroupAddress = reader.IsDBNull(reader.GetOrdinal("GAddress")) ? "" : reader.GetString(reader.GetOrdinal("GAddress"));
                         string GroupDesc = reader.IsDBNull(reader.GetOrdinal("GDesc")) ? "" : reader.GetString(reader.GetOrdinal("GDesc"));
 
                         string FW = reader.IsDBNull(reader.GetOrdinal("DevFW")) ? Translate.T("Nieodświeżono") : reader.GetString(reader.GetOrdinal("DevFW"));
@@ -820,19 +821,19 @@ namespace WebServerController
                             Type = DevType,
                             TypeId = Convert.ToInt32(reader.GetValue(reader.GetOrdinal("Type"))),
                             Desc = DevDesc,
-                            HttpType = DevType2,
-                            Ip = DevTag,
+                            HttpType = DevHttpType,
+                            Ip = DevIp,
                             Port = DevPort,
                             GroupName = GroupName,
-                            GroupAddress = GroupAddres,
+                            GroupAddress = GroupAddress,
                             GroupDesc = GroupDesc
                         };
                         DevicesProgramInfo.Add(DevId, info);
 
                         AIDevice aibox = new AIDevice
                         {
-                            Type = DevType2,
-                            Ip = DevTag,
+                            Type = DevHttpType,
+                            Ip = DevIp,
                             Port = DevPort,
                             RTSP = DevRTSP,
                             User = DevUser,
@@ -846,29 +847,29 @@ namespace WebServerController
                         if (reader.IsDBNull(reader.GetOrdinal("GName")))
                         {
                             RootTreeNode.Nodes.Add($"{DevId}", $"{DevType}: {DevName}");
-                            TreeNode[] nodes3 = RootTreeNode.Nodes.Find($"{DevId}", true);
-                            nodes3[0].Tag = aibox;
+                            TreeNode[] deviceNodes = RootTreeNode.Nodes.Find($"{DevId}", true);
+                            deviceNodes[0].Tag = aibox;
                         }
                         else
                         {
                             // The first device of a group creates the group node; later devices
                             // find it by key.
-                            TreeNode[] nodes = RootTreeNode.Nodes.Find(GroupTag, true);
-                            if (nodes.Length > 0)
+                            TreeNode[] groupNodes = RootTreeNode.Nodes.Find(GroupTag, true);
+                            if (groupNodes.Length > 0)
                             {
-                                nodes[0].Nodes.Add($"{DevId}", $"{DevType}: {DevName}");
-                                TreeNode[] nodes2 = RootTreeNode.Nodes.Find($"{DevId}", true);
-                                nodes2[0].Tag = aibox;
+                                groupNodes[0].Nodes.Add($"{DevId}", $"{DevType}: {DevName}");
+                                TreeNode[] deviceNodes = RootTreeNode.Nodes.Find($"{DevId}", true);
+                                deviceNodes[0].Tag = aibox;
                             }
                             else
                             {
                                 RootTreeNode.Nodes.Add(GroupTag, $" --- {Translate.T("Obiekt")}: {GroupName} --- ");
-                                nodes = RootTreeNode.Nodes.Find(GroupTag, true);
-                                if (nodes.Length > 0)
+                                groupNodes = RootTreeNode.Nodes.Find(GroupTag, true);
+                                if (groupNodes.Length > 0)
                                 {
-                                    nodes[0].Nodes.Add($"{DevId}", $"{DevType}: {DevName}");
-                                    TreeNode[] nodes2 = RootTreeNode.Nodes.Find($"{DevId}", true);
-                                    nodes2[0].Tag = aibox;
+                                    groupNodes[0].Nodes.Add($"{DevId}", $"{DevType}: {DevName}");
+                                    TreeNode[] deviceNodes = RootTreeNode.Nodes.Find($"{DevId}", true);
+                                    deviceNodes[0].Tag = aibox;
                                 }
                             }
                         }
@@ -927,9 +928,8 @@ namespace WebServerController
                     TextDevFW.Text = info.swver;
                 }
 
-                Task Aibox = Task.Run(async () =>
+                Task armingSnapshotTask = Task.Run(async () =>
                 {
-                    var NameLocal = DevProgInfo.Name;
                     // Arming State
                     AIBOXDisarm DevArmed = await Gardevan.Aibox.Aibox.GetIsDisarmed(SelectedDevice);
                     if (!DevArmed.IsError)
@@ -959,7 +959,7 @@ namespace WebServerController
                     Thread.Sleep(500);
                 });
                 // Oczekiwanie na wyniki
-                Aibox.ContinueWith((t) =>
+                armingSnapshotTask.ContinueWith((t) =>
                 {
                     // Once the selection is cleared (the root or a group picked, or the window
                     // closed) the task fails on the missing device or controls; nothing is shown.
@@ -1173,7 +1173,7 @@ namespace WebServerController
                         {
                             DevicesInfo.Add(item.Key, response);
                             UpdateDeviceFW(item.Key, response.swver);
-                            UpgradeDeviceStatusGrid(item.Key, false, null, null, response.swver);
+                            UpdateDeviceStatusGrid(item.Key, false, null, null, response.swver);
                         }
                         else
                         {
@@ -1303,7 +1303,7 @@ namespace WebServerController
                         {
                             nMessage = "STATUS (" + nDateTime + "): Błąd połączenia sieciowego z urządzeniem";
                             isError = true;
-                            DiagWindow.AddStatus(1, item.Key, "Błąd połączenia sieciowego z urządzeniem");
+                            DiagWindow.AddStatus(AppEvents.ConnectionError, item.Key, "Błąd połączenia sieciowego z urządzeniem");
                             Gardevan.Common.LogWriter.Write($"[UpdateDevicesDisarmStateAsync] Urządzenie niedostępne: {item.Value.Ip}:{item.Value.Port}", true);
                         }
                         else
@@ -1322,19 +1322,19 @@ namespace WebServerController
                             {
                                 nMessage = "STATUS (" + nDateTime + "): Błąd odpowiedzi z urządzenia: " + DevArmed.Error;
                                 isError = true;
-                                DiagWindow.AddStatus(2, item.Key, "Błąd odpowiedzi z urządzenia: " + DevArmed.Error);
+                                DiagWindow.AddStatus(AppEvents.ResponseError, item.Key, "Błąd odpowiedzi z urządzenia: " + DevArmed.Error);
                                 Gardevan.Common.LogWriter.Write("Error [UpdateDevicesDisarmStateAsync]: " + DevArmed.Error, true);
                             }
                         }
 
-                        UpgradeDeviceStatusGrid(
+                        UpdateDeviceStatusGrid(
                             item.Key, isError, nMessage, Disarmed
                             );
                     }
                     catch(Exception ex)
                     {
                         // Wyświetl nieobsłużony błąd
-                        UpgradeDeviceStatusGrid(item.Key, true, "Nieoczekiwany błąd, sprawdź dziennik");
+                        UpdateDeviceStatusGrid(item.Key, true, "Nieoczekiwany błąd, sprawdź dziennik");
                         Gardevan.Common.LogWriter.Write("Exception [UpdateDevicesDisarmStateAsync]: " + ex.Message, true);
                     }
                     finally
@@ -1353,7 +1353,7 @@ namespace WebServerController
         {
             using (SQLiteCommand sql = new SQLiteCommand("UPDATE devices SET DevFW = ? WHERE Id = ?", ProgramController._DbConnection))
             {
-                sql.Parameters.AddWithValue("DevPass", Version);
+                sql.Parameters.AddWithValue("DevFW", Version);
                 sql.Parameters.AddWithValue("Id", Id);
                 int rows = sql.ExecuteNonQuery();
                 if (rows != 1) return false;
@@ -1366,7 +1366,7 @@ namespace WebServerController
         /// error the row turns red and only the status message is written; DevArm and DevFW are
         /// ignored.
         /// </summary>
-        public static void UpgradeDeviceStatusGrid(int devid, bool error, string nMessage = null, string DevArm = null, string DevFW = null)
+        public static void UpdateDeviceStatusGrid(int devid, bool error, string nMessage = null, string DevArm = null, string DevFW = null)
         {
             if (Application.OpenForms.OfType<WndDisplay>().Count() == 1)
             {
@@ -1429,7 +1429,7 @@ namespace WebServerController
                         {
                             // A device that is armed now (is_disarmed false) gets disarmed true
                             // requested, and the reverse.
-                            bool state = DevArmed.is_disarmed ? false : true;
+                            bool state = !DevArmed.is_disarmed;
                             AIBOXDisarm NewArmed = await Gardevan.Aibox.Aibox.SetDisarmed(SelectedDevice, state);
                             // Sprawdź
                             if (!NewArmed.IsError)
@@ -1447,7 +1447,7 @@ namespace WebServerController
                             {
                                 nMessage = "STATUS (" + nDateTime + "): Błąd odpowiedzi z urządzenia: " + NewArmed.Error;
                                 isError = true;
-                                DiagWindow.AddStatus(2, SelectedDeviceId, "Błąd odpowiedzi z urządzenia: " + NewArmed.Error);
+                                DiagWindow.AddStatus(AppEvents.ResponseError, SelectedDeviceId, "Błąd odpowiedzi z urządzenia: " + NewArmed.Error);
                                 Gardevan.Common.LogWriter.Write("Error [UpdateDevicesDisarmStateAsync]: " + NewArmed.Error, true);
                                 MessageBox.Show(
                                 $"{NameLocal}{Environment.NewLine}" + string.Format("Błąd SetDisarmed(async): {0}", NewArmed.Error),
@@ -1460,14 +1460,14 @@ namespace WebServerController
                     {
                         nMessage = "STATUS (" + nDateTime + "): Błąd odpowiedzi z urządzenia: " + DevArmed.Error;
                         isError = true;
-                        DiagWindow.AddStatus(2, SelectedDeviceId, "Błąd odpowiedzi z urządzenia: " + DevArmed.Error);
+                        DiagWindow.AddStatus(AppEvents.ResponseError, SelectedDeviceId, "Błąd odpowiedzi z urządzenia: " + DevArmed.Error);
                         Gardevan.Common.LogWriter.Write("Error [UpdateDevicesDisarmStateAsync]: " + DevArmed.Error, true);
                         MessageBox.Show(
                                 $"{NameLocal}{Environment.NewLine}" + string.Format("Błąd GetIsDisarm(async): {0}", DevArmed.Error),
                                 ProgramController.AppName + " - " + Translate.T("Ostrzeżenie"),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
-                    UpgradeDeviceStatusGrid(
+                    UpdateDeviceStatusGrid(
                             SelectedDeviceId, isError, nMessage, Disarmed
                             );
                 });
@@ -1561,7 +1561,7 @@ namespace WebServerController
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
             {
                 // Wybór pliku
-                var SelectedFile = (string)null;
+                string SelectedFile = null;
                 using (OpenFileDialog openFileDialog = new OpenFileDialog())
                 {
                     // Cancelling the file dialog ends here without changing anything.
