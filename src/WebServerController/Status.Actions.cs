@@ -31,39 +31,33 @@ namespace WebServerController
         /// </summary>
         private void ButtonDevChangePass_Click(object sender, EventArgs e)
         {
-            bool isLogged = ProgramController.IsLogged;
             // Only a logged-in user whose name equals "ADMIN" exactly passes. The comparison is
             // ordinal and case-sensitive, so "admin" is refused.
-            if (!isLogged || (isLogged && ProgramController.LoggedUser != "ADMIN"))
+            if (!ProgramController.IsLogged || ProgramController.LoggedUser != "ADMIN")
             {
                 MessageBox.Show(Translate.T("Użytkownik ADMIN niezalogowany"), ProgramController.AppName + " - " + Translate.T("Ostrzeżenie"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             else
             {
                 // SelDevId 0 means no single device is selected.
-                bool flag = SelDevId == 0;
-                if (flag)
+                if (SelDevId == 0)
                 {
                     MessageBox.Show(Translate.T("Wybierz Urządzenie"), ProgramController.AppName + " - " + Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
                 else
                 {
                     // Button1 is Yes, so pressing Enter confirms.
-                    bool flag2 = MessageBox.Show(Translate.T("Czy na pewno chesz zmienić hasło w urządzeniu ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes;
-                    if (flag2)
+                    if (MessageBox.Show(Translate.T("Czy na pewno chesz zmienić hasło w urządzeniu ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                     {
-                        bool flag3 = (from f in Application.OpenForms.OfType<ChangePass>()
-                                      select f).Count<ChangePass>() == 1;
                         // When one ChangePass window is already open, the click does nothing and
                         // shows no message.
-                        if (!flag3)
+                        if (Application.OpenForms.OfType<ChangePass>().Count() != 1)
                         {
                             using (ChangePass Info = new ChangePass())
                             {
                                 DialogResult Res = Info.ShowDialog();
                                 Info.Device = GetDevSettings(SelDevId);
-                                bool flag4 = Res == DialogResult.OK;
-                                if (flag4)
+                                if (Res == DialogResult.OK)
                                 {
                                     string Newpass = Info.InputPass.Text;
                                     AIDevice SelectedDev = GetDevSettings(SelDevId);
@@ -82,8 +76,7 @@ namespace WebServerController
                                         // password, so those must still be valid on the device for
                                         // the change to succeed.
                                         AIBOXUserManagement Resp = await Aibox.ChangePWD(SelectedDev, SelectedDev.User, SelectedDev.Pass, Newpass);
-                                        bool flag5 = !Resp.IsError;
-                                        if (flag5)
+                                        if (!Resp.IsError)
                                         {
                                             // The stored password changes only after the device
                                             // accepts the new one, so the saved credentials keep
@@ -111,28 +104,24 @@ namespace WebServerController
         /// </summary>
         private void ButtonDevUpdate_Click(object sender, EventArgs e)
         {
-            bool isLogged = ProgramController.IsLogged;
-            if (!isLogged || (isLogged && ProgramController.LoggedUser != "ADMIN"))
+            if (!ProgramController.IsLogged || ProgramController.LoggedUser != "ADMIN")
             {
                 MessageBox.Show(Translate.T("Użytkownik ADMIN niezalogowany"), ProgramController.AppName + " - " + Translate.T("Ostrzeżenie"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             else
             {
-                bool flag = SelDevId == 0;
-                if (flag)
+                if (SelDevId == 0)
                 {
                     MessageBox.Show(Translate.T("Wybierz Urządzenie"), ProgramController.AppName + " - " + Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
                 else
                 {
-                    bool flag2 = MessageBox.Show(Translate.T("Czy na pewno chesz zaktualizować urządzenie ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes;
-                    if (flag2)
+                    if (MessageBox.Show(Translate.T("Czy na pewno chesz zaktualizować urządzenie ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                     {
                         string SelectedFile = null;
                         using (OpenFileDialog FileDialog = new OpenFileDialog())
                         {
-                            bool flag3 = FileDialog.ShowDialog() == DialogResult.OK;
-                            if (!flag3)
+                            if (FileDialog.ShowDialog() != DialogResult.OK)
                             {
                                 // Cancelling the file dialog ends the handler with no upgrade and
                                 // no message.
@@ -147,7 +136,7 @@ namespace WebServerController
                             }
                             catch (SecurityException ex)
                             {
-                                MessageBox.Show(string.Concat(new string[] { "Security error.\n\nError message: ", ex.Message, "\n\nDetails:\n\n", ex.StackTrace }));
+                                MessageBox.Show("Security error.\n\nError message: " + ex.Message + "\n\nDetails:\n\n" + ex.StackTrace);
                                 return;
                             }
                         }
@@ -164,8 +153,7 @@ namespace WebServerController
                         {
                             string NameLocal = SelectedDevInfo.Name;
                             AIBOXResponse DevUpgrade = await Aibox.FWUpgrade(SelectedDev, SelectedFile, null, 0);
-                            bool flag4 = !DevUpgrade.IsError;
-                            if (flag4)
+                            if (!DevUpgrade.IsError)
                             {
                                 MessageBox.Show(NameLocal + Environment.NewLine + Translate.T(DevUpgrade.StatusText), ProgramController.AppName + " - " + Translate.T("Aktualizacja Urządzenia"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 Console.WriteLine(DevUpgrade.StatusText);
@@ -196,20 +184,17 @@ namespace WebServerController
         /// </summary>
         private void MenuUpdate_Click(object sender, EventArgs e)
         {
-            bool isLogged = ProgramController.IsLogged;
-            if (!isLogged || (isLogged && ProgramController.LoggedUser != "ADMIN"))
+            if (!ProgramController.IsLogged || ProgramController.LoggedUser != "ADMIN")
             {
                 MessageBox.Show(Translate.T("Użytkownik ADMIN niezalogowany"), ProgramController.AppName + " - " + Translate.T("Ostrzeżenie"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             else
             {
-                bool flag = MessageBox.Show(Translate.T("Czy na pewno chcesz zaktualizować wybrane urządzenia ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes;
-                if (flag)
+                if (MessageBox.Show(Translate.T("Czy na pewno chcesz zaktualizować wybrane urządzenia ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
                     // All three firmware paths must be set, even when every checked device is of
                     // one type.
-                    bool flag2 = string.IsNullOrWhiteSpace(ProgramController.Config.FWAI16) || string.IsNullOrWhiteSpace(ProgramController.Config.FWAI8) || string.IsNullOrWhiteSpace(ProgramController.Config.FWAI4);
-                    if (flag2)
+                    if (string.IsNullOrWhiteSpace(ProgramController.Config.FWAI16) || string.IsNullOrWhiteSpace(ProgramController.Config.FWAI8) || string.IsNullOrWhiteSpace(ProgramController.Config.FWAI4))
                     {
                         MessageBox.Show(Translate.T("Uzupełnij ustawienia aplikacji, zakładka aktualizacje."), ProgramController.AppName + " - " + Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
@@ -217,8 +202,7 @@ namespace WebServerController
                     {
                         // The files are checked once, before any task starts. A file removed after
                         // this point is only seen by the upgrade call.
-                        bool flag3 = !File.Exists(ProgramController.Config.FWAI16) || !File.Exists(ProgramController.Config.FWAI8) || !File.Exists(ProgramController.Config.FWAI4);
-                        if (flag3)
+                        if (!File.Exists(ProgramController.Config.FWAI16) || !File.Exists(ProgramController.Config.FWAI8) || !File.Exists(ProgramController.Config.FWAI4))
                         {
                             MessageBox.Show(Translate.T("Nie można zlokalizować plików firmware, sprawdź ustawienia aktualizacji"), ProgramController.AppName + " - " + Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
@@ -230,8 +214,7 @@ namespace WebServerController
                                 // Column 0 must hold check box cells. A null Value means the box
                                 // was never touched, and it counts as unchecked.
                                 DataGridViewCheckBoxCell Selected = row.Cells[0] as DataGridViewCheckBoxCell;
-                                bool flag4 = Selected.Value != null && Convert.ToBoolean(Selected.Value);
-                                if (flag4)
+                                if (Selected.Value != null && Convert.ToBoolean(Selected.Value))
                                 {
                                     // s counts checked rows, including ones that later fail. It is
                                     // compared with 1 after the loop to report an empty selection.
@@ -269,8 +252,7 @@ namespace WebServerController
                                         string TypeLocal = SelectedDevInfo.Type;
                                         DiagWindow.AddStatus(4, DeviceId, string.Format("Aktualizacja - Rozpoczęto aktualizację: {0} ({1})", TypeLocal, NameLocal));
                                         AIBOXResponse DevUpgrade = await Aibox.FWUpgrade(SelectedDev, FilePathModel, null, 0);
-                                        bool flag5 = !DevUpgrade.IsError;
-                                        if (flag5)
+                                        if (!DevUpgrade.IsError)
                                         {
                                             DiagWindow.AddStatus(4, DeviceId, string.Format("Aktualizacja - Zakończona: {0} ({1}) / {2}", TypeLocal, NameLocal, DevUpgrade.StatusText));
                                             MessageBox.Show(NameLocal + Environment.NewLine + Translate.T(DevUpgrade.StatusText), ProgramController.AppName + " - " + Translate.T("Aktualizacja Urządzenia"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -288,8 +270,7 @@ namespace WebServerController
                             // ClearSelection removes highlighting only. The check box values in
                             // column 0 stay set, so the same rows stay chosen for the next action.
                             DataGridViewDevices.ClearSelection();
-                            bool flag6 = s < 1;
-                            if (flag6)
+                            if (s < 1)
                             {
                                 MessageBox.Show(Translate.T("Wybierz co najmniej jedno urządzenie z listy."), ProgramController.AppName + " - " + Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             }
@@ -305,27 +286,22 @@ namespace WebServerController
         /// </summary>
         private void MenuChangePass_Click(object sender, EventArgs e)
         {
-            bool isLogged = ProgramController.IsLogged;
-            if (!isLogged || (isLogged && ProgramController.LoggedUser != "ADMIN"))
+            if (!ProgramController.IsLogged || ProgramController.LoggedUser != "ADMIN")
             {
                 MessageBox.Show(Translate.T("Użytkownik ADMIN niezalogowany"), ProgramController.AppName + " - " + Translate.T("Ostrzeżenie"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             else
             {
-                bool flag = MessageBox.Show(Translate.T("Czy na pewno chcesz zmienić hasło wybranym urządzeniom ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes;
-                if (flag)
+                if (MessageBox.Show(Translate.T("Czy na pewno chcesz zmienić hasło wybranym urządzeniom ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
-                    bool flag2 = (from f in Application.OpenForms.OfType<ChangePass>()
-                                  select f).Count<ChangePass>() == 1;
-                    if (!flag2)
+                    if (Application.OpenForms.OfType<ChangePass>().Count() != 1)
                     {
                         // Newpass stays null when the dialog is cancelled or closed without OK.
                         string Newpass = null;
                         using (ChangePass Info = new ChangePass())
                         {
                             DialogResult Res = Info.ShowDialog();
-                            bool flag3 = Res == DialogResult.OK;
-                            if (flag3)
+                            if (Res == DialogResult.OK)
                             {
                                 Newpass = Info.InputPass.Text;
                             }
@@ -337,8 +313,7 @@ namespace WebServerController
                             // A null Newpass fails this test for every row, so a cancelled dialog
                             // leaves s at 0 and ends in the select-a-device message even when rows
                             // are checked.
-                            bool flag4 = Selected.Value != null && Convert.ToBoolean(Selected.Value) && Newpass != null;
-                            if (flag4)
+                            if (Selected.Value != null && Convert.ToBoolean(Selected.Value) && Newpass != null)
                             {
                                 s++;
                                 AIDevice SelectedDev = GetDevSettings(Convert.ToInt32(row.Cells["DevId"].Value));
@@ -361,8 +336,7 @@ namespace WebServerController
                                         // The grid row is changed on the UI thread, where the grid lives.
                                         UI(() =>
                                         {
-                                            bool flag5 = !Resp.IsError;
-                                            if (flag5)
+                                            if (!Resp.IsError)
                                             {
                                                 // The id is read from the row again when the reply
                                                 // arrives, so the row must still hold the same device
@@ -396,8 +370,7 @@ namespace WebServerController
                             }
                         }
                         DataGridViewDevices.ClearSelection();
-                        bool flag6 = s < 1;
-                        if (flag6)
+                        if (s < 1)
                         {
                             MessageBox.Show(Translate.T("Wybierz co najmniej jedno urządzenie z listy."), ProgramController.AppName + " - " + Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
@@ -412,22 +385,19 @@ namespace WebServerController
         /// </summary>
         private void MenuArm_Click(object sender, EventArgs e)
         {
-            bool isLogged = ProgramController.IsLogged;
-            if (!isLogged)
+            if (!ProgramController.IsLogged)
             {
                 MessageBox.Show(Translate.T("Użytkownik niezalogowany"), ProgramController.AppName + " - " + Translate.T("Ostrzeżenie"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             else
             {
-                bool flag = MessageBox.Show(Translate.T("Czy na pewno chcesz Uzbroić wybrane urządzenia ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes;
-                if (flag)
+                if (MessageBox.Show(Translate.T("Czy na pewno chcesz Uzbroić wybrane urządzenia ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
                     int s = 0;
                     foreach (DataGridViewRow row in DataGridViewDevices.Rows)
                     {
                         DataGridViewCheckBoxCell Selected = row.Cells[0] as DataGridViewCheckBoxCell;
-                        bool flag2 = Selected.Value != null && Convert.ToBoolean(Selected.Value);
-                        if (flag2)
+                        if (Selected.Value != null && Convert.ToBoolean(Selected.Value))
                         {
                             s++;
                             AIDevice SelectedDev = GetDevSettings(Convert.ToInt32(row.Cells["DevId"].Value));
@@ -443,8 +413,7 @@ namespace WebServerController
                                     // The grid row is changed on the UI thread, where the grid lives.
                                     UI(() =>
                                     {
-                                        bool flag3 = !Armed.IsError && !Armed.is_disarmed;
-                                        if (flag3)
+                                        if (!Armed.IsError && !Armed.is_disarmed)
                                         {
                                             row.DefaultCellStyle.BackColor = Color.Green;
                                             string MessageTextOk = "STATUS (" + nDateTime + "): Urządzenie Uzbrojono prawidłowo";
@@ -459,8 +428,7 @@ namespace WebServerController
                                             // A reply that still reports disarmed means the device
                                             // answered but kept its state. Any other failure points to
                                             // the call itself.
-                                            bool is_disarmed = Armed.is_disarmed;
-                                            if (is_disarmed)
+                                            if (Armed.is_disarmed)
                                             {
                                                 row.DefaultCellStyle.BackColor = Color.Red;
                                                 string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Uzbrojenia, Stan się nie zmienił";
@@ -492,8 +460,7 @@ namespace WebServerController
                         }
                     }
                     DataGridViewDevices.ClearSelection();
-                    bool flag4 = s < 1;
-                    if (flag4)
+                    if (s < 1)
                     {
                         MessageBox.Show(Translate.T("Wybierz co najmniej jedno urządzenie z listy."), ProgramController.AppName + " - " + Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
@@ -503,22 +470,19 @@ namespace WebServerController
 
         private void MenuDisarm_Click(object sender, EventArgs e)
         {
-            bool isLogged = ProgramController.IsLogged;
-            if (!isLogged)
+            if (!ProgramController.IsLogged)
             {
                 MessageBox.Show(Translate.T("Użytkownik niezalogowany"), ProgramController.AppName + " - " + Translate.T("Ostrzeżenie"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             else
             {
-                bool flag = MessageBox.Show(Translate.T("Czy na pewno chcesz Rozbroić wybrane urządzenia ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes;
-                if (flag)
+                if (MessageBox.Show(Translate.T("Czy na pewno chcesz Rozbroić wybrane urządzenia ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
                     int s = 0;
                     foreach (DataGridViewRow row in DataGridViewDevices.Rows)
                     {
                         DataGridViewCheckBoxCell Selected = row.Cells[0] as DataGridViewCheckBoxCell;
-                        bool flag2 = Selected.Value != null && Convert.ToBoolean(Selected.Value);
-                        if (flag2)
+                        if (Selected.Value != null && Convert.ToBoolean(Selected.Value))
                         {
                             s++;
                             AIDevice SelectedDev = GetDevSettings(Convert.ToInt32(row.Cells["DevId"].Value));
@@ -534,8 +498,7 @@ namespace WebServerController
                                     // The grid row is changed on the UI thread, where the grid lives.
                                     UI(() =>
                                     {
-                                        bool flag3 = !Armed.IsError && Armed.is_disarmed;
-                                        if (flag3)
+                                        if (!Armed.IsError && Armed.is_disarmed)
                                         {
                                             row.DefaultCellStyle.BackColor = Color.Green;
                                             string MessageTextOk = "STATUS (" + nDateTime + "): Urządzenie Rozbrojono prawidłowo";
@@ -547,8 +510,7 @@ namespace WebServerController
                                         {
                                             // Still armed after the request means the state did not
                                             // change. Otherwise the failure came from the call itself.
-                                            bool is_armed = !Armed.is_disarmed;
-                                            if (is_armed)
+                                            if (!Armed.is_disarmed)
                                             {
                                                 row.DefaultCellStyle.BackColor = Color.Red;
                                                 string MessageText = "STATUS (" + nDateTime + "): Niepowodzenie Rozbrojenia, Stan się nie zmienił";
@@ -577,8 +539,7 @@ namespace WebServerController
                         }
                     }
                     DataGridViewDevices.ClearSelection();
-                    bool flag4 = s < 1;
-                    if (flag4)
+                    if (s < 1)
                     {
                         MessageBox.Show(Translate.T("Wybierz co najmniej jedno urządzenie z listy."), ProgramController.AppName + " - " + Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
@@ -591,22 +552,19 @@ namespace WebServerController
         /// </summary>
         private void MenuRestart_Click(object sender, EventArgs e)
         {
-            bool isLogged = ProgramController.IsLogged;
-            if (!isLogged || (isLogged && ProgramController.LoggedUser != "ADMIN"))
+            if (!ProgramController.IsLogged || ProgramController.LoggedUser != "ADMIN")
             {
                 MessageBox.Show(Translate.T("Użytkownik ADMIN niezalogowany"), ProgramController.AppName + " - " + Translate.T("Ostrzeżenie"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             else
             {
-                bool flag = MessageBox.Show(Translate.T("Czy na pewno chcesz Zrestartować wybrane urządzenia ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes;
-                if (flag)
+                if (MessageBox.Show(Translate.T("Czy na pewno chcesz Zrestartować wybrane urządzenia ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
                     int s = 0;
                     foreach (DataGridViewRow row in DataGridViewDevices.Rows)
                     {
                         DataGridViewCheckBoxCell Selected = row.Cells[0] as DataGridViewCheckBoxCell;
-                        bool flag2 = Selected.Value != null && Convert.ToBoolean(Selected.Value);
-                        if (flag2)
+                        if (Selected.Value != null && Convert.ToBoolean(Selected.Value))
                         {
                             s++;
                             AIDevice SelectedDev = GetDevSettings(Convert.ToInt32(row.Cells["DevId"].Value));
@@ -622,8 +580,7 @@ namespace WebServerController
                                     // The grid row is changed on the UI thread, where the grid lives.
                                     UI(() =>
                                     {
-                                        bool flag3 = Reboot;
-                                        if (flag3)
+                                        if (Reboot)
                                         {
                                             row.DefaultCellStyle.BackColor = Color.Green;
                                             string MessageTextOk = "STATUS (" + nDateTime + "): Urządzenie zrestartowano prawidłowo";
@@ -651,8 +608,7 @@ namespace WebServerController
                         }
                     }
                     DataGridViewDevices.ClearSelection();
-                    bool flag4 = s < 1;
-                    if (flag4)
+                    if (s < 1)
                     {
                         MessageBox.Show(Translate.T("Wybierz co najmniej jedno urządzenie z listy."), ProgramController.AppName + " - " + Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
@@ -665,8 +621,7 @@ namespace WebServerController
         /// </summary>
         private void MenuInfoDiagnostic_Click(object sender, EventArgs e)
         {
-            bool isLogged = ProgramController.IsLogged;
-            if (!isLogged)
+            if (!ProgramController.IsLogged)
             {
                 MessageBox.Show(Translate.T("Użytkownik niezalogowany"), ProgramController.AppName + " - " + Translate.T("Ostrzeżenie"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
@@ -674,12 +629,9 @@ namespace WebServerController
             {
                 // An open diagnostics window is restored and brought forward instead of opening a
                 // second one.
-                bool flag = (from f in Application.OpenForms.OfType<DiagWindow>()
-                             select f).Count<DiagWindow>() == 1;
-                if (flag)
+                if (Application.OpenForms.OfType<DiagWindow>().Count() == 1)
                 {
-                    DiagWindow Form = (from f in Application.OpenForms.OfType<DiagWindow>()
-                                       select f).First<DiagWindow>();
+                    DiagWindow Form = Application.OpenForms.OfType<DiagWindow>().First();
                     // Setting Normal first restores a minimized window, so BringToFront and
                     // Activate act on a visible window.
                     Form.WindowState = FormWindowState.Normal;
