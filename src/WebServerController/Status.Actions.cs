@@ -208,7 +208,7 @@ namespace WebServerController
                         }
                         else
                         {
-                            int s = 0;
+                            int CheckedCount = 0;
                             foreach (DataGridViewRow row in DataGridViewDevices.Rows)
                             {
                                 // Column 0 must hold check box cells. A null Value means the box
@@ -216,9 +216,9 @@ namespace WebServerController
                                 DataGridViewCheckBoxCell Selected = row.Cells[0] as DataGridViewCheckBoxCell;
                                 if (Selected.Value != null && Convert.ToBoolean(Selected.Value))
                                 {
-                                    // s counts checked rows, including ones that later fail. It is
-                                    // compared with 1 after the loop to report an empty selection.
-                                    s++;
+                                    // CheckedCount counts checked rows, including ones that later fail.
+                                    // It is compared with 1 after the loop to report an empty selection.
+                                    CheckedCount++;
                                     string FilePathModel = null;
                                     // The DevId cell must convert to int. It keys both the
                                     // settings and the info lookup.
@@ -270,7 +270,7 @@ namespace WebServerController
                             // ClearSelection removes highlighting only. The check box values in
                             // column 0 stay set, so the same rows stay chosen for the next action.
                             DataGridViewDevices.ClearSelection();
-                            if (s < 1)
+                            if (CheckedCount < 1)
                             {
                                 MessageBox.Show(Translate.T("Wybierz co najmniej jedno urządzenie z listy."), ProgramController.AppName + " - " + Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             }
@@ -306,16 +306,16 @@ namespace WebServerController
                                 Newpass = Info.InputPass.Text;
                             }
                         }
-                        int s = 0;
+                        int CheckedCount = 0;
                         foreach (DataGridViewRow row in DataGridViewDevices.Rows)
                         {
                             DataGridViewCheckBoxCell Selected = row.Cells[0] as DataGridViewCheckBoxCell;
                             // A null Newpass fails this test for every row, so a cancelled dialog
-                            // leaves s at 0 and ends in the select-a-device message even when rows
-                            // are checked.
+                            // leaves CheckedCount at 0 and ends in the select-a-device message
+                            // even when rows are checked.
                             if (Selected.Value != null && Convert.ToBoolean(Selected.Value) && Newpass != null)
                             {
-                                s++;
+                                CheckedCount++;
                                 AIDevice SelectedDev = GetDevSettings(Convert.ToInt32(row.Cells["DevId"].Value));
                                 // Reachability is tested synchronously on the UI thread before any
                                 // task starts. Offline rows are marked red at once, without
@@ -370,7 +370,7 @@ namespace WebServerController
                             }
                         }
                         DataGridViewDevices.ClearSelection();
-                        if (s < 1)
+                        if (CheckedCount < 1)
                         {
                             MessageBox.Show(Translate.T("Wybierz co najmniej jedno urządzenie z listy."), ProgramController.AppName + " - " + Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
@@ -393,13 +393,13 @@ namespace WebServerController
             {
                 if (MessageBox.Show(Translate.T("Czy na pewno chcesz Uzbroić wybrane urządzenia ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
-                    int s = 0;
+                    int CheckedCount = 0;
                     foreach (DataGridViewRow row in DataGridViewDevices.Rows)
                     {
                         DataGridViewCheckBoxCell Selected = row.Cells[0] as DataGridViewCheckBoxCell;
                         if (Selected.Value != null && Convert.ToBoolean(Selected.Value))
                         {
-                            s++;
+                            CheckedCount++;
                             AIDevice SelectedDev = GetDevSettings(Convert.ToInt32(row.Cells["DevId"].Value));
                             bool online = Valid.IsOnline(SelectedDev.Ip, SelectedDev.Port);
                             if (online)
@@ -460,7 +460,7 @@ namespace WebServerController
                         }
                     }
                     DataGridViewDevices.ClearSelection();
-                    if (s < 1)
+                    if (CheckedCount < 1)
                     {
                         MessageBox.Show(Translate.T("Wybierz co najmniej jedno urządzenie z listy."), ProgramController.AppName + " - " + Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
@@ -478,13 +478,13 @@ namespace WebServerController
             {
                 if (MessageBox.Show(Translate.T("Czy na pewno chcesz Rozbroić wybrane urządzenia ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
-                    int s = 0;
+                    int CheckedCount = 0;
                     foreach (DataGridViewRow row in DataGridViewDevices.Rows)
                     {
                         DataGridViewCheckBoxCell Selected = row.Cells[0] as DataGridViewCheckBoxCell;
                         if (Selected.Value != null && Convert.ToBoolean(Selected.Value))
                         {
-                            s++;
+                            CheckedCount++;
                             AIDevice SelectedDev = GetDevSettings(Convert.ToInt32(row.Cells["DevId"].Value));
                             bool online = Valid.IsOnline(SelectedDev.Ip, SelectedDev.Port);
                             if (online)
@@ -539,7 +539,7 @@ namespace WebServerController
                         }
                     }
                     DataGridViewDevices.ClearSelection();
-                    if (s < 1)
+                    if (CheckedCount < 1)
                     {
                         MessageBox.Show(Translate.T("Wybierz co najmniej jedno urządzenie z listy."), ProgramController.AppName + " - " + Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
@@ -560,13 +560,13 @@ namespace WebServerController
             {
                 if (MessageBox.Show(Translate.T("Czy na pewno chcesz Zrestartować wybrane urządzenia ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
-                    int s = 0;
+                    int CheckedCount = 0;
                     foreach (DataGridViewRow row in DataGridViewDevices.Rows)
                     {
                         DataGridViewCheckBoxCell Selected = row.Cells[0] as DataGridViewCheckBoxCell;
                         if (Selected.Value != null && Convert.ToBoolean(Selected.Value))
                         {
-                            s++;
+                            CheckedCount++;
                             AIDevice SelectedDev = GetDevSettings(Convert.ToInt32(row.Cells["DevId"].Value));
                             bool online = Valid.IsOnline(SelectedDev.Ip, SelectedDev.Port);
                             if (online)
@@ -608,7 +608,7 @@ namespace WebServerController
                         }
                     }
                     DataGridViewDevices.ClearSelection();
-                    if (s < 1)
+                    if (CheckedCount < 1)
                     {
                         MessageBox.Show(Translate.T("Wybierz co najmniej jedno urządzenie z listy."), ProgramController.AppName + " - " + Translate.T("Błąd"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
