@@ -269,26 +269,26 @@ namespace WebServerController {
 
             // Rows and the detail panel are cleared only once the query has run, so a failing
             // query leaves the old list in place.
-            using (SQLiteDataReader _mysqlReader = cmd.ExecuteReader()) {
+            using (SQLiteDataReader reader = cmd.ExecuteReader()) {
                 this.DataGridViewDevices.Rows.Clear();
                 this.ResetInfo();
                 Int32 index = 0;
-                while (_mysqlReader.Read()) {
+                while (reader.Read()) {
                     index++;
                     // Values are positional and must follow the grid's column order; null leaves
                     // the check box unset. A missing group shows "Brak", a missing firmware
                     // "Nieodświeżono", and AutoUpdate/AutoDiag show "Tak" only for the value 1.
                     DataGridViewDevices.Rows.Add(null,
                         Translate.T("Nieodświeżono"),
-                        _mysqlReader.GetValue(_mysqlReader.GetOrdinal("Id")),
-                        _mysqlReader.GetValue(_mysqlReader.GetOrdinal("Name")),
-                        _mysqlReader.IsDBNull(_mysqlReader.GetOrdinal("GName")) ? Translate.T("Brak") : _mysqlReader.GetValue(_mysqlReader.GetOrdinal("GName")),
-                        Gardevan.Aibox.Aibox.ModelType(Convert.ToInt32(_mysqlReader.GetValue(_mysqlReader.GetOrdinal("Type")))),
-                        _mysqlReader.IsDBNull(_mysqlReader.GetOrdinal("DevFW")) ? Translate.T("Nieodświeżono") : _mysqlReader.GetValue(_mysqlReader.GetOrdinal("DevFW")),
-                        _mysqlReader.GetValue(_mysqlReader.GetOrdinal("DevIP")),
-                        _mysqlReader.GetValue(_mysqlReader.GetOrdinal("DevPort")),
-                        Convert.ToInt32(_mysqlReader.GetValue(_mysqlReader.GetOrdinal("AutoUpdate"))) == 1 ? Translate.T("Tak") : Translate.T("Nie"),
-                        Convert.ToInt32(_mysqlReader.GetValue(_mysqlReader.GetOrdinal("AutoDiag"))) == 1 ? Translate.T("Tak") : Translate.T("Nie")
+                        reader.GetValue(reader.GetOrdinal("Id")),
+                        reader.GetValue(reader.GetOrdinal("Name")),
+                        reader.IsDBNull(reader.GetOrdinal("GName")) ? Translate.T("Brak") : reader.GetValue(reader.GetOrdinal("GName")),
+                        Gardevan.Aibox.Aibox.ModelType(Convert.ToInt32(reader.GetValue(reader.GetOrdinal("Type")))),
+                        reader.IsDBNull(reader.GetOrdinal("DevFW")) ? Translate.T("Nieodświeżono") : reader.GetValue(reader.GetOrdinal("DevFW")),
+                        reader.GetValue(reader.GetOrdinal("DevIP")),
+                        reader.GetValue(reader.GetOrdinal("DevPort")),
+                        Convert.ToInt32(reader.GetValue(reader.GetOrdinal("AutoUpdate"))) == 1 ? Translate.T("Tak") : Translate.T("Nie"),
+                        Convert.ToInt32(reader.GetValue(reader.GetOrdinal("AutoDiag"))) == 1 ? Translate.T("Tak") : Translate.T("Nie")
                     );
                 }
                 // Counts only the rows loaded, so after a search the footer shows the number of
