@@ -553,10 +553,10 @@ namespace WebServerController {
                             // Keeps the id this loop was started for. Selecting another row or
                             // clearing the selection ends the loop on its next check, and so does
                             // clicking the same row again, which gives SelectedDev a new object.
-                            int LocalSelDevIndex = SelDevId;
+                            int LocalSelDevId = SelDevId;
                             int LastID = 0;
 
-                            while (SelDevId != 0 && LocalSelDevIndex == SelDevId && SelectedDev == LocalDev)
+                            while (SelDevId != 0 && LocalSelDevId == SelDevId && SelectedDev == LocalDev)
                             {
                                 // Each poll is started without being awaited, so a request slower than
                                 // the 4000 ms sleep overlaps with the next one.
@@ -569,7 +569,7 @@ namespace WebServerController {
 
                                     // Checked again after the await, so a late reply for a device that
                                     // is no longer selected does not overwrite the grid.
-                                    if (SelDevId == 0 || SelDevId != LocalSelDevIndex || SelectedDev != LocalDev) { return; }
+                                    if (SelDevId == 0 || SelDevId != LocalSelDevId || SelectedDev != LocalDev) { return; }
 
                                     // The grid is rebuilt only when the first entry's id differs from
                                     // the one shown last time. An unchanged list causes no redraw.
@@ -629,10 +629,10 @@ namespace WebServerController {
                     {
                         await Task.Run(() =>
                         {
-                            int LocalSelDevIndex2 = SelDevId;
+                            int LocalSelDevId2 = SelDevId;
                             int LastID2 = 0;
 
-                            while (SelDevId != 0 && LocalSelDevIndex2 == SelDevId && SelectedDev == LocalDev)
+                            while (SelDevId != 0 && LocalSelDevId2 == SelDevId && SelectedDev == LocalDev)
                             {
                                 Task.Run(async () =>
                                 {
@@ -641,7 +641,7 @@ namespace WebServerController {
                                     // with an empty filter string.
                                     AIBOXEventsLogs DevInfo = await Aibox.GetEventLogs(Info, UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddMinutes(-90).ToLocalTime()), UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(1).ToLocalTime()), "");
 
-                                    if (SelDevId == 0 || SelDevId != LocalSelDevIndex2 || SelectedDev != LocalDev) { return; }
+                                    if (SelDevId == 0 || SelDevId != LocalSelDevId2 || SelectedDev != LocalDev) { return; }
 
                                     if (!DevInfo.IsError && DevInfo.Events.Count > 0 && (LastID2 != DevInfo.Events.FirstOrDefault().id))
                                     {
