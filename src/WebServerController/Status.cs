@@ -562,10 +562,9 @@ namespace WebServerController {
                                 // the 4000 ms sleep overlaps with the next one.
                                 Task.Run(async () =>
                                 {
-                                    AIDevice Info = LocalDev;
                                     // Asks for system logs from two days before now to one day after
                                     // now, in Unix milliseconds.
-                                    AIBOXSystemLogs DevInfo = await Aibox.GetSystemLogs(Info, UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(-2).ToLocalTime()), UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(1).ToLocalTime()));
+                                    AIBOXSystemLogs DevInfo = await Aibox.GetSystemLogs(LocalDev, UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(-2).ToLocalTime()), UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(1).ToLocalTime()));
 
                                     // Checked again after the await, so a late reply for a device that
                                     // is no longer selected does not overwrite the grid.
@@ -636,10 +635,9 @@ namespace WebServerController {
                             {
                                 Task.Run(async () =>
                                 {
-                                    AIDevice Info = LocalDev;
                                     // Asks for events from 90 minutes before now to one day after now,
                                     // with an empty filter string.
-                                    AIBOXEventsLogs DevInfo = await Aibox.GetEventLogs(Info, UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddMinutes(-90).ToLocalTime()), UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(1).ToLocalTime()), "");
+                                    AIBOXEventsLogs DevInfo = await Aibox.GetEventLogs(LocalDev, UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddMinutes(-90).ToLocalTime()), UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(1).ToLocalTime()), "");
 
                                     if (SelDevId == 0 || SelDevId != LocalSelDevId2 || SelectedDev != LocalDev) { return; }
 
