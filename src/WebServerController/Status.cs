@@ -387,7 +387,7 @@ namespace WebServerController {
         /// </summary>
         public static bool UpdateDeviceFW(Int32 Id, String Version) {
             using (SQLiteCommand cmd = new SQLiteCommand("UPDATE devices SET DevFW = ? WHERE Id = ?", ProgramController._DbConnection)) {
-                cmd.Parameters.AddWithValue("DevPass", Version);
+                cmd.Parameters.AddWithValue("DevFW", Version);
                 cmd.Parameters.AddWithValue("Id", Id);
                 int RowAffected = cmd.ExecuteNonQuery();
                 if (RowAffected != 1) return false;
