@@ -708,9 +708,9 @@ namespace WebServerController
 			}
 
 			// Yes is the default button, so pressing Enter confirms the reboot.
-			DialogResult dialpsRestart = MessageBox.Show(Translate.T("Czy na pewno chesz zrestartować urządzenie ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+			DialogResult dialogRestart = MessageBox.Show(Translate.T("Czy na pewno chesz zrestartować urządzenie ?"), ProgramController.AppName + " - " + Translate.T("Czy jesteś pewny ?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 
-			if (dialpsRestart != DialogResult.Yes)
+			if (dialogRestart != DialogResult.Yes)
 			{
 				return;
 			}
