@@ -269,26 +269,26 @@ namespace WebServerController {
 
             // Rows and the detail panel are cleared only once the query has run, so a failing
             // query leaves the old list in place.
-            using (SQLiteDataReader _mysqlReader = cmd.ExecuteReader()) {
+            using (SQLiteDataReader reader = cmd.ExecuteReader()) {
                 this.DataGridViewDevices.Rows.Clear();
                 this.ResetInfo();
                 Int32 index = 0;
-                while (_mysqlReader.Read()) {
+                while (reader.Read()) {
                     index++;
                     // Values are positional and must follow the grid's column order; null leaves
                     // the check box unset. A missing group shows "Brak", a missing firmware
                     // "Nieodświeżono", and AutoUpdate/AutoDiag show "Tak" only for the value 1.
                     DataGridViewDevices.Rows.Add(null,
                         Translate.T("Nieodświeżono"),
-                        _mysqlReader.GetValue(_mysqlReader.GetOrdinal("Id")),
-                        _mysqlReader.GetValue(_mysqlReader.GetOrdinal("Name")),
-                        _mysqlReader.IsDBNull(_mysqlReader.GetOrdinal("GName")) ? Translate.T("Brak") : _mysqlReader.GetValue(_mysqlReader.GetOrdinal("GName")),
-                        Gardevan.Aibox.Aibox.ModelType(Convert.ToInt32(_mysqlReader.GetValue(_mysqlReader.GetOrdinal("Type")))),
-                        _mysqlReader.IsDBNull(_mysqlReader.GetOrdinal("DevFW")) ? Translate.T("Nieodświeżono") : _mysqlReader.GetValue(_mysqlReader.GetOrdinal("DevFW")),
-                        _mysqlReader.GetValue(_mysqlReader.GetOrdinal("DevIP")),
-                        _mysqlReader.GetValue(_mysqlReader.GetOrdinal("DevPort")),
-                        Convert.ToInt32(_mysqlReader.GetValue(_mysqlReader.GetOrdinal("AutoUpdate"))) == 1 ? Translate.T("Tak") : Translate.T("Nie"),
-                        Convert.ToInt32(_mysqlReader.GetValue(_mysqlReader.GetOrdinal("AutoDiag"))) == 1 ? Translate.T("Tak") : Translate.T("Nie")
+                        reader.GetValue(reader.GetOrdinal("Id")),
+                        reader.GetValue(reader.GetOrdinal("Name")),
+                        reader.IsDBNull(reader.GetOrdinal("GName")) ? Translate.T("Brak") : reader.GetValue(reader.GetOrdinal("GName")),
+                        Gardevan.Aibox.Aibox.ModelType(Convert.ToInt32(reader.GetValue(reader.GetOrdinal("Type")))),
+                        reader.IsDBNull(reader.GetOrdinal("DevFW")) ? Translate.T("Nieodświeżono") : reader.GetValue(reader.GetOrdinal("DevFW")),
+                        reader.GetValue(reader.GetOrdinal("DevIP")),
+                        reader.GetValue(reader.GetOrdinal("DevPort")),
+                        Convert.ToInt32(reader.GetValue(reader.GetOrdinal("AutoUpdate"))) == 1 ? Translate.T("Tak") : Translate.T("Nie"),
+                        Convert.ToInt32(reader.GetValue(reader.GetOrdinal("AutoDiag"))) == 1 ? Translate.T("Tak") : Translate.T("Nie")
                     );
                 }
                 // Counts only the rows loaded, so after a search the footer shows the number of
@@ -387,7 +387,7 @@ namespace WebServerController {
         /// </summary>
         public static bool UpdateDeviceFW(Int32 Id, String Version) {
             using (SQLiteCommand cmd = new SQLiteCommand("UPDATE devices SET DevFW = ? WHERE Id = ?", ProgramController._DbConnection)) {
-                cmd.Parameters.AddWithValue("DevPass", Version);
+                cmd.Parameters.AddWithValue("DevFW", Version);
                 cmd.Parameters.AddWithValue("Id", Id);
                 int RowAffected = cmd.ExecuteNonQuery();
                 if (RowAffected != 1) return false;
@@ -553,23 +553,22 @@ namespace WebServerController {
                             // Keeps the id this loop was started for. Selecting another row or
                             // clearing the selection ends the loop on its next check, and so does
                             // clicking the same row again, which gives SelectedDev a new object.
-                            int LocalSelDevIndex = SelDevId;
+                            int LocalSelDevId = SelDevId;
                             int LastID = 0;
 
-                            while (SelDevId != 0 && LocalSelDevIndex == SelDevId && SelectedDev == LocalDev)
+                            while (SelDevId != 0 && LocalSelDevId == SelDevId && SelectedDev == LocalDev)
                             {
                                 // Each poll is started without being awaited, so a request slower than
                                 // the 4000 ms sleep overlaps with the next one.
                                 Task.Run(async () =>
                                 {
-                                    AIDevice Info = LocalDev;
                                     // Asks for system logs from two days before now to one day after
                                     // now, in Unix milliseconds.
-                                    AIBOXSystemLogs DevInfo = await Aibox.GetSystemLogs(Info, UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(-2).ToLocalTime()), UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(1).ToLocalTime()));
+                                    AIBOXSystemLogs DevInfo = await Aibox.GetSystemLogs(LocalDev, UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(-2).ToLocalTime()), UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(1).ToLocalTime()));
 
                                     // Checked again after the await, so a late reply for a device that
                                     // is no longer selected does not overwrite the grid.
-                                    if (SelDevId == 0 || SelDevId != LocalSelDevIndex || SelectedDev != LocalDev) { return; }
+                                    if (SelDevId == 0 || SelDevId != LocalSelDevId || SelectedDev != LocalDev) { return; }
 
                                     // The grid is rebuilt only when the first entry's id differs from
                                     // the one shown last time. An unchanged list causes no redraw.
@@ -629,19 +628,18 @@ namespace WebServerController {
                     {
                         await Task.Run(() =>
                         {
-                            int LocalSelDevIndex2 = SelDevId;
+                            int LocalSelDevId2 = SelDevId;
                             int LastID2 = 0;
 
-                            while (SelDevId != 0 && LocalSelDevIndex2 == SelDevId && SelectedDev == LocalDev)
+                            while (SelDevId != 0 && LocalSelDevId2 == SelDevId && SelectedDev == LocalDev)
                             {
                                 Task.Run(async () =>
                                 {
-                                    AIDevice Info = LocalDev;
                                     // Asks for events from 90 minutes before now to one day after now,
                                     // with an empty filter string.
-                                    AIBOXEventsLogs DevInfo = await Aibox.GetEventLogs(Info, UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddMinutes(-90).ToLocalTime()), UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(1).ToLocalTime()), "");
+                                    AIBOXEventsLogs DevInfo = await Aibox.GetEventLogs(LocalDev, UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddMinutes(-90).ToLocalTime()), UnixTime.UnixTimestamp_Milliseconds(DateTime.Now.AddDays(1).ToLocalTime()), "");
 
-                                    if (SelDevId == 0 || SelDevId != LocalSelDevIndex2 || SelectedDev != LocalDev) { return; }
+                                    if (SelDevId == 0 || SelDevId != LocalSelDevId2 || SelectedDev != LocalDev) { return; }
 
                                     if (!DevInfo.IsError && DevInfo.Events.Count > 0 && (LastID2 != DevInfo.Events.FirstOrDefault().id))
                                     {
