@@ -1,5 +1,6 @@
 using Gardevan.Aibox;
 using Gardevan.Common;
+using CalsaLia;
 using Emgu.CV;
 using Emgu.CV.CvEnum;
 using Emgu.CV.Structure;
@@ -225,7 +226,7 @@ namespace WebServerController
                                     int DeviceId = Convert.ToInt32(row.Cells["DevId"].Value);
                                     AIDevice SelectedDev = GetDevSettings(DeviceId);
                                     DeviceInfo SelectedDevInfo = GetDevInfo(DeviceId);
-                                    DiagWindow.AddStatus(4, DeviceId, string.Format("Aktualizacja - Sprawdzanie urządzenia: {0} ({1})", SelectedDevInfo.Type, SelectedDevInfo.Name));
+                                    DiagWindow.AddStatus(AppEvents.ResponseUpgrade, DeviceId, string.Format("Aktualizacja - Sprawdzanie urządzenia: {0} ({1})", SelectedDevInfo.Type, SelectedDevInfo.Name));
                                     // TypeId picks the image: 0 uses FWAI16, 1 uses FWAI8, 2 uses
                                     // FWAI4. Any other value leaves FilePathModel null, and that
                                     // null is passed to the upgrade call.
@@ -250,17 +251,17 @@ namespace WebServerController
                                         // each task captures its own device, id and path.
                                         string NameLocal = SelectedDevInfo.Name;
                                         string TypeLocal = SelectedDevInfo.Type;
-                                        DiagWindow.AddStatus(4, DeviceId, string.Format("Aktualizacja - Rozpoczęto aktualizację: {0} ({1})", TypeLocal, NameLocal));
+                                        DiagWindow.AddStatus(AppEvents.ResponseUpgrade, DeviceId, string.Format("Aktualizacja - Rozpoczęto aktualizację: {0} ({1})", TypeLocal, NameLocal));
                                         AIBOXResponse DevUpgrade = await Aibox.FWUpgrade(SelectedDev, FilePathModel, null, 0);
                                         if (!DevUpgrade.IsError)
                                         {
-                                            DiagWindow.AddStatus(4, DeviceId, string.Format("Aktualizacja - Zakończona: {0} ({1}) / {2}", TypeLocal, NameLocal, DevUpgrade.StatusText));
+                                            DiagWindow.AddStatus(AppEvents.ResponseUpgrade, DeviceId, string.Format("Aktualizacja - Zakończona: {0} ({1}) / {2}", TypeLocal, NameLocal, DevUpgrade.StatusText));
                                             MessageBox.Show(NameLocal + Environment.NewLine + Translate.T(DevUpgrade.StatusText), ProgramController.AppName + " - " + Translate.T("Aktualizacja Urządzenia"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                             Console.WriteLine(DevUpgrade.StatusText);
                                         }
                                         else
                                         {
-                                            DiagWindow.AddStatus(4, DeviceId, string.Format("Aktualizacja - Niepowodzenie: {0} ({1}) / {2}", TypeLocal, NameLocal, DevUpgrade.StatusText));
+                                            DiagWindow.AddStatus(AppEvents.ResponseUpgrade, DeviceId, string.Format("Aktualizacja - Niepowodzenie: {0} ({1}) / {2}", TypeLocal, NameLocal, DevUpgrade.StatusText));
                                             Console.WriteLine(DevUpgrade.StatusText);
                                             MessageBox.Show(NameLocal + Environment.NewLine + Translate.T(DevUpgrade.StatusText), ProgramController.AppName + " - " + Translate.T("Błąd Aktualizacji Urządzenia"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                         }
