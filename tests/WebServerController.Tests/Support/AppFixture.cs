@@ -1,6 +1,9 @@
 using System;
 using System.Data.SQLite;
 using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -28,6 +31,10 @@ namespace WebServerController.Tests
             ConfigExistedBefore = File.Exists(Path.Combine(AppPath, "config.json"));
             Controller = Ui.Invoke(() =>
             {
+                // Program.Main registers its handler first, so a UI thread error is logged and the
+                // message loop goes on.
+                Application.ThreadException += (ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(ThreadExceptionEventHandler),
+                    typeof(Program).GetMethod("Application_ThreadException", BindingFlags.NonPublic | BindingFlags.Static));
                 var controller = new ProgramController();
                 controller.Display();
                 return controller;
